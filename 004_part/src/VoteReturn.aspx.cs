@@ -1,0 +1,73 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.IO;
+using Comman;
+using DA;
+using BLL;
+
+public partial class CN_VoteReturn : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        if (!this.Page.IsPostBack)
+        {
+            using (UIDA dao = new UIDA())
+            {
+                try
+                {
+                    ViewState["TemplateFN"] = dao.get_Template_Address(25);
+                }
+                catch (Exception ex)
+                {
+                    Response.Write(ex.Message);
+                    Response.End();
+                }
+            }
+        }
+    }
+
+    protected override void Render(HtmlTextWriter writer)
+    {
+        string contentString = string.Empty;
+        int ID = 0;
+
+        FileInfo fi = new FileInfo(Server.MapPath("../Template/") + ViewState["TemplateFN"].ToString() + "/FN/VoteReturn.htm");
+        if (fi.Exists)
+        {
+            StreamReader sr = new StreamReader(Server.MapPath("../Template/") + ViewState["TemplateFN"].ToString() + "/FN/VoteReturn.htm");
+            contentString = sr.ReadToEnd();
+            sr.Close();
+            sr.Dispose();
+        }
+        else
+        {
+            Response.Write("找不到模版！");
+            Response.End();
+        }
+
+        BLL.UIBLL bll = new BLL.UIBLL(25);
+
+        if (Request.QueryString["ID"] != null)
+        {
+            try
+            {
+                ID = int.Parse(Request.QueryString["ID"].ToString());
+            }
+            catch
+            {
+                Response.Write("參數錯誤！");
+                Response.End();
+            }
+        }
+
+        contentString = bll.VoteAnalyse(contentString, "0000", ID);
+        writer.Write(contentString);
+    }
+
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.IO;
+using Comman;
+using BLL;
+using DA;
+
+public partial class CN_Feedback : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        if (!this.Page.IsPostBack)
+        {
+            using (UIDA dao = new UIDA())
+            {
+                try
+                {
+                    ViewState["TemplateFN"] = dao.get_Template_Address(25);
+                }
+                catch (Exception ex)
+                {
+                    Response.Write(ex.Message);
+                    Response.End();
+                }
+            }
+        }
+    }
+
+    protected override void Render(HtmlTextWriter writer)
+    {
+        string contentString = string.Empty;
+        string Code = string.Empty;
+
+        FileInfo fi = new FileInfo(Server.MapPath("../Template/") + ViewState["TemplateFN"].ToString() + "/FN/Feedback.htm");
+        if (fi.Exists)
+        {
+            StreamReader sr = new StreamReader(Server.MapPath("../Template/") + ViewState["TemplateFN"].ToString() + "/FN/Feedback.htm");
+            contentString = sr.ReadToEnd();
+            sr.Close();
+            sr.Dispose();
+        }
+        else
+        {
+            Response.Write("找不到模版！");
+            Response.End();
+        }
+
+        BLL.UIBLL bll = new BLL.UIBLL(25);
+        if (Request.QueryString["Code"] != null)
+        {
+            Code = Request.QueryString["Code"].ToString();
+            BLL.MemberValid mv = new BLL.MemberValid(Code, 25);
+
+            bool isLogin = true;
+
+            if (Session["Member"] == null)
+            {
+                isLogin = true;
+            }
+            else
+            {
+                isLogin = false;
+            }
+
+            if (mv.Valid(isLogin))
+            {
+                contentString = bll.FeedbackAnalyse(contentString, Code);
+                writer.Write(contentString);
+            }
+            else
+            {
+                writer.Write("<script>alert('請先登錄');history.go(-1);</script>");
+            }
+        }
+    }
+
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using BLL;
+using DA;
+using System.IO;
+
+public partial class CN_Buy : System.Web.UI.Page
+{
+    #region Page_Load(object sender, System.EventArgs e)
+    /// <summary>
+    /// Page_Load
+    /// </summary>
+    /// <param name="sender">sender</param>
+    /// <param name="e">e</param>
+    protected void Page_Load(object sender, System.EventArgs e)
+    {
+        if (!this.Page.IsPostBack)
+        {
+            using (UIDA uda = new UIDA())
+            {
+                try
+                {
+                    this.ViewState["TemplateCN"] = uda.get_Template_Address(0);
+                }
+                catch (Exception a1)
+                {
+                    Response.Write(a1.Message);
+                    Response.End();
+                }
+            }
+        }
+    }
+    #endregion
+
+    #region Render(HtmlTextWriter writer)
+    /// <summary>
+    /// Render
+    /// </summary>
+    /// <param name="writer">writer</param>
+    protected override void Render(HtmlTextWriter writer)
+    {
+        string strHTML = string.Empty;
+        System.IO.FileInfo fi = new FileInfo(Server.MapPath("../Template/") + this.ViewState["TemplateCN"].ToString() + "/CN/buy.htm");
+        if (fi.Exists)
+        {
+            StreamReader sr = new StreamReader(Server.MapPath("../Template/") + this.ViewState["TemplateCN"].ToString() + "/CN/buy.htm");
+            strHTML = sr.ReadToEnd();
+            sr.Close();
+            sr.Dispose();
+            UIBLL uBllAnalyse = new UIBLL(0);
+
+            if (Session["bag"] != null)
+            {
+                DataTable dt = new DataTable();
+                dt = (DataTable)Session["bag"];
+                strHTML = uBllAnalyse.BuyAnalyse(strHTML, dt);
+            }
+            else
+            {
+                strHTML = "<script>alert('购物车为空！');location.href='Default.aspx';</script>";
+            }
+            writer.Write(strHTML);
+        }
+        else
+        {
+            Response.Write("找不到模版！");
+            Response.End();
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,56 @@
+#pragma warning disable 1591
+
+using System;
+using System.Data;
+using System.Web.Profile;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public class CN_EditBuybag : Page, IRequiresSessionState {
+    /// <summary>
+    /// form1 控件
+    /// </summary>
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e) {
+        if (Request.Form["ProductID"] != null && Request.Form["num"] != null) {
+            if (Request.Form["ProductID"].ToString() != "" && Request.Form["num"].ToString() != "") {
+                int productId = int.Parse(Request.Form["ProductID"].ToString());
+                int num = int.Parse(Request.Form["num"].ToString());
+                if (Session["bag"] != null) {
+                    DataTable bag = (DataTable)Session["bag"];
+                    DataRow[] rows = bag.Select("ProductID=" + productId);
+                    if (rows.Length > 0) {
+                        rows[0]["num"] = num;
+                        bag.AcceptChanges();
+                        Session["bag"] = bag;
+                        Response.Redirect("Buy.aspx");
+                        return;
+                    }
+                    Comman.JScript.Alert("更新失败！", "Buy.aspx");
+                    return;
+                }
+                Comman.JScript.Alert("数量不能为空！", "Buy.aspx");
+                return;
+            }
+            Comman.JScript.Alert("数量不能为空！", "Buy.aspx");
+            return;
+        }
+        Comman.JScript.Alert("数量不能为空！", "Buy.aspx");
+    }
+
+    protected DefaultProfile Profile {
+        get {
+            return (DefaultProfile)this.Context.Profile;
+        }
+    }
+
+    protected global::ASP.global_asax ApplicationInstance {
+        get {
+            return (global::ASP.global_asax)this.Context.ApplicationInstance;
+        }
+    }
+}
+
+#pragma warning restore 1591

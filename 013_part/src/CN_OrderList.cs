@@ -1,0 +1,71 @@
+#pragma warning disable 1591
+
+using System;
+using System.IO;
+using System.Web.Profile;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public class CN_OrderList : Page, IRequiresSessionState {
+    /// <summary>
+    /// form1 控件
+    /// </summary>
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e) {
+        if (!this.Page.IsPostBack) {
+            using (DA.UIDA uiDA = new DA.UIDA()) {
+                try {
+                    this.ViewState["TemplateCN"] = uiDA.get_Template_Address(0);
+                } catch (Exception ex) {
+                    Response.Write(ex.Message);
+                    Response.End();
+                }
+            }
+        }
+    }
+
+    protected override void Render(HtmlTextWriter writer) {
+        string html = string.Empty;
+        string templatePath = Server.MapPath("../Template/") + this.ViewState["TemplateCN"].ToString() + "/CN/OrderList.htm";
+        FileInfo templateFile = new FileInfo(templatePath);
+        if (templateFile.Exists) {
+            StreamReader reader = new StreamReader(templatePath);
+            html = reader.ReadToEnd();
+            reader.Close();
+            reader.Dispose();
+        } else {
+            Response.Write("找不到模版！");
+            Response.End();
+        }
+        BLL.UIBLL uiBll = new BLL.UIBLL(0);
+        if (Request.QueryString["orderID"] != null) {
+            string orderId = Comman.strValid.strfiller(Request.QueryString["orderID"].ToString());
+            using (DA.CommanDA commanDA = new DA.CommanDA()) {
+                long orderNumber;
+                if (long.TryParse(orderId, out orderNumber)) {
+                    commanDA.DynamicSql("select * from T_order where orderID = " + orderNumber);
+                }
+                html = uiBll.OrderListAnalyse(html, orderId);
+            }
+        } else {
+            html = "<script>alert('请输入订单号！');history.go(-1);</script>";
+        }
+        writer.Write(html);
+    }
+
+    protected DefaultProfile Profile {
+        get {
+            return (DefaultProfile)this.Context.Profile;
+        }
+    }
+
+    protected global::ASP.global_asax ApplicationInstance {
+        get {
+            return (global::ASP.global_asax)this.Context.ApplicationInstance;
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,68 @@
+#pragma warning disable 1591
+
+using System;
+using System.IO;
+using System.Web.Profile;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public class CN_order : Page, IRequiresSessionState {
+    /// <summary>
+    /// form1 控件
+    /// </summary>
+    protected HtmlForm form1;
+
+    protected DefaultProfile Profile {
+        get {
+            return (DefaultProfile)this.Context.Profile;
+        }
+    }
+
+    protected global::ASP.global_asax ApplicationInstance {
+        get {
+            return (global::ASP.global_asax)this.Context.ApplicationInstance;
+        }
+    }
+
+    protected void Page_Load(object sender, EventArgs e) {
+        if (!this.Page.IsPostBack) {
+            using (DA.UIDA uiDA = new DA.UIDA()) {
+                try {
+                    this.ViewState["TemplateCN"] = uiDA.get_Template_Address(0);
+                } catch (Exception ex) {
+                    Response.Write(ex.Message);
+                    Response.End();
+                }
+            }
+        }
+    }
+
+    protected override void Render(HtmlTextWriter writer) {
+        string html = string.Empty;
+        string userName = "";
+        string templatePath = Server.MapPath("../Template/") + this.ViewState["TemplateCN"].ToString() + "/CN/Order.htm";
+        FileInfo templateFile = new FileInfo(templatePath);
+        if (templateFile.Exists) {
+            StreamReader reader = new StreamReader(templatePath);
+            html = reader.ReadToEnd();
+            reader.Close();
+            reader.Dispose();
+        } else {
+            Response.Write("找不到模版！");
+            Response.End();
+        }
+        BLL.UIBLL uiBll = new BLL.UIBLL(0);
+        if (Session["bag"] == null) {
+            html = "<script>alert('购物车为空！');history.go(-1);</script>";
+        } else {
+            if (Session["Member"] != null) {
+                userName = Session["Member"].ToString();
+            }
+            html = uiBll.OrderAnalyse(html, userName);
+        }
+        writer.Write(html);
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,95 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public partial class CN_ProductList : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!Page.IsPostBack)
+        {
+            using (DA.UIDA da = new DA.UIDA())
+            {
+                try
+                {
+                    ViewState["TemplateCN"] = da.get_Template_Address(0);
+                }
+                catch (Exception ex)
+                {
+                    Response.Write(ex.Message);
+                    Response.End();
+                }
+            }
+        }
+
+    }
+
+
+    protected override void Render(HtmlTextWriter writer)
+    {
+        string fileText = string.Empty;
+        string code = string.Empty;
+        int currentPage = 1;   // 当前页       
+
+        
+
+        System.IO.FileInfo file = new System.IO.FileInfo(Server.MapPath("../Template/") + ViewState["TemplateCN"].ToString() + "/CN/Product.htm");
+        if (file.Exists)
+        {
+            System.IO.StreamReader sr = new System.IO.StreamReader(Server.MapPath("../Template/") + ViewState["TemplateCN"].ToString() + "/CN/Product.htm");
+            fileText = sr.ReadToEnd();
+            sr.Close();
+            sr.Dispose();
+        }
+        else
+        {
+            Response.Write("找不到模版！");
+            Response.End();
+        }
+
+        BLL.UIBLL bll = new BLL.UIBLL(0);
+
+        if (Request.QueryString["Code"] != null)
+        {
+            code = Request.QueryString["Code"].ToString();
+            if (Request.QueryString["currentPage"] != null)
+            {
+                try
+                {
+                    currentPage = int.Parse(Request.QueryString["currentPage"].ToString());
+                }
+                catch
+                {
+                    Response.Write("参数错误！");
+                    Response.End();
+                }
+            }
+
+            BLL.MemberValid auth = new BLL.MemberValid(code, 0);
+            bool member;
+            if (Session["Member"] == null)
+            {
+                member = true;
+            }
+            else
+            {
+                member = false;
+            }
+
+            if (auth.Valid(member))
+            {
+                fileText = bll.ProductListAnalyse(fileText, code, currentPage);
+            }
+            else
+            {
+                fileText = "<script>alert('请先登录');history.go(-1);</script>";
+            }
+           
+            writer.Write(fileText);
+        }
+    }
+}

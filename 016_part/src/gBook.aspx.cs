@@ -1,0 +1,107 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.IO;
+
+public partial class CN_gBook : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!Page.IsPostBack)
+        {
+            using (DA.UIDA uida = new DA.UIDA())
+            {
+                try
+                {
+                    ViewState["TemplateEN"] = uida.get_Template_Address(1);
+                }
+                catch (Exception ex)
+                {
+                    Response.Write(ex.Message);
+                    Response.End();
+                }
+            }
+        }
+    }
+    protected override void Render(HtmlTextWriter writer)
+    {
+
+        string templateContent = string.Empty;
+        string code = string.Empty;
+        int curPage = 1;
+        int ID = 0;
+        FileInfo f = new FileInfo(Server.MapPath("../Template/")
+        + ViewState["TemplateEN"].ToString() + "/EN/gBook.htm");
+        if (f.Exists)
+        {
+            StreamReader sr = new StreamReader(Server.MapPath("../Template/")
+        + ViewState["TemplateEN"].ToString() + "/EN/gBook.htm");
+
+            templateContent = sr.ReadToEnd();
+            sr.Close();
+            sr.Dispose();
+        }
+        else
+        {
+            //无法调入模板文件
+            Response.Write("can't search template!");
+            Response.End();
+        }
+        BLL.UIBLL uiBLL = new BLL.UIBLL(1);
+        if (Request.QueryString["Code"] != null)
+        {
+            code = Request.QueryString["Code"].ToString();
+            if (Request.QueryString["currentPage"] != null)
+            {
+                try
+                {
+                    curPage = int.Parse(Request.QueryString["currentPage"].ToString());
+                }
+                catch
+                {
+                    //参数不合法
+                    Response.Write("parameter is wrong!");
+                    Response.End();
+                }
+            }
+            if (Request.QueryString["ID"] != null)
+            {
+                try
+                {
+                    ID = int.Parse(Request.QueryString["ID"].ToString());
+                }
+                catch
+                {
+                    //参数不合法
+                    Response.Write("parameter is wrong!");
+                    Response.End();
+                }
+            }
+            BLL.MemberValid member = new BLL.MemberValid(code, 1);
+            bool ok = true;
+            //判断是否会员组
+            if (Session["Member"] == null)
+            {
+                ok = true;
+            }
+            else
+            {
+                ok = false;
+            }
+            if (member.Valid(ok))
+            {
+                templateContent = uiBLL.gBookAnalyse(templateContent, code, curPage, ID);
+            }
+            else
+            {
+                templateContent = "<script>alert('please sign in!');history.go(-1);</script>";
+            }
+            writer.Write(templateContent);
+        }
+    }
+
+}

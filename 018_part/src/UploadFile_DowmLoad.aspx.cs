@@ -1,0 +1,47 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public partial class UploadFile_DowmLoad : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        Response.Clear();
+
+        string filepath = Request.QueryString["fn"];
+        Response.ContentType = "application/*.*";
+
+        Response.AddHeader("content-disposition", "attachment;filename=" + System.Web.HttpUtility.UrlEncode(filepath, System.Text.Encoding.UTF8));
+
+        try
+        {
+            string fullPath = ResolveApplicationFile(filepath);
+            if (fullPath != null)
+            {
+                Response.WriteFile(fullPath);
+            }
+        }
+        catch
+        {
+        }
+        Response.End();
+
+
+    }
+
+    private string ResolveApplicationFile(string filepath)
+    {
+        string physical = (filepath.IndexOf(':') >= 0 || filepath.StartsWith(@"\\")) ? filepath : Request.MapPath(filepath);
+        string fullPath = System.IO.Path.GetFullPath(physical);
+        string root = System.IO.Path.GetFullPath(Request.PhysicalApplicationPath);
+        if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+        {
+            root += System.IO.Path.DirectorySeparatorChar;
+        }
+        return fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase) ? fullPath : null;
+    }
+}
