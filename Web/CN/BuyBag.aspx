@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="BuyBag.aspx.cs" Inherits="CN_BuyBag" %>

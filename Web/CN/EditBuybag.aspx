@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="EditBuybag.aspx.cs" Inherits="CN_EditBuybag" %>

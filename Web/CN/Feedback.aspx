@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="Feedback.aspx.cs" Inherits="CN_Feedback" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="FeedbackOK.aspx.cs" Inherits="CN_FeedbackOK" %>

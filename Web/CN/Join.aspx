@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Join.aspx.cs" Inherits="CN_Join" %>

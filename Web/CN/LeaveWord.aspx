@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="LeaveWord.aspx.cs" Inherits="CN_LeaveWord" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="OrderComplete.aspx.cs" Inherits="CN_OrderComplete" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="OrderList.aspx.cs" Inherits="CN_OrderList" %>

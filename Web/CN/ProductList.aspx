@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="ProductList.aspx.cs" Inherits="CN_ProductList" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="QA.aspx.cs" Inherits="CN_QA" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="UserOrderList.aspx.cs" Inherits="CN_UserOrderList" %>

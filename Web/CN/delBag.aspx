@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="delBag.aspx.cs" Inherits="CN_delBag" %>

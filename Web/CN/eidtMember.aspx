@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="eidtMember.aspx.cs" Inherits="CN_eidtMember" %>

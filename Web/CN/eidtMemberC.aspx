@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="eidtMemberC.aspx.cs" Inherits="CN_eidtMemberC" %>

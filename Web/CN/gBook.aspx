@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="gBook.aspx.cs" Inherits="CN_gBook" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="order.aspx.cs" Inherits="CN_order" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="register.aspx.cs" Inherits="CN_register" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Src="selectProduct.aspx.cs" Inherits="CN_selectProduct" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Buy.aspx.cs" Inherits="CN_Buy" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="BuyBag.aspx.cs" Inherits="CN_BuyBag" %>

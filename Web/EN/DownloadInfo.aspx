@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="DownloadInfo.aspx.cs" Inherits="CN_DownloadInfo" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="List.aspx.cs" Inherits="CN_List" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="LoadDownFile.aspx.cs" Inherits="CN_LoadDownFile" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="OrderOK.aspx.cs" Inherits="CN_OrderOK" %>

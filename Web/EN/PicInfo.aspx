@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="PicInfo.aspx.cs" Inherits="CN_PicInfo" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="VoteOK.aspx.cs" Inherits="CN_VoteOK" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="editPassC.aspx.cs" Inherits="CN_editPassC" %>

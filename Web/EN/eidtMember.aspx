@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="eidtMember.aspx.cs" Inherits="CN_eidtMember" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="eidtMemberC.aspx.cs" Inherits="CN_eidtMemberC" %>

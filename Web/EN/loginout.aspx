@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="loginout.aspx.cs" Inherits="CN_loginout" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="order.aspx.cs" Inherits="CN_order" %>

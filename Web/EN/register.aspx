@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="register.aspx.cs" Inherits="CN_register" %>

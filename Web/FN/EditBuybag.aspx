@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="EditBuybag.aspx.cs" Inherits="CN_EditBuybag" %>

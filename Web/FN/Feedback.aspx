@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Feedback.aspx.cs" Inherits="CN_Feedback" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="FeedbackOK.aspx.cs" Inherits="CN_FeedbackOK" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Info.aspx.cs" Inherits="CN_Info" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="LinkList.aspx.cs" Inherits="CN_LinkList" %>

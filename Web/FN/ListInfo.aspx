@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="ListInfo.aspx.cs" Inherits="CN_ListInfo" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Login.aspx.cs" Inherits="CN_Login" %>

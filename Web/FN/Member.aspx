@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Member.aspx.cs" Inherits="CN_Member" %>

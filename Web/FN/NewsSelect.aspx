@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="NewsSelect.aspx.cs" Inherits="CN_NewsSelect" %>

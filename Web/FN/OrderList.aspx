@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="OrderList.aspx.cs" Inherits="CN_OrderList" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="PicList.aspx.cs" Inherits="CN_PicList" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="ProductInfo.aspx.cs" Inherits="CN_ProductInfo" %>

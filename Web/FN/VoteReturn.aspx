@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="VoteReturn.aspx.cs" Inherits="CN_VoteReturn" %>

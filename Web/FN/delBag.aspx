@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="delBag.aspx.cs" Inherits="CN_delBag" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="editPass.aspx.cs" Inherits="CN_editPass" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="selectProduct.aspx.cs" Inherits="CN_selectProduct" %>

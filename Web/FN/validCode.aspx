@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="validCode.aspx.cs" Inherits="CN_validCode" %>
