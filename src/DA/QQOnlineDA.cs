@@ -40,12 +40,12 @@ namespace DA
 		#endregion
 		
 		#region ●実体のない処理の定義
-		public DataView get_QQOnline()
-		{
-			// This reads the backend's QQOnline property. No filtering or copying is added here.
-			DataView tmpDataView=objQQOnlineDA.QQOnline;
+		public DataView QQOnline
+		{ get {
+			// This reads the backend's get_QQOnline(). No filtering or copying is added here.
+			DataView tmpDataView=objQQOnlineDA.get_QQOnline();
 			return(tmpDataView);
-		}
+		} }
 		#endregion
 		#endregion
 

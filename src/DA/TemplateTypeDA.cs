@@ -88,12 +88,12 @@ namespace DA
 		#endregion
 		
 		#region ●実体のない処理の定義
-		public DataView get_T_TemplateType_List()
-		{
-			// This is a plain read of the backend property. No count is kept.
-			DataView tmpDataView=objTemplateTypeDA.T_TemplateType_List;
+		public DataView T_TemplateType_List
+		{ get {
+			// This is a plain read of the backend's get_T_TemplateType_List(). No count is kept.
+			DataView tmpDataView=objTemplateTypeDA.get_T_TemplateType_List();
 			return(tmpDataView);
-		}
+		} }
 	
 		#endregion
 		#endregion

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using DBUtility;
 using Comman;
 using ICreateDA;
-using Comman.Enum_DA;
 
 namespace SQLDAL
 {

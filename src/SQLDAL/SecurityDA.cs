@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using DBUtility;
-using Comman.Enum_DA;
 using ICreateDA;
 using Comman;
 

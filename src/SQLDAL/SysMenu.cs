@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using DBUtility;
 using ICreateDA;
 using Comman;
-using Comman.Enum_DA;
 
 namespace SQLDAL
 {

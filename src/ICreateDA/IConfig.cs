@@ -1,0 +1,10 @@
+using System.Data;
+using Comman;
+
+namespace ICreateDA
+{
+    public interface IConfig
+    {
+        int update_ICP(string ICP, int ID);
+    }
+}
