@@ -41,6 +41,8 @@ public class PageBase : System.Web.UI.Page
             Response.Redirect("../noRight.htm");
         }
     }
+    //系统权限检查（Left 的菜单权限）
+    protected bool CheckRight(int RightCode) { return CheckRight(RightCode, 0); }
     //权限检查
     protected bool CheckRight(int RightCode, int PwoerType)
     {

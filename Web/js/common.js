@@ -1,0 +1,71 @@
+// Shared scripts of the back office (included as /js/common.js). Paths are relative to the calling page.
+
+// Row colour saved by the lists' onmouseover and restored by onmouseout.
+var currentcolor = '';
+
+// Top menu: shows the left menu of an admin language/area (T_AdminMenu ID).
+function Redirect(id) {
+    parent.leftFrame.location.href = 'Left.aspx?LanguageID=' + id;
+}
+
+// Left admin menu: opens an admin page (T_AdminMenu.URL) in the main frame.
+function Redirect2(url) {
+    if (url != '') parent.main.location.href = url;
+}
+
+// Left site-column menu: opens the column's admin page (T_SysPageType.adminPage) for that column.
+function URL(page, cateID) {
+    if (page != '') parent.main.location.href = page + (page.indexOf('?') < 0 ? '?' : '&') + 'cateID=' + cateID;
+}
+
+// A check box in a grid header ticks every box of its grid; any other box ticks the boxes whose
+// ID starts with its own (the rights tables: CheckBox0 > CheckBox0001 > CheckBox00010001).
+// The ticked IDs, each followed by a comma, go to txtHid when the page has one.
+function CheckAll(box) {
+    var grid = box, all = document.getElementsByTagName('input'), i;
+    while (grid && grid.tagName != 'TH' && grid.tagName != 'TABLE') grid = grid.parentNode;
+    if (grid && grid.tagName == 'TH') while (grid.tagName != 'TABLE') grid = grid.parentNode; else grid = null;
+    for (i = 0; i < all.length; i++) {
+        if (all[i].type != 'checkbox' || all[i] == box) continue;
+        if (grid ? grid.contains(all[i]) : all[i].id.indexOf(box.id) == 0) all[i].checked = box.checked;
+    }
+    CheckedToHid();
+    return true;
+}
+function CheckedToHid() {
+    var hid = document.getElementById('txtHid'), all = document.getElementsByTagName('input'), ids = '', i;
+    if (!hid) return;
+    for (i = 0; i < all.length; i++) if (all[i].type == 'checkbox' && all[i].checked) ids += all[i].id + ',';
+    hid.value = ids;
+}
+// The rights pages open with boxes already ticked: list them before any click.
+window.addEventListener('load', CheckedToHid);
+
+// onKeypress of the page-number boxes: digits only.
+function JHshNumberText(key) {
+    return !key || key == 8 || (key >= 48 && key <= 57);
+}
+
+// The rich-text editor is not shipped: show the plain text area the page hides.
+function LoadWebEdit(id) {
+    document.getElementById(id).style.display = '';
+}
+
+// Puts a picture path into a form field and, when view is '1', shows it in the image objView.
+// UploadFile/select.aspx calls it on its opener as setPath; edit pages call it on load.
+function setPath_edit(formName, id, path, view, objView) {
+    document.forms[formName].elements[id].value = path;
+    var img = document.getElementById(objView);
+    if (view == '1' && img && path != '') img.src = path.replace(/^~/, '');
+}
+var setPath = setPath_edit;
+
+// editPassWord: the new password must be given twice alike.
+function validPass() {
+    var p = document.getElementById('txtNewPas').value;
+    if (p == '' || p != document.getElementById('txtRePas').value) {
+        alert('新密码不能为空，且两次输入须一致！');
+        return false;
+    }
+    return true;
+}

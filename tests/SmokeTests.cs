@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>Requests every .aspx that has markup under the test site root, logged in as the seeded
+/// administrator, so a page that does not compile or ends in a server error fails here.</summary>
+public class SmokeTests
+{
+    // Query strings for pages that need other values than the default (path as listed, e.g. "Admin/PageType/Info.aspx").
+    static readonly Dictionary<string, string> Query = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+    {
+    };
+    const string DefaultQuery = "?ID=1&cateID=1&Code=0001";
+
+    static readonly Lazy<Site> Admin = new Lazy<Site>(() => { var s = new Site(); s.AdminLogin(); return s; });
+
+    public static IEnumerable<object[]> Pages()
+    {
+        return Directory.GetFiles(Site.Root, "*.aspx", SearchOption.AllDirectories)
+            .Select(f => f.Substring(Site.Root.Length).Replace('\\', '/').TrimStart('/'))
+            .OrderBy(p => p, StringComparer.Ordinal)
+            .Select(p => new object[] { p });
+    }
+
+    [Theory]
+    [MemberData(nameof(Pages))]
+    public void PageRuns(string page)
+    {
+        string query;
+        Admin.Value.Get(page + (Query.TryGetValue(page, out query) ? query : DefaultQuery));
+    }
+}
