@@ -24,7 +24,7 @@ namespace Comman
         /// </summary>
         public static string strfiller(string str)
         {
-            str = Regex.Replace(str ?? string.Empty, "<[^>]*>", string.Empty);
+            str = Regex.Replace(str ?? string.Empty, "</?[a-zA-Z!][^>]*>", string.Empty);
             return strfiller2(str.Replace("<", "&lt;").Replace(">", "&gt;"));
         }
 
@@ -127,7 +127,7 @@ namespace Comman
         /// </summary>
         public static string ChangeImg(string extension)
         {
-            return "~/UploadFile/images/" + FileKind(extension) + ".gif";
+            return "~/Admin/Images/file/" + FileKind(extension) + ".gif";
         }
 
         /// <summary>
