@@ -20,7 +20,7 @@ public partial class Member_UserReg : PageBase
     {
         Member M=new Member();        
         M.UserName = strValid.strfiller(txtUserName.Text.Trim());
-        M.Pass = strValid.ToMD5(txtPass.Text);
+        M.Pass = strValid.ToMD5(M.UserName + txtPass.Text);
         M.RealName = strValid.strfiller(txtRealName.Text.Trim());
         M.Sex = int.Parse(ddlSex.SelectedValue.ToString());
         M.Nation = strValid.strfiller(txtNation.Text.Trim());

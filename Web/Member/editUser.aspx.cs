@@ -63,7 +63,7 @@ public partial class Member_editUser  : PageBase
     {
         Member M = new Member();
         M.ID =int.Parse(this.ViewState["ID"].ToString());
-        M.Pass = strValid.ToMD5(txtPass.Text);
+        M.Pass = txtPass.Text.Length == 0 ? "" : strValid.ToMD5(Server.HtmlDecode(lblUserName.Text) + txtPass.Text);
         M.RealName = strValid.strfiller(txtRealName.Text.Trim());
         M.Sex = int.Parse(ddlSex.SelectedValue.ToString());
         M.Nation = strValid.strfiller(txtNation.Text.Trim());

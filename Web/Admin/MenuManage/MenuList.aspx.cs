@@ -107,7 +107,7 @@ public partial class Admin_MenuManage_MenuList : PageBase
         else if (Int32.Parse(Session["LanguageID"].ToString()) == 2)
             LanguageID = 1;
         else if (Int32.Parse(Session["LanguageID"].ToString()) == 26)
-            LanguageID = 26;
+            LanguageID = 25;
         switch (e.CommandName)
         {
                 // 删除栏目

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" Src="editPicList.aspx.cs" Inherits="Admin_PageType_editPicList" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+<meta charset="utf-8" />
+<title>图片</title>
+<script type="text/javascript" src="/js/common.js"></script>
+</head>
+<body>
+<form id="form1" runat="server">
+<table><tr><asp:Panel ID="linkPn" runat="server"></asp:Panel></tr></table>
+标题<asp:TextBox ID="txtTitle" runat="server" Columns="40"></asp:TextBox><asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtTitle" ErrorMessage="请输入标题"></asp:RequiredFieldValidator><br />
+小图<asp:TextBox ID="txtsPicUrl" runat="server" Columns="50"></asp:TextBox>
+<input type="button" value="选择" onclick="window.open('/UploadFile/select.aspx?FormName=form1&amp;id=txtsPicUrl&amp;View=1&amp;objView=sPic','select','width=640,height=480,scrollbars=yes')" />
+<img id="sPic" alt="" /><br />
+大图<asp:TextBox ID="txtPicUrl" runat="server" Columns="50"></asp:TextBox>
+<input type="button" value="选择" onclick="window.open('/UploadFile/select.aspx?FormName=form1&amp;id=txtPicUrl&amp;View=1&amp;objView=bPic','select','width=640,height=480,scrollbars=yes')" />
+<img id="bPic" alt="" /><br />
+简介<br /><asp:TextBox ID="txtDiscription" runat="server" TextMode="MultiLine" Columns="60" Rows="4"></asp:TextBox><br />
+<asp:CheckBoxList ID="CheckBoxList1" runat="server" RepeatDirection="Horizontal">
+<asp:ListItem Value="IsTop">置顶</asp:ListItem><asp:ListItem Value="IsGood">推荐</asp:ListItem><asp:ListItem Value="IsHidden">隐藏</asp:ListItem>
+</asp:CheckBoxList>
+参数<br /><textarea id="content1" runat="server" cols="80" rows="12"></textarea>
+<script type="text/javascript">LoadWebEdit('content1');</script><br />
+<asp:Button ID="Button1" runat="server" Text="保存" OnClick="Button1_Click" />
+</form>
+</body>
+</html>
