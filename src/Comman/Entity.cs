@@ -2,6 +2,9 @@ using System;
 
 namespace Comman
 {
+    /// <summary>
+    /// 广告实体
+    /// </summary>
     public struct AdvManage
     {
         public int ID { get; set; }
@@ -16,6 +19,9 @@ namespace Comman
         public bool IsHidden { get; set; }
     }
 
+    /// <summary>
+    /// 首页内容实体
+    /// </summary>
     public struct HomeManage
     {
         public int ID { get; set; }
@@ -23,12 +29,18 @@ namespace Comman
         public string Content { get; set; }
     }
 
+    /// <summary>
+    /// 单页信息实体
+    /// </summary>
     public struct InfoDA
     {
         public int CateID { get; set; }
         public string Content { get; set; }
     }
 
+    /// <summary>
+    /// 新闻列表实体
+    /// </summary>
     public struct InfoListDA
     {
         public int ID { get; set; }
@@ -45,6 +57,9 @@ namespace Comman
         public string Content { get; set; }
     }
 
+    /// <summary>
+    /// 留言与反馈实体
+    /// </summary>
     public struct LeaveWordDA
     {
         public int ID { get; set; }
@@ -69,6 +84,9 @@ namespace Comman
         public string Reply { get; set; }
     }
 
+    /// <summary>
+    /// 友情链接实体
+    /// </summary>
     public struct LinkListDA
     {
         public int ID { get; set; }
@@ -84,6 +102,9 @@ namespace Comman
         public string Content { get; set; }
     }
 
+    /// <summary>
+    /// 会员实体
+    /// </summary>
     public struct Member
     {
         public int ID { get; set; }
@@ -102,6 +123,9 @@ namespace Comman
         public bool Appearance { get; set; }
     }
 
+    /// <summary>
+    /// 问答实体
+    /// </summary>
     public struct QA
     {
         public int ID { get; set; }
@@ -112,6 +136,9 @@ namespace Comman
         public bool IsHidden { get; set; }
     }
 
+    /// <summary>
+    /// QQ在线客服实体
+    /// </summary>
     public struct QQOnline
     {
         public int ID { get; set; }
@@ -122,6 +149,9 @@ namespace Comman
         public int Pic { get; set; }
     }
 
+    /// <summary>
+    /// 网站栏目实体
+    /// </summary>
     public struct SysMenuDA
     {
         public int ID { get; set; }
@@ -141,6 +171,9 @@ namespace Comman
         public int MenuType { get; set; }
     }
 
+    /// <summary>
+    /// 模板实体
+    /// </summary>
     public struct Template
     {
         public int ID { get; set; }
@@ -155,11 +188,17 @@ namespace Comman
         public bool TemplateFN { get; set; }
     }
 
+    /// <summary>
+    /// 模板类别实体
+    /// </summary>
     public struct TemplateType
     {
         public int FatherClassId { get; set; }
     }
 
+    /// <summary>
+    /// 管理员实体
+    /// </summary>
     public struct UserDA
     {
         public int ID { get; set; }
@@ -176,6 +215,9 @@ namespace Comman
         public string LatestLoginIP { get; set; }
     }
 
+    /// <summary>
+    /// eootv代码实体
+    /// </summary>
     public struct eootvDA
     {
         public int Style { get; set; }
@@ -184,6 +226,9 @@ namespace Comman
         public bool IsHidden { get; set; }
     }
 
+    /// <summary>
+    /// 下载实体
+    /// </summary>
     public struct loadListDA
     {
         public int ID { get; set; }
