@@ -55,7 +55,7 @@ public partial class Admin_UserManage_RolesList : PageBase
         {
             case "del":
                 int flag = 0;
-                Roles r = new Roles();
+                DA.Roles r = new DA.Roles();
                 int id = int.Parse(e.CommandArgument.ToString());
                 try
                 {

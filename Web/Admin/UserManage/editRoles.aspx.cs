@@ -392,7 +392,7 @@ public partial class Admin_UserManage_editRoles : PageBase
     protected void Button1_Click(object sender, EventArgs e)
     {
         Comman.RoleDA Addr = new Comman.RoleDA();
-        Roles r = new Roles();
+        DA.Roles r = new DA.Roles();
         bool CheckUp;
         Addr.RoleTitle = txtRoleTitle.Text.Trim();
         Addr.Power = GetPower(0);
