@@ -3104,7 +3104,7 @@ namespace BLL
                                     else
                                         fixType = tr.GetStringByFlag("<!--!BeginNewsMovieIf-->".ToLower(), "<!--!EndNewsMovie->".ToLower(), tmpStr1);
                                     if (fixType != string.Empty && fixType != "")
-                                        s = s.Replace(fixType, "");
+                                        tmpStr1 = tmpStr1.Replace(fixType, "");
 
 
                                     ListStr += tmpStr1;
@@ -3869,7 +3869,7 @@ namespace BLL
                                     else
                                         fixType = tr.GetStringByFlag("<!--!BeginNewsMovieIf-->".ToLower(), "<!--!EndNewsMovie->".ToLower(), tmpStr1);
                                     if (fixType != string.Empty && fixType != "")
-                                        s = s.Replace(fixType, "");
+                                        tmpStr1 = tmpStr1.Replace(fixType, "");
 
 
                                     ListStr += tmpStr1;
@@ -4085,7 +4085,7 @@ namespace BLL
             string constr = tr.GetStringByFlag("<!--!BeginBlock bagTR".ToLower(), "<!--!EndBlock bagTR-->".ToLower(), s.ToString());
             Decimal sum = 0;
 
-            if (System.Web.HttpContext.Current.Session["Member"].ToString() == "" || System.Web.HttpContext.Current.Session["Member"].ToString() == null)
+            if (System.Web.HttpContext.Current.Session["Member"] == null || System.Web.HttpContext.Current.Session["Member"].ToString() == "")
             {
                 Comman.JScript.Alert("请先登录！", "Default.aspx");
             }
