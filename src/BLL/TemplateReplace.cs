@@ -398,7 +398,7 @@ namespace BLL
 
         #region 留言、问答、会员、订单
         /// <summary>
-        /// 留言：每行一项，{{Title}}（len 截断）、{{addDateShort}} 及各列（{{UserName}}、{{Content}}、{{Reply}}…）
+        /// 留言：每行一项，{{Title}}（len 截断）、{{Author}}（留言人；{{UserName}} 在此之前已换成当前会员）、{{addDateShort}} 及各列（{{Content}}、{{Reply}}…）
         /// </summary>
         public string gBookReplace(string ConfigStr, DataTable dt, int len)
         {
@@ -406,6 +406,7 @@ namespace BLL
             foreach (DataRow row in dt.Rows)
             {
                 string Str = ConfigStr.Replace(Tag("Title"), Cut(row["Title"].ToString(), len));
+                Str = Str.Replace(Tag("Author"), row["UserName"].ToString());
                 Str = Str.Replace(Tag("addDateShort"), DateTime.Parse(row["AddDate"].ToString()).ToShortDateString());
                 Result += Fill(Str, row);
             }

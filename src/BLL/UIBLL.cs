@@ -2815,6 +2815,7 @@ namespace BLL
                 for (int j = 0; j < Cols; j++)
                 {
                     tempStr = string.Empty;
+                    NewListTrStr = string.Empty;
                     NewsNum = 1;
 
                     NewsListConfigStr = tr.GetStringByFlag("<!--!BeginBlock NewsList_obrarix".ToLower(), "<!--!EndBegin NewsList_obrarix-->".ToLower(), TrConfigStr);
