@@ -176,7 +176,7 @@ namespace AccessDAL
             string SelectSql;
             SelectSql = "select * from " + TableName + " where cateID=" + cateID + " Order By " + ord;
 
-            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List");
+            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List", intPage, intPageSize);
             SelectSql = "select count(*) as Exp1 from " + TableName + "  where cateID=" + cateID;
             object obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, SelectSql);
             if (obj is Int32)
@@ -189,7 +189,7 @@ namespace AccessDAL
         {
             System.Data.DataSet ds = new System.Data.DataSet();
             string SelectSql = "select * from " + TableName + " order by " + ord;
-            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List");
+            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List", intPage, intPageSize);
             SelectSql = "select count(*) as Exp1 from " + TableName;
             object obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, SelectSql);
             if (obj is Int32)
@@ -201,7 +201,7 @@ namespace AccessDAL
         {
             System.Data.DataSet ds = new System.Data.DataSet();
             string SelectSql = "select * from " + TableName + " where cateID=" + cateID;
-            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List");
+            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List", intPage, intPageSize);
             SelectSql = "select count(*) as Exp1 from " + TableName + " where cateID=" + cateID;
             object obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, SelectSql);
             if (obj is Int32)
@@ -213,7 +213,7 @@ namespace AccessDAL
         {
             System.Data.DataSet ds = new System.Data.DataSet();
             string SelectSql = "select * from " + TableName;
-            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List");
+            ds = AccessHelper.FillDataSet(AccessHelper.ConnString, CommandType.Text, SelectSql, "Get_T_List", intPage, intPageSize);
             SelectSql = "select count(*) as Exp1 from " + TableName;
             object obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, SelectSql);
             if (obj is Int32)

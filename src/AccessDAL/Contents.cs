@@ -641,7 +641,7 @@ namespace AccessDAL
                 CreateParameter(objLeaveWordDA.Email), CreateParameter(objLeaveWordDA.Content),
                 CreateParameter(objLeaveWordDA.QQ), CreateParameter(objLeaveWordDA.MSN),
                 CreateParameter(objLeaveWordDA.HomePage), CreateParameter(objLeaveWordDA.IP),
-                CreateParameter(objLeaveWordDA.Fax), CreateParameter(objLeaveWordDA.Source),
+                CreateParameter(objLeaveWordDA.Face), CreateParameter(objLeaveWordDA.Source),
                 CreateParameter(objLeaveWordDA.Heart), CreateParameter(objLeaveWordDA.Sex),
                 CreateParameter(objLeaveWordDA.Company), CreateParameter(objLeaveWordDA.Address),
                 CreateParameter(objLeaveWordDA.Fax), CreateParameter(objLeaveWordDA.Tel) };
