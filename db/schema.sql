@@ -128,7 +128,7 @@ INSERT INTO T_AdminMenu (ID, Code, MenuTitle, URL, IsHidden) VALUES
   (14, '00030005', '数据库备份', 'backup/DAManage.aspx', 0),
   (16, '00030006', '会员管理', '../Member/userlist.aspx', 0),
   (17, '00030007', 'ICP备案', 'ICP.aspx', 0),
-  (18, '00030008', '模板管理', 'TemplateManage/TemplateList.aspx', 0),
+  (18, '00030008', '模板管理', 'TemplateManage/TemplateList.aspx?TypeId=0', 0),
   (19, '00030009', '基本设置', 'BaseSetting.aspx', 0),
   (22, '00030010', 'QQ在线客服', 'QQOnline/QQOnlineList.aspx', 0),
   (23, '00030011', '广告管理', 'AdvManage/AdvList.aspx', 0),
@@ -200,12 +200,12 @@ INSERT INTO T_20_Product (cateID, Title, partNumber, unit, price, quanlity, spic
   (21, '示例產品一', 'P-001', '台', 100, 50, '', '', '示例產品', '<p>規格：標準</p>', 0, -1),
   (21, '示例產品二', 'P-002', '台', 250.5, 20, '', '', '示例產品', '<p>規格：加強</p>', 1, -1);
 INSERT INTO T_25_PicList (cateID, Title, spicUrl, picUrl, Discription, orderID, Parameter) VALUES
-  (4, '公司大楼', '', '', '公司办公大楼', 0, ''), (13, 'Our office', '', '', 'The office building', 0, ''),
-  (22, '公司大樓', '', '', '公司辦公大樓', 0, '');
+  (4, '公司大楼', '../Template/default/small_img.jpg', '../Template/default/small_img.jpg', '公司办公大楼', 0, ''), (13, 'Our office', '../Template/default/small_img.jpg', '../Template/default/small_img.jpg', 'The office building', 0, ''),
+  (22, '公司大樓', '../Template/default/small_img.jpg', '../Template/default/small_img.jpg', '公司辦公大樓', 0, '');
 INSERT INTO T_30_Download (cateID, Title, picUrl, loadUrl, filesize, Discription, parameter, orderID, viesion, score, os) VALUES
-  (5, '产品说明书', '', 'UploadFile/manual.txt', '1KB', '产品说明书', '', 0, '1.0', 5, 'Windows'),
-  (14, 'Product manual', '', 'UploadFile/manual.txt', '1KB', 'The product manual', '', 0, '1.0', 5, 'Windows'),
-  (23, '產品說明書', '', 'UploadFile/manual.txt', '1KB', '產品說明書', '', 0, '1.0', 5, 'Windows');
+  (5, '产品说明书', '', '../Template/default/small_img.jpg', '1KB', '产品说明书', '', 0, '1.0', 5, 'Windows'),
+  (14, 'Product manual', '', '../Template/default/small_img.jpg', '1KB', 'The product manual', '', 0, '1.0', 5, 'Windows'),
+  (23, '產品說明書', '', '../Template/default/small_img.jpg', '1KB', '產品說明書', '', 0, '1.0', 5, 'Windows');
 INSERT INTO T_70_QA (CateID, Question, Answer, OrderID) VALUES
   (6, '如何订购产品？', '在产品页面加入购物车后提交订单。', 0), (15, 'How do I order?', 'Add products to the bag and send the order.', 0),
   (24, '如何訂購產品？', '在產品頁面加入購物車後提交訂單。', 0);
