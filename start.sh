@@ -22,7 +22,7 @@ fastcgi-mono-server4 --applications=/:"$WEB" --socket=tcp:127.0.0.1:$FCGI --prin
 FPID=$!
 nginx -c "$RUN/nginx.conf" -p "$RUN" &
 NPID=$!
-stop() { kill $NPID $FPID 2>/dev/null; wait $NPID $FPID 2>/dev/null; rm -rf "$RUN"; }
+stop() { set +e; kill $NPID $FPID 2>/dev/null; wait $NPID $FPID 2>/dev/null; rm -rf "$RUN"; }
 trap 'stop; exit 0' INT TERM
 trap stop EXIT
 echo "Serving $WEB at http://127.0.0.1:$PORT/ (logs in $RUN); Ctrl-C stops."

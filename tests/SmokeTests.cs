@@ -11,6 +11,11 @@ public class SmokeTests
     // Query strings for pages that need other values than the default (path as listed, e.g. "Admin/PageType/Info.aspx").
     static readonly Dictionary<string, string> Query = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
     {
+        { "Admin/TemplateManage/TemplateList.aspx", "?TypeId=1" },
+    };
+    // Action pages that read a posted form: these fields (query-string syntax) are posted instead.
+    static readonly Dictionary<string, string> Form = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+    {
     };
     const string DefaultQuery = "?ID=1&cateID=1&Code=0001";
 
@@ -28,7 +33,12 @@ public class SmokeTests
     [MemberData(nameof(Pages))]
     public void PageRuns(string page)
     {
-        string query;
-        Admin.Value.Get(page + (Query.TryGetValue(page, out query) ? query : DefaultQuery));
+        string query, form;
+        if (Form.TryGetValue(page, out form))
+        {
+            var fields = System.Web.HttpUtility.ParseQueryString(form);
+            Admin.Value.Post(page, fields.AllKeys.ToDictionary(k => k, k => fields[k]));
+        }
+        else Admin.Value.Get(page + (Query.TryGetValue(page, out query) ? query : DefaultQuery));
     }
 }

@@ -33,7 +33,7 @@ public partial class Admin_Top : PageBase
     protected void FileSize()
     {
         string strPath = "";
-        string RootPath = Server.MapPath(strPath).Remove(Server.MapPath(strPath).LastIndexOf("\\"));
+        string RootPath = Server.MapPath(strPath).Remove(Server.MapPath(strPath).LastIndexOf(Path.DirectorySeparatorChar));
         long websize = long.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["websize"].ToString());
         long size = 0;
         DirectoryInfo folder = new DirectoryInfo(RootPath);
