@@ -39,6 +39,17 @@ public class Site : IDisposable
         return Post(path, form);
     }
 
+    /// <summary>Like PostBack without an event target, but as multipart/form-data with one file.</summary>
+    public string PostFile(string path, IDictionary<string, string> fields, string fileField, string fileName, byte[] data)
+    {
+        var form = new MultipartFormDataContent();
+        var values = HiddenFields(Get(path));
+        foreach (var f in fields) values[f.Key] = f.Value;
+        foreach (var f in values) form.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(f.Value)), "\"" + f.Key + "\"");
+        form.Add(new ByteArrayContent(data), "\"" + fileField + "\"", "\"" + fileName + "\"");
+        return Read(client.PostAsync(path, form).Result);
+    }
+
     public static Dictionary<string, string> HiddenFields(string html)
     {
         var d = new Dictionary<string, string>();

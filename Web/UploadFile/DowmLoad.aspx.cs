@@ -35,7 +35,8 @@ public partial class UploadFile_DowmLoad : System.Web.UI.Page
 
     private string ResolveApplicationFile(string filepath)
     {
-        string physical = (filepath.IndexOf(':') >= 0 || filepath.StartsWith(@"\\")) ? filepath : Request.MapPath(filepath);
+        // A physical path on Linux has no drive letter: it starts with "/" like a virtual one.
+        string physical = (filepath.IndexOf(':') >= 0 || filepath.StartsWith(@"\\") || System.IO.File.Exists(filepath)) ? filepath : Request.MapPath(filepath);
         string fullPath = System.IO.Path.GetFullPath(physical);
         string root = System.IO.Path.GetFullPath(Request.PhysicalApplicationPath);
         if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))

@@ -24,12 +24,13 @@ public partial class Admin_TemplateManage_TemplateStoreroom : PageBase
         }
         base.PageBegin(18);
 
-        XmlTextReader reader = new XmlTextReader("http://cms.lorratro.example/Update/v2/Template/TemplateStoreroom.xml");
+        XmlTextReader reader = new XmlTextReader(System.Configuration.ConfigurationManager.AppSettings["TemplateStoreroom"] ?? "http://cms.lorratro.example/Update/v2/Template/TemplateStoreroom.xml");
         reader.XmlResolver = null;
         try
         {
             DataSet dsStore = new DataSet();
             dsStore.ReadXml(reader);
+            reader.Close(); // an open list response holds one of the two connections to the store
             using (CommanDA da = new CommanDA())
             {
                 DataView dv = new DataView();
@@ -107,8 +108,12 @@ public partial class Admin_TemplateManage_DownTemplate : System.Web.UI.Page
                     }
                     string filename = MapPath("../../Template");
                     filename += "\\" + name;
-                    ViewState["f"] = filename.Replace("/", "");
-                    client.DownloadFileAsync(URL, filename);
+                    ViewState["f"] = filename;
+                    // Mono raises the async completion on a pool thread without the request (its
+                    // alert then ends the server), so the file is fetched here and the handler called.
+                    Exception error = null;
+                    try { client.DownloadFile(URL, filename); } catch (WebException ex) { error = ex; }
+                    client_DownloadFileCompleted(client, new System.ComponentModel.AsyncCompletedEventArgs(error, false, null));
                     this.isBusy = true;
                 }
                 catch (UriFormatException ex)

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="DowmLoad.aspx.cs" Inherits="UploadFile_DowmLoad" %>

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>Back office III over HTTP: templates (add, use, the template store) and the file manager
+/// (upload, list, download, delete), each job done as an administrator would on the running site.</summary>
+public class TemplateFileTests
+{
+    const string List = "Admin/TemplateManage/TemplateList.aspx?TypeId=0";
+
+    static string Uniq(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+    static Site Admin() { var s = new Site(); s.AdminLogin(); return s; }
+
+    static string UploadDir { get { return Path.Combine(Site.Root, "UploadFile", "image"); } }
+
+    static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (var f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+        foreach (var d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+    }
+
+    /// <summary>Presses "use" (for the admin's current language, CN after login) on the listed template.</summary>
+    static string Use(Site s, string address)
+    {
+        var list = s.Get(List);
+        var button = Regex.Match(list, "\\(" + Regex.Escape(address) + "\\)[\\s\\S]*?name=\"([^\"]*btnUse)\"").Groups[1].Value;
+        return s.PostBack(List, new Dictionary<string, string> { { button, "使用" } }, page: list);
+    }
+
+    [Fact]
+    public void AddedTemplateInUseChangesTheChineseHome()
+    {
+        var s = Admin();
+        var name = Uniq("t");
+        Copy(Path.Combine(Site.Root, "Template", "default"), Path.Combine(Site.Root, "Template", name));
+        var index = Path.Combine(Site.Root, "Template", name, "CN", "index.htm");
+        File.WriteAllText(index, File.ReadAllText(index).Replace("</body>", name + "</body>"));
+        var body = s.PostBack("Admin/TemplateManage/addTemplate.aspx", new Dictionary<string, string> {
+            { "txtTemplateName", name }, { "txtAddress", name }, { "txtExplain", "test" }, { "btnSubmit", "提交" } });
+        Assert.Contains("(" + name + ")", body);
+        try
+        {
+            Use(s, name);
+            Assert.Contains(name, new Site().Get("CN/Default.aspx"));
+        }
+        finally { Use(s, "default"); }
+        Assert.DoesNotContain(name, new Site().Get("CN/Default.aspx"));
+    }
+
+    [Fact]
+    public void StoreTemplateDownloadsUnzipsAndIsListed()
+    {
+        var s = Admin();
+        var store = s.Get("Admin/TemplateManage/TemplateStoreroom.aspx");
+        Assert.Contains("已安装", store); // the seeded default template
+        var link = WebUtility.HtmlDecode(Regex.Match(store, "href=\"(DownTemplate.aspx\\?path=[^\"]*simple.zip)\"").Groups[1].Value);
+        Assert.Contains("下载更新完成", s.Get("Admin/TemplateManage/" + link));
+        Assert.True(File.Exists(Path.Combine(Site.Root, "Template", "simple", "updateTemplate.xml")));
+        Assert.Contains("(simple)", s.Get(List));
+        Assert.DoesNotContain("simple.zip", s.Get("Admin/TemplateManage/TemplateStoreroom.aspx"));
+    }
+
+    [Fact]
+    public void UploadedFileIsListedDownloadedAndDeleted()
+    {
+        var s = Admin();
+        var name = Uniq("f") + ".txt";
+        var query = "?dirValue=" + WebUtility.UrlEncode(UploadDir);
+        s.PostFile("UploadFile/top.aspx" + query, new Dictionary<string, string> { { "Button2", "上传" }, { "rename", "RadioButton2" } },
+            "FileUpload1", name, Encoding.UTF8.GetBytes("hello " + name));
+        var list = s.Get("UploadFile/FileManage.aspx" + query);
+        var link = WebUtility.HtmlDecode(Regex.Match(list, "href=\"(DownLoad.aspx\\?fn=[^\"]*" + Regex.Escape(name) + ")\"").Groups[1].Value);
+        Assert.Equal("hello " + name, s.Get("UploadFile/" + link));
+        var target = Regex.Match(list, Regex.Escape(name) + "[\\s\\S]*?__doPostBack\\((?:'|&#39;)([^'&]*delBtn)").Groups[1].Value;
+        Assert.DoesNotContain(name, s.PostBack("UploadFile/FileManage.aspx" + query, new Dictionary<string, string>(), target, page: list));
+        Assert.False(File.Exists(Path.Combine(UploadDir, name)));
+    }
+
+    [Fact]
+    public void FolderOutsideUploadFileIsRefused()
+    {
+        var outside = Path.Combine(Site.Root, "UploadFile", "..", "App_Data");
+        Assert.Contains("路径错误!", Admin().Get("UploadFile/FileManage.aspx?dirValue=" + WebUtility.UrlEncode(outside)));
+    }
+}
