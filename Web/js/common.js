@@ -69,3 +69,17 @@ function validPass() {
     }
     return true;
 }
+
+// UploadFile/select.aspx: a file must be chosen before uploading.
+function validFile(id) {
+    if (document.getElementById(id).value == '') {
+        alert('请选择文件！');
+        return false;
+    }
+    return true;
+}
+
+// addTemplate/editTemplate: shows the picture of the template folder typed in txtAddress.
+function showImage(address) {
+    document.getElementById('imgTemplate').src = '../../Template/' + address + '/small_img.jpg';
+}
