@@ -87,6 +87,31 @@ public class ShellTests
         }
     }
 
+    [Fact]
+    public void AdminChangesHisPassword()
+    {
+        var name = NewUser();
+        using (var site = new Site())
+        {
+            site.AdminLogin(name, "pw");
+            Assert.Contains("原始密码错误", site.PostBack("Admin/UserManage/editPassWord.aspx", new Dictionary<string, string> { { "txtOldPas", "bad" }, { "txtNewPas", "pw2" }, { "Button1", "修改" } }));
+            Assert.Contains("修改密码成功", site.PostBack("Admin/UserManage/editPassWord.aspx", new Dictionary<string, string> { { "txtOldPas", "pw" }, { "txtNewPas", "pw2" }, { "Button1", "修改" } }));
+            site.AdminLogin(name, "pw2");
+            Assert.EndsWith("Admin/main.htm", site.LastUrl);
+        }
+    }
+
+    [Fact]
+    public void LockScreenUnlocksOnlyWithThePassword()
+    {
+        using (var site = new Site())
+        {
+            site.AdminLogin();
+            Assert.Contains("登陆失败", site.PostBack("LockWeb.aspx", new Dictionary<string, string> { { "txtPassWord", "bad" }, { "btnSubmit", "解锁" } }));
+            Assert.Contains("returnValue = 'true'", site.PostBack("LockWeb.aspx", new Dictionary<string, string> { { "txtPassWord", Site.AdminPass }, { "btnSubmit", "解锁" } }));
+        }
+    }
+
     /// <summary>Adds an administrator without a role (no rights) with password "pw".</summary>
     static string NewUser()
     {
