@@ -83,3 +83,30 @@ function validFile(id) {
 function showImage(address) {
     document.getElementById('imgTemplate').src = '../../Template/' + address + '/small_img.jpg';
 }
+
+// Site-column forms (MenuManage/SysMenu, editSysMenu): copy the choices into the hidden fields the
+// code reads. Called without an argument on load to take the checked choice.
+function GetPageType(rb) {
+    var all = document.getElementsByTagName('input'), i;
+    for (i = 0; !rb && i < all.length; i++) if (all[i].checked && all[i].id.indexOf('RBPageType') == 0) rb = all[i];
+    if (rb) document.getElementById('txtPageTypeHid').value = rb.id.substring(10);
+}
+function GetMenuType(rb) {
+    var all = document.getElementsByName('RBLMenuType'), i;
+    if (!rb || rb.name != 'RBLMenuType') for (i = 0, rb = null; i < all.length; i++) if (all[i].checked) rb = all[i];
+    if (rb) document.getElementById('txtMenuTypeHid').value = rb.value;
+}
+function GetOutURL() {
+    var t = document.getElementById('txtOutURL');
+    if (t) document.getElementById('txtOutURLHid').value = t.value;
+}
+function getMenuId(ddl) {
+    document.getElementById('txtInURLHid').value = ddl.value;
+}
+// editSysMenu: a column cannot move under itself or one of its own sub-columns (listed in optionHid).
+function validfid() {
+    GetOutURL();
+    var own = document.getElementById('optionHid').value.split(','), v = document.getElementById('ddlfType').value, i;
+    for (i = 0; i < own.length; i++) if (own[i] != '' && own[i] == v) { alert('上级栏目不能是本栏目或它的下级栏目！'); return false; }
+    return true;
+}
