@@ -11,7 +11,7 @@
     说明: <asp:TextBox ID="txtMessage" runat="server" /><br />
     <asp:CheckBox ID="chkIsHidden" runat="server" Text="隐藏" /><br />
     图标:
-    <input type="radio" runat="server" id="rad1" name="Pic" checked="checked" />1
+    <input type="radio" runat="server" id="rad1" name="Pic" checked="true" />1
     <input type="radio" runat="server" id="rad2" name="Pic" />2
     <input type="radio" runat="server" id="rad3" name="Pic" />3
     <input type="radio" runat="server" id="rad4" name="Pic" />4

@@ -26,7 +26,7 @@ public class Admin_backup_DAManage : PageBase
             Response.Redirect("../../Login.aspx");
         }
 
-        PageBegin(17);
+        PageBegin(14);
         if (!Page.IsPostBack)
         {
             txtBackPath.Focus();

@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>Back office I over HTTP: users, roles and rights, logs, backup, settings, ICP, eootv,
+/// QQ online and advertisements, each job done as an administrator would on the running site.</summary>
+public class BackOfficeITests
+{
+    static string Uniq(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+    static Site Admin() { var s = new Site(); s.AdminLogin(); return s; }
+
+    /// <summary>Every field a browser would post from the page's form (text, hidden, ticked boxes,
+    /// chosen options, text areas), without the submit buttons.</summary>
+    static Dictionary<string, string> Form(string html)
+    {
+        var d = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
+        {
+            string name = Attr(m.Value, "name"), type = Attr(m.Value, "type").ToLower();
+            if (name.Length == 0 || type == "submit" || type == "image" || type == "button") continue;
+            if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked")) continue;
+            d[name] = type == "checkbox" || type == "radio" ? (Attr(m.Value, "value") == "" ? "on" : Attr(m.Value, "value")) : Attr(m.Value, "value");
+        }
+        foreach (Match m in Regex.Matches(html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+        {
+            var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*>");
+            if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*>");
+            d[m.Groups[1].Value] = Attr(opt.Value, "value");
+        }
+        foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+            d[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
+        return d;
+    }
+
+    static string Attr(string tag, string name)
+    {
+        return WebUtility.HtmlDecode(Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
+    }
+
+    /// <summary>Posts the page's form with the given fields changed and the named button pressed.</summary>
+    static string Submit(Site s, string path, Dictionary<string, string> changes, string button = "Button1")
+    {
+        var form = Form(s.Get(path));
+        foreach (var c in changes) form[c.Key] = c.Value;
+        form[button] = "x";
+        return s.Post(path, form);
+    }
+
+    /// <summary>The grid row (tr) that shows the text.</summary>
+    static string Row(string html, string text)
+    {
+        var row = Regex.Match(html, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(text) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
+        Assert.True(row.Length > 0, text + " is not listed");
+        return row;
+    }
+
+    /// <summary>The postback target of the link button whose ID ends with idEnd in the row showing text.</summary>
+    static string Target(string html, string text, string idEnd)
+    {
+        return Regex.Match(Row(html, text), "__doPostBack\\((?:'|&#39;)([^'&]*\\$" + idEnd + ")(?:'|&#39;)").Groups[1].Value;
+    }
+
+    /// <summary>The record ID in the row's edit link (page.aspx?ID=n).</summary>
+    static string RowId(string html, string text, string page)
+    {
+        return Regex.Match(Row(html, text), Regex.Escape(page) + "\\?ID=(\\d+)").Groups[1].Value;
+    }
+
+    /// <summary>The check box ID of a right or menu shown with the given label in a rights table.</summary>
+    static string Box(string html, string label)
+    {
+        return Regex.Match(html, "id=\"(CheckBox[0-9CEF]*)\"[^>]*/?>\\s*<label for=\"\\1\">" + Regex.Escape(label) + "</label>").Groups[1].Value;
+    }
+
+    static string AddRole(Site admin, string title, params string[] rights)
+    {
+        var page = admin.Get("Admin/UserManage/Roles.aspx");
+        var body = Submit(admin, "Admin/UserManage/Roles.aspx", new Dictionary<string, string> {
+            { "txtRoleTitle", title }, { "txtHid", string.Concat(rights.Select(r => Box(page, r) + ",")) } });
+        return RowId(body, title, "editRoles.aspx");
+    }
+
+    static string AddUser(Site admin, string user, string roleId = null)
+    {
+        var page = admin.Get("Admin/UserManage/AddUser.aspx");
+        roleId = roleId ?? Regex.Match(page, "<option[^>]*value=\"(\\d+)\"").Groups[1].Value;
+        var body = Submit(admin, "Admin/UserManage/AddUser.aspx", new Dictionary<string, string> {
+            { "txtUserID", user }, { "txtUserName", "N" + user }, { "txtPassWord", "pw" + user }, { "ddlRole", roleId } });
+        return RowId(body, user, "editUser.aspx");
+    }
+
+    static Site LogIn(string user)
+    {
+        var s = new Site();
+        s.AdminLogin(user, "pw" + user);
+        return s;
+    }
+
+    [Fact]
+    public void AddedUserIsListedAndCanLogIn()
+    {
+        var admin = Admin();
+        var user = Uniq("u");
+        AddUser(admin, user);
+        Assert.Contains(user, admin.Get("Admin/UserManage/UserList.aspx"));
+        Assert.Contains("main.htm", LogIn(user).LastUrl);
+    }
+
+    [Fact]
+    public void SameUserNameIsRefused()
+    {
+        var admin = Admin();
+        var user = Uniq("u");
+        AddUser(admin, user);
+        var body = Submit(admin, "Admin/UserManage/AddUser.aspx", new Dictionary<string, string> {
+            { "txtUserID", user }, { "txtUserName", "x" }, { "txtPassWord", "x" } });
+        Assert.Contains("有相同的用户名", body);
+    }
+
+    [Fact]
+    public void LockedUserCannotLogIn()
+    {
+        var admin = Admin();
+        var user = Uniq("u");
+        var id = AddUser(admin, user);
+        Submit(admin, "Admin/UserManage/editUser.aspx?ID=" + id, new Dictionary<string, string> { { "IsLock", "RadioButton1" } });
+        Assert.Contains("是", Row(admin.Get("Admin/UserManage/UserList.aspx"), user));
+        Assert.DoesNotContain("main.htm", LogIn(user).LastUrl);
+    }
+
+    [Fact]
+    public void DeletedUserLeavesTheList()
+    {
+        var admin = Admin();
+        var user = Uniq("u");
+        AddUser(admin, user);
+        var list = admin.Get("Admin/UserManage/UserList.aspx");
+        Assert.Contains("删除成功", admin.PostBack("Admin/UserManage/UserList.aspx", new Dictionary<string, string>(), Target(list, user, "LBdel"), page: list));
+        Assert.DoesNotContain(user, admin.Get("Admin/UserManage/UserList.aspx"));
+    }
+
+    [Fact]
+    public void RoleRightsLimitWhatItsUserReaches()
+    {
+        var admin = Admin();
+        var role = Uniq("r");
+        var roleId = AddRole(admin, role, "数据库备份");
+        Assert.Contains(role, admin.Get("Admin/UserManage/RolesList.aspx"));
+        var user = Uniq("u");
+        AddUser(admin, user, roleId);
+        var s = LogIn(user);
+        s.Get("Admin/backup/DAManage.aspx");
+        Assert.Contains("DAManage.aspx", s.LastUrl);
+        s.Get("Admin/UserManage/UserList.aspx");
+        Assert.Contains("noRight.htm", s.LastUrl);
+    }
+
+    [Fact]
+    public void EditedRoleGivesItsUsersTheNewRight()
+    {
+        var admin = Admin();
+        var role = Uniq("r");
+        var roleId = AddRole(admin, role, "QQ在线客服");
+        var user = Uniq("u");
+        AddUser(admin, user, roleId);
+        var path = "Admin/UserManage/editRoles.aspx?ID=" + roleId;
+        var page = admin.Get(path);
+        Submit(admin, path, new Dictionary<string, string> {
+            { "txtHid", Box(page, "QQ在线客服") + "," + Box(page, "广告管理") + "," }, { "CheckBoxUp", "on" } });
+        var s = LogIn(user);
+        s.Get("Admin/AdvManage/AdvList.aspx");
+        Assert.Contains("AdvList.aspx", s.LastUrl);
+    }
+
+    [Fact]
+    public void UserRightsSetOnEditPowerOpenThePage()
+    {
+        var admin = Admin();
+        var user = Uniq("u");
+        var id = AddUser(admin, user, AddRole(admin, Uniq("r")));
+        var path = "Admin/UserManage/editPower.aspx?ID=" + id;
+        Submit(admin, path, new Dictionary<string, string> { { "txtHid", Box(admin.Get(path), "eootv代码") + "," } });
+        var s = LogIn(user);
+        s.Get("Admin/eootv/eootv.aspx");
+        Assert.Contains("eootv.aspx", s.LastUrl);
+        s.Get("Admin/BaseSetting.aspx");
+        Assert.Contains("noRight.htm", s.LastUrl);
+    }
+
+    [Fact]
+    public void RoleIsDeletedOnlyWithoutUsers()
+    {
+        var admin = Admin();
+        var role = Uniq("r");
+        var roleId = AddRole(admin, role);
+        var user = Uniq("u");
+        AddUser(admin, user, roleId);
+        var list = admin.Get("Admin/UserManage/RolesList.aspx");
+        Assert.Contains("删除失败", admin.PostBack("Admin/UserManage/RolesList.aspx", new Dictionary<string, string>(), Target(list, role, "delLB"), page: list));
+        var users = admin.Get("Admin/UserManage/UserList.aspx");
+        admin.PostBack("Admin/UserManage/UserList.aspx", new Dictionary<string, string>(), Target(users, user, "LBdel"), page: users);
+        list = admin.Get("Admin/UserManage/RolesList.aspx");
+        Assert.Contains("删除成功", admin.PostBack("Admin/UserManage/RolesList.aspx", new Dictionary<string, string>(), Target(list, role, "delLB"), page: list));
+        Assert.DoesNotContain(role, admin.Get("Admin/UserManage/RolesList.aspx"));
+    }
+
+    [Fact]
+    public void LoginLogListsAFailedLoginAndIsCleared()
+    {
+        var name = Uniq("bad");
+        new Site().AdminLogin(name, "wrong");
+        var admin = Admin();
+        Assert.Contains(name, admin.Get("Admin/AdminLog/AdminLog.aspx"));
+        Assert.Contains("删除成功", Submit(admin, "Admin/AdminLog/AdminLog.aspx", new Dictionary<string, string>(), "btnDelete"));
+        Assert.DoesNotContain(name, admin.Get("Admin/AdminLog/AdminLog.aspx"));
+    }
+
+    [Fact]
+    public void OperationLogListsAnActionAndDeletesTheTickedOne()
+    {
+        var admin = Admin();
+        var entry = "添加用户,ID是：" + AddUser(admin, Uniq("u")) + "<";
+        var page = admin.Get("Admin/AdminLog/AdminOpt.aspx");
+        var box = Regex.Match(Row(page, entry), "name=\"([^\"]*\\$ID)\"").Groups[1].Value;
+        var form = Form(page);
+        form[box] = "on";
+        form["btnDelete"] = "x";
+        Assert.Contains("删除成功", admin.Post("Admin/AdminLog/AdminOpt.aspx", form));
+        Assert.DoesNotContain(entry, admin.Get("Admin/AdminLog/AdminOpt.aspx"));
+    }
+
+    [Fact]
+    public void BackupWritesAZip()
+    {
+        var admin = Admin();
+        var name = Form(admin.Get("Admin/backup/DAManage.aspx"))["txtBackPath"];
+        Assert.Contains("备份数据库成功", Submit(admin, "Admin/backup/DAManage.aspx", new Dictionary<string, string>()));
+        Assert.True(File.Exists(Path.Combine(Site.Root, "Admin", "backup", name + ".zip")));
+    }
+
+    [Fact]
+    public void SavedSettingShowsOnReload()
+    {
+        var admin = Admin();
+        var tel = Uniq("tel");
+        Assert.Contains("修改成功", Submit(admin, "Admin/BaseSetting.aspx", new Dictionary<string, string> { { "txtCompanyTel", tel } }));
+        Assert.Equal(tel, Form(admin.Get("Admin/BaseSetting.aspx"))["txtCompanyTel"]);
+    }
+
+    [Fact]
+    public void IcpIsSavedAndDrawn()
+    {
+        var admin = Admin();
+        var icp = Uniq("ICP");
+        Assert.Contains("修改成功", Submit(admin, "Admin/ICP.aspx", new Dictionary<string, string> { { "txtICP", icp } }));
+        Assert.Equal(icp, Form(admin.Get("Admin/ICP.aspx"))["txtICP"]);
+        Assert.True(new FileInfo(Path.Combine(Site.Root, "Admin", "Images", "ICP.Gif")).Length > 0);
+    }
+
+    [Fact]
+    public void EootvCodeIsSavedHidden()
+    {
+        var admin = Admin();
+        var code = Uniq("<b>tv") + "</b>";
+        Assert.Contains("修改成功", Submit(admin, "Admin/eootv/eootv.aspx", new Dictionary<string, string> {
+            { "txticode", code }, { "RBHidden", "1" }, { "RBstyle", "1" } }));
+        var form = Form(admin.Get("Admin/eootv/eootv.aspx"));
+        Assert.Equal(code, form["txticode"]);
+        Assert.Equal("1", form["RBHidden"]);
+    }
+
+    [Fact]
+    public void QQEntryIsAddedHiddenEditedAndDeleted()
+    {
+        var admin = Admin();
+        var qq = Uniq("9");
+        Submit(admin, "Admin/QQOnline/QQ.aspx", new Dictionary<string, string> { { "txtQQ", qq }, { "txtWebName", "w" }, { "Pic", "rad3" } });
+        var list = admin.Get("Admin/QQOnline/QQOnlineList.aspx");
+        Assert.Contains("显示", Row(list, qq));
+        list = admin.PostBack("Admin/QQOnline/QQOnlineList.aspx", new Dictionary<string, string>(), Target(list, qq, "btnIsHidden"), page: list);
+        Assert.Contains("隐藏", Row(list, qq));
+        var edit = "Admin/QQOnline/EditQQ.aspx?ID=" + RowId(list, qq, "EditQQ.aspx");
+        Assert.Equal("rad3", Form(admin.Get(edit))["Pic"]);
+        Submit(admin, edit, new Dictionary<string, string> { { "txtWebName", "renamed" + qq } });
+        list = admin.Get("Admin/QQOnline/QQOnlineList.aspx");
+        Assert.Contains("renamed" + qq, Row(list, qq));
+        list = admin.PostBack("Admin/QQOnline/QQOnlineList.aspx", new Dictionary<string, string>(), Target(list, qq, "btnDelete"), page: list);
+        Assert.DoesNotContain(qq, list);
+    }
+
+    [Fact]
+    public void AdvertisementIsAddedToggledEditedAndDeleted()
+    {
+        var admin = Admin();
+        var title = Uniq("ad");
+        Submit(admin, "Admin/AdvManage/addAdv.aspx", new Dictionary<string, string> { { "txtTitle", title }, { "txtPic", "/UploadFile/image/a.gif" }, { "chkIsTop", "on" } });
+        var list = admin.Get("Admin/AdvManage/AdvList.aspx");
+        list = admin.PostBack("Admin/AdvManage/AdvList.aspx", new Dictionary<string, string>(), Target(list, title, "btnIsLeft"), page: list);
+        var id = RowId(list, title, "EditAdv.aspx");
+        var edit = Form(admin.Get("Admin/AdvManage/EditAdv.aspx?ID=" + id));
+        Assert.True(edit.ContainsKey("chkIsTop") && edit.ContainsKey("chkIsLeft") && !edit.ContainsKey("chkIsPop"));
+        Submit(admin, "Admin/AdvManage/EditAdv.aspx?ID=" + id, new Dictionary<string, string> { { "txtUrl", "http://" + title } });
+        Assert.Equal("http://" + title, Form(admin.Get("Admin/AdvManage/EditAdv.aspx?ID=" + id))["txtUrl"]);
+        list = admin.Get("Admin/AdvManage/AdvList.aspx");
+        var form = Form(list);
+        form[Regex.Match(Row(list, title), "name=\"([^\"]*chkSelect)\"").Groups[1].Value] = "on";
+        form["btnDelete"] = "x";
+        Assert.DoesNotContain(title, admin.Post("Admin/AdvManage/AdvList.aspx", form));
+    }
+}
