@@ -12,10 +12,19 @@ public class SmokeTests
     static readonly Dictionary<string, string> Query = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
     {
         { "Admin/TemplateManage/TemplateList.aspx", "?TypeId=1" },
+        { "CN/LoadDownFile.aspx", "?ID=1&fn=../Template/default/small_img.jpg" },
+        { "EN/LoadDownFile.aspx", "?ID=1&fn=../Template/default/small_img.jpg" },
+        { "FN/LoadDownFile.aspx", "?ID=1&fn=../Template/default/small_img.jpg" },
     };
     // Action pages that read a posted form: these fields (query-string syntax) are posted instead.
     static readonly Dictionary<string, string> Form = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
     {
+        { "CN/register.aspx", "UserName=smokecn&PassWord=smoke1" },
+        { "CN/OrderOK.aspx", "RealName=smoke&Address=a&Tel=1&Email=s@example.com" },
+        { "EN/register.aspx", "UserName=smokeen&PassWord=smoke1" },
+        { "EN/OrderOK.aspx", "RealName=smoke&Address=a&Tel=1&Email=s@example.com" },
+        { "FN/register.aspx", "UserName=smokefn&PassWord=smoke1" },
+        { "FN/OrderOK.aspx", "RealName=smoke&Address=a&Tel=1&Email=s@example.com" },
     };
     const string DefaultQuery = "?ID=1&cateID=1&Code=0001";
 

@@ -62,12 +62,7 @@ public partial class CN_OrderList : System.Web.UI.Page
             {
                 try
                 {
-                    long orderNo;
-                    if (!long.TryParse(orderID, out orderNo))
-                    {
-                        throw new ArgumentException("orderID");
-                    }
-                    cda.DynamicSql("select * from T_order where orderID = " + orderNo);
+                    cda.DynamicSql("select * from T_order where orderID = '" + orderID.Replace("'", "''") + "'");
                 }
                 catch (Exception ex)
                 {

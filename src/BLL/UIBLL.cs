@@ -4154,14 +4154,14 @@ namespace BLL
         {
             int id = 0;
             string OrderNo = (orderID ?? "").Trim();
-            if (!System.Text.RegularExpressions.Regex.IsMatch(OrderNo, "^[0-9]+$"))
+            if (!System.Text.RegularExpressions.Regex.IsMatch(OrderNo, "^(OR)?[0-9]+$"))
                 OrderNo = "0";
             using (DA.CommanDA da = new DA.CommanDA())
             {
                 System.Data.DataSet ds = new System.Data.DataSet();
                 try
                 {
-                    ds = da.DynamicSql("select * from T_order where orderID =" + OrderNo);
+                    ds = da.DynamicSql("select * from T_order where orderID ='" + OrderNo + "'");
                 }
                 catch (Exception ex)
                 {
