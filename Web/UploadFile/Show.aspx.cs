@@ -83,7 +83,8 @@ public partial class UploadFile_Show : PageBase
             string filename = fis[i].FullName.Remove(0, this.ViewState["ParentNodePath"].ToString().Length);
             filename = filename.Replace('\\', '/');
 
-            dr["vir"] = Request.ApplicationPath + "/UploadFile/" + filename;
+            // At the site root ApplicationPath is "/", and "//UploadFile/..." would name a host.
+            dr["vir"] = Request.ApplicationPath.TrimEnd('/') + "/UploadFile/" + filename;
             #region flash选择显示 上传的img显示
             if (Comman.strValid.ValidFlash(fis[i].Extension))
             {
