@@ -138,7 +138,7 @@ public class BackOfficeIITests
     {
         var s = Admin(lang);
         var list = s.Get("Admin/HomeManage/Homelist.aspx");
-        var id = Regex.Match(list, "EditHome.aspx\\?ID=(\\d+)").Groups[1].Value;
+        var id = Regex.Matches(list, "EditHome.aspx\\?ID=(\\d+)").Cast<Match>().Last().Groups[1].Value; // the last block, put back below
         var path = "Admin/HomeManage/EditHome.aspx?ID=" + id;
         var page = s.Get(path);
         var title = Regex.Match(Regex.Match(page, "<input[^>]*id=\"txtTitle\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value;
