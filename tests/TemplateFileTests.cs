@@ -88,4 +88,11 @@ public class TemplateFileTests
         var outside = Path.Combine(Site.Root, "UploadFile", "..", "App_Data");
         Assert.Contains("路径错误!", Admin().Get("UploadFile/FileManage.aspx?dirValue=" + WebUtility.UrlEncode(outside)));
     }
+
+    [Fact]
+    public void FileOutsideTheSiteIsNotDownloaded()
+    {
+        var outside = typeof(TemplateFileTests).Assembly.Location;
+        Assert.Equal("", Admin().Get("UploadFile/DownLoad.aspx?fn=" + WebUtility.UrlEncode(outside)));
+    }
 }
