@@ -28,6 +28,7 @@ public partial class CN_EditBuybag : System.Web.UI.Page
                     drs[0]["num"] = num;
                     dt.AcceptChanges();
                     Session["bag"] = dt;
+                    Response.Redirect("Buy.aspx");
                 }
             }
         }

@@ -67,7 +67,7 @@ public partial class CN_editPassC : System.Web.UI.Page
                         }
                     }
                     Session["Member"] = null;
-                    JScript.Alert("The Confirm Password is incorrect. Please try again.", "Default.aspx");
+                    JScript.Alert("The password is changed. Please log in again.", "Default.aspx");
                 }
                 else
                 {

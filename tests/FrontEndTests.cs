@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The public front end as a new visitor uses it (CN over HTTP; EN and FN through their
+/// own templates). The member jobs behind the captcha go through the classes those pages call.</summary>
+public class FrontEndTests
+{
+    static string U(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+    static Dictionary<string, string> F(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
+    static int Num(string html, string pattern) { return int.Parse(Regex.Match(html, pattern).Groups[1].Value); }
+
+    static readonly Lazy<FrontData> Data = new Lazy<FrontData>(FrontData.Open);
+
+    [Fact]
+    public void Root_SendsVisitorToDefaultLanguageHome()
+    {
+        var s = new Site();
+        Assert.Contains("<title>首页 - 示例有限公司", s.Get("Default.aspx"));
+        Assert.EndsWith("/CN/Default.aspx", s.LastUrl);
+    }
+
+    [Fact]
+    public void EnglishOrderList_RendersEnglishTemplate()
+    {
+        var s = new Site();
+        s.Get("EN/BuyBag.aspx?ID=3");
+        var ok = s.Post("EN/OrderOK.aspx", F("RealName", "Ann", "Address", "1 Road", "Tel", "123", "Email", "a@example.com"));
+        var html = s.Get("EN/OrderList.aspx?orderID=" + Regex.Match(ok, "OrderID=(OR\\d+)").Groups[1].Value);
+        Assert.Contains("<title>Order details - Example Company Ltd.", html);
+        Assert.Contains("<tr><td>Sample product one</td><td>100.00</td><td>1</td>", html);
+    }
+
+    [Fact]
+    public void TraditionalHome_RendersTraditionalTemplate()
+    {
+        var html = new Site().Get("FN/Default.aspx");
+        Assert.Contains("<h3>最新資訊</h3>", html);
+        Assert.Contains(">公司網站開通<", html);
+    }
+
+    [Fact]
+    public void InfoAndJoin_ShowTheColumnText()
+    {
+        var s = new Site();
+        Assert.Contains("示例有限公司成立于2008年", s.Get("CN/Info.aspx?Code=0001"));
+        Assert.Contains("示例有限公司成立于2008年", s.Get("CN/Join.aspx?Code=0001"));
+    }
+
+    [Fact]
+    public void News_ListDetailCountsViews()
+    {
+        var s = new Site();
+        Assert.Contains("ListInfo.aspx?ID=1&Code=0002", s.Get("CN/List.aspx?Code=0002"));
+        int before = Num(s.Get("CN/ListInfo.aspx?ID=1&Code=0002"), "浏览: (\\d+)");
+        Assert.True(Num(s.Get("CN/ListInfo.aspx?ID=1&Code=0002"), "浏览: (\\d+)") > before);
+    }
+
+    [Fact]
+    public void News_KeywordSearch()
+    {
+        var html = new Site().Get("CN/NewsSelect.aspx?KeyWord=" + WebUtility.UrlEncode("产品"));
+        Assert.Contains(">新产品发布<", html);
+        Assert.DoesNotContain(">公司网站开通<", html);
+    }
+
+    [Fact]
+    public void Products_ListDetailAndSearch()
+    {
+        var s = new Site();
+        Assert.Contains("ProductInfo.aspx?ID=2&Code=0003", s.Get("CN/ProductList.aspx?Code=0003"));
+        Assert.Contains("<title>示例产品一", s.Get("CN/ProductInfo.aspx?ID=1&Code=0003"));
+        var found = s.Get("CN/selectProduct.aspx?KeyWord=" + WebUtility.UrlEncode("产品二"));
+        Assert.Contains("示例产品二", found);
+        Assert.DoesNotContain("示例产品一", found);
+    }
+
+    [Fact]
+    public void Pictures_ListAndDetail()
+    {
+        var s = new Site();
+        Assert.Contains("PicInfo.aspx?ID=1&Code=0004", s.Get("CN/PicList.aspx?Code=0004"));
+        Assert.Contains("<title>公司大楼", s.Get("CN/PicInfo.aspx?ID=1&Code=0004"));
+    }
+
+    [Fact]
+    public void Downloads_ListDetailAndFile()
+    {
+        var s = new Site();
+        Assert.Contains("DownloadInfo.aspx?ID=1&Code=0005", s.Get("CN/Download.aspx?Code=0005"));
+        var link = Regex.Match(s.Get("CN/DownloadInfo.aspx?ID=1&Code=0005"), "LoadDownFile\\.aspx\\?fn=[^\"']*").Value.Replace("&amp;", "&");
+        byte[] file = new WebClient().DownloadData(Site.Url + "CN/" + link);
+        Assert.Equal(File.ReadAllBytes(Path.Combine(Site.Root, "Template/default/small_img.jpg")), file);
+    }
+
+    [Fact]
+    public void LinksAndQA_Listed()
+    {
+        var s = new Site();
+        Assert.Contains("http://www.example.org", s.Get("CN/LinkList.aspx?Code=0009"));
+        Assert.Contains("如何订购产品？", s.Get("CN/QA.aspx?Code=0006"));
+    }
+
+    [Fact]
+    public void Vote_CountsInResult()
+    {
+        var s = new Site();
+        const string row = "<td>一般</td><td>(\\d+)</td>";
+        int before = Num(s.Get("CN/VoteReturn.aspx?ID=1"), row);
+        Assert.Contains("感谢您的参与", s.Post("CN/VoteOK.aspx", F("voteso", "2")));
+        Assert.Equal(before + 1, Num(s.Get("CN/VoteReturn.aspx?ID=1"), row));
+    }
+
+    [Fact]
+    public void PopUpAd_ShowsPictureWithLink()
+    {
+        var html = new Site().Get("CN/pop.aspx?url=" + WebUtility.UrlEncode("ad.gif|http://ad.example.com/"));
+        Assert.Contains("<a href='http://ad.example.com/' target='_blank'><img src='ad.gif'", html);
+    }
+
+    [Fact]
+    public void MembersOnlyColumn_RefusesVisitor()
+    {
+        string code = Data.Value.MembersOnlyColumn();
+        try
+        {
+            Assert.Contains("alert('请先登录')", new Site().Get("CN/Info.aspx?Code=" + code));
+        }
+        finally { Data.Value.MembersOnly(false); }
+        Assert.DoesNotContain("请先登录", new Site().Get("CN/Info.aspx?Code=" + code));
+    }
+
+    [Fact]
+    public void Guestbook_PostShownOnPageAndInBackOffice()
+    {
+        string title = U("留言");
+        var s = new Site();
+        Assert.Contains("留言成功", s.Post("CN/LeaveWord.aspx", F("Code", "0007", "UserName", "访客", "Title", title, "Content", "你好", "Email", "v@example.com")));
+        Assert.Contains(title, s.Get("CN/gBook.aspx?Code=0007"));
+        s.AdminLogin();
+        Assert.Contains(title, s.Get("Admin/PageType/leaveWordList.aspx?cateID=7"));
+    }
+
+    [Fact]
+    public void Feedback_PostShownInBackOffice()
+    {
+        string title = U("反馈");
+        var s = new Site();
+        Assert.Contains("反馈成功", s.Post("CN/FeedbackOK.aspx", F("Code", "0008", "UserName", "访客", "Title", title, "Content", "建议", "Email", "v@example.com")));
+        s.AdminLogin();
+        Assert.Contains(title, s.Get("Admin/PageType/Feedback.aspx?cateID=8"));
+    }
+
+    [Fact]
+    public void Register_NewNameOnceOnly()
+    {
+        string name = U("m");
+        var s = new Site();
+        Assert.Contains("注册成功", s.Post("CN/register.aspx", F("UserName", name, "PassWord", "abc123", "RealName", "张三")));
+        Assert.Contains("用户名已存在", s.Post("CN/register.aspx", F("UserName", name, "PassWord", "abc123")));
+    }
+
+    [Fact]
+    public void Login_CaptchaImageAndWrongCodeRefused()
+    {
+        byte[] image = new WebClient().DownloadData(Site.Url + "CN/validCode.aspx");
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { image[0], image[1] }); // a JPEG
+        var s = new Site();
+        Assert.Contains("验证码错误", s.Post("CN/Login.aspx", F("UserName", "nobody", "PassWord", "abc123", "Valid", "0000")));
+    }
+
+    [Fact]
+    public void MemberPages_NeedLogin()
+    {
+        var s = new Site();
+        Assert.Contains("name=\"Valid\"", s.Get("CN/Member.aspx"));
+        Assert.Contains("请先登录", s.Get("CN/eidtMember.aspx"));
+        Assert.Contains("请先登陆", s.Get("CN/editPass.aspx"));
+        Assert.Equal("", s.Get("CN/UserOrderList.aspx"));
+        Assert.Contains("成功登出", s.Get("CN/loginout.aspx"));
+    }
+
+    [Fact]
+    public void Member_LoginProfileAndPasswordThroughTheirClasses()
+    {
+        string name = U("m");
+        new Site().Post("CN/register.aspx", F("UserName", name, "PassWord", "abc123", "RealName", "张三"));
+        Assert.Equal(2, Data.Value.Login(name, "wrong1"));
+        Assert.Equal(0, Data.Value.Login(name, "abc123"));
+        Assert.Equal("李四", Data.Value.EditProfile(name, "李四"));
+        Assert.False(Data.Value.ChangePass(name, "wrong1", "new123"));
+        Assert.True(Data.Value.ChangePass(name, "abc123", "new123"));
+        Assert.Equal(2, Data.Value.Login(name, "abc123"));
+        Assert.Equal(0, Data.Value.Login(name, "new123"));
+    }
+
+    [Fact]
+    public void Shopping_BagOrderConfirmationAndOrderList()
+    {
+        var s = new Site();
+        s.Get("CN/BuyBag.aspx?ID=1");
+        s.Get("CN/BuyBag.aspx?ID=1");
+        s.Get("CN/BuyBag.aspx?ID=2");
+        Assert.Contains("name=\"ProductID\" value=\"1\" /><input type=\"text\" name=\"num\" value=\"2\"", s.Get("CN/Buy.aspx"));
+        s.Post("CN/EditBuybag.aspx", F("ProductID", "2", "num", "3"));
+        s.Get("CN/delBag.aspx?ID=1");
+        var bag = s.Get("CN/Buy.aspx");
+        Assert.Contains("name=\"ProductID\" value=\"2\" /><input type=\"text\" name=\"num\" value=\"3\"", bag);
+        Assert.DoesNotContain("示例产品一", bag);
+        Assert.Contains("action=\"OrderOK.aspx\"", s.Get("CN/order.aspx"));
+        var ok = s.Post("CN/OrderOK.aspx", F("RealName", "王五", "Address", "路1号", "Tel", "123", "Email", "w@example.com"));
+        string no = Regex.Match(ok, "OrderComplete\\.aspx\\?OrderID=(OR\\d+)").Groups[1].Value;
+        Assert.Contains("OrderList.aspx?orderID=" + no, s.Get("CN/OrderComplete.aspx?OrderID=" + no));
+        var list = s.Get("CN/OrderList.aspx?orderID=" + no);
+        Assert.Contains("<tr><td>示例产品二</td><td>250.50</td><td>3</td><td>751.50</td></tr>", list);
+        Assert.Contains("王五", list);
+    }
+}
+
+/// <summary>The site's data layer in an application domain rooted at the test site (its Bin and
+/// Web.config): the calls the member pages make behind the captcha, and switches the tests set.</summary>
+public class FrontData : MarshalByRefObject
+{
+    public static FrontData Open()
+    {
+        var setup = new AppDomainSetup { ApplicationBase = Site.Root, PrivateBinPath = "Bin", ConfigurationFile = Path.Combine(Site.Root, "Web.config") };
+        return (FrontData)AppDomain.CreateDomain("front", null, setup).CreateInstanceFromAndUnwrap(typeof(FrontData).Assembly.Location, typeof(FrontData).FullName);
+    }
+
+    /// <summary>Login.aspx: 0 = right, 1 = unknown or locked, 2 = wrong password.</summary>
+    public int Login(string name, string pass)
+    {
+        using (var da = new DA.CommanDA()) return da.memberLogin(name, Comman.strValid.ToMD5(name + pass));
+    }
+
+    /// <summary>eidtMemberC.aspx's update; returns the stored real name as eidtMember shows it.</summary>
+    public string EditProfile(string name, string realName)
+    {
+        using (var da = new DA.CommanDA())
+        {
+            da.DynamicExecuteSql("update T_Member set Sex=1,RealName='" + realName + "' where UserName='" + name + "'");
+            return da.DynamicSql("T_Member", "RealName", "UserName", "'" + name + "'");
+        }
+    }
+
+    /// <summary>editPassC.aspx: the old password is checked against the stored hash before the new one is stored.</summary>
+    public bool ChangePass(string name, string oldPass, string newPass)
+    {
+        using (var da = new DA.CommanDA())
+        {
+            if (Comman.strValid.ToMD5(name + oldPass) != da.DynamicSql("T_Member", "Pass", "UserName", "'" + name + "'")) return false;
+            da.DynamicExecuteSql("update T_Member set Pass = '" + Comman.strValid.ToMD5(name + newPass) + "' where UserName='" + name + "'");
+            return true;
+        }
+    }
+
+    /// <summary>Turns the members-only switch on and adds a hidden CN info column marked encrypted; returns its code.</summary>
+    public string MembersOnlyColumn()
+    {
+        string code = "Z" + Guid.NewGuid().ToString("N").Substring(0, 3);
+        using (var da = new DA.CommanDA())
+        {
+            da.DynamicExecuteSql("insert into T_SysMenu (Code, MenuTitle, PageType, LanguageID, MenuType, IsHidden, IsEncrypt) values ('" + code + "', 'members', 0, 0, 1, true, true)");
+        }
+        MembersOnly(true);
+        return code;
+    }
+
+    public void MembersOnly(bool on)
+    {
+        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_Config set Member = " + (on ? "true" : "false"));
+    }
+}
