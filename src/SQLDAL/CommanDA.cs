@@ -374,11 +374,8 @@ namespace SQLDAL
         public string DynamicSql(string TableName,string ReturnStr,string SelectStr,string value)
         {
             DataSet ds = new DataSet();
-            string SqlStr = "select " + QuoteIdentifier(ReturnStr) + " from " + QuoteIdentifier(TableName) + " where " + QuoteIdentifier(SelectStr) + "= @value";
-            SqlParameter _value = new SqlParameter("@value", SqlDbType.NVarChar, -1);
-            _value.Value = (object)value ?? DBNull.Value;
-            SqlParameter[] parameters = { _value };
-            ds = SQLHelper.FillDataSet(SQLHelper.ConnString, CommandType.Text, SqlStr, "DynamicTable", parameters);
+            string SqlStr = "select " + ReturnStr + " from " + QuoteIdentifier(TableName) + " where " + SelectStr + "= " + value;
+            ds = SQLHelper.FillDataSet(SQLHelper.ConnString, CommandType.Text, SqlStr, "DynamicTable", null);
             if (ds.Tables[0].Rows.Count > 0)
                 return ds.Tables[0].Rows[0].ItemArray[0].ToString();
             else

@@ -121,7 +121,7 @@ namespace SQLDAL
 			par10.Value = objLinkListDA.Content;
 			// Only the parameters placed in this array reach S_update_Link. Adding a parameter
 			// means declaring it above and also listing it here.
-			SqlParameter[] parameter = { par, par1, par2, par3, par4, par5, par6, par7, par8, par9 };
+			SqlParameter[] parameter = { par, par1, par2, par3, par4, par5, par6, par7, par8, par9, par10 };
 			rtn = SQLHelper.ExecuteNonQuery(SQLHelper.ConnString, CommandType.StoredProcedure, "S_update_Link", parameter);
 
 			return rtn;
