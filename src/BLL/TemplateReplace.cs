@@ -161,21 +161,25 @@ namespace BLL
 
         #region 菜单
         /// <summary>
-        /// 菜单（主菜单、底部菜单）：每行一项，{{MenuTitle}}、{{MenuHref}}、{{MenuTarget}} 及各列
+        /// 菜单（主菜单、底部菜单）：每个一级栏目一项（下级栏目由子菜单列出），{{MenuTitle}}、{{MenuHref}}、{{MenuTarget}} 及各列
         /// </summary>
         public string MenuReplace(string ConfigStr, DataTable dt)
         {
             string Result = string.Empty;
             foreach (DataRow row in dt.Rows)
-                Result += MenuFill(ConfigStr, row, 0);
+                if (row["Code"].ToString().Length == 4)
+                    Result += MenuFill(ConfigStr, row, 0);
             return Result;
         }
         /// <summary>
-        /// 首页产品分类菜单，标签同 MenuReplace
+        /// 首页产品分类菜单：每行一项，标签同 MenuReplace
         /// </summary>
         public string MeiMenuReplace(string ConfigStr, DataTable dt)
         {
-            return MenuReplace(ConfigStr, dt);
+            string Result = string.Empty;
+            foreach (DataRow row in dt.Rows)
+                Result += MenuFill(ConfigStr, row, 0);
+            return Result;
         }
         /// <summary>
         /// 当前一级栏目：{{MenuName}}、{{MenuNameHref}}（dt 按 Code 排序，第一行为一级栏目）
