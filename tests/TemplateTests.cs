@@ -81,7 +81,7 @@ public class TemplateTests
         Assert.Single(rows);
         Assert.Equal(2, Regex.Matches(rows[0].Value, "href=\"ProductInfo.aspx").Count);
         var links = new Site().Get("CN/LinkList.aspx?Code=0009");
-        var linkRows = Regex.Matches(links, "<tr>(.*?)</tr>").Cast<Match>().Where(m => m.Value.Contains("target=\"_blank\"")).ToList();
+        var linkRows = Regex.Matches(links, "<tr>(.*?)</tr>").Cast<Match>().Where(m => m.Value.StartsWith("<tr><td><a ")).ToList();
         Assert.Equal(2, linkRows.Count);
         Assert.All(linkRows, r => Assert.Single(Regex.Matches(r.Value, "<a ").Cast<Match>()));
     }
