@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="BuyBag.aspx.cs" Inherits="CN_BuyBag" %>
+<%@ Page Language="C#" CodeFile="BuyBag.aspx.cs" Inherits="CN_BuyBag" %>

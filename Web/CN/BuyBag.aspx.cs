@@ -7,7 +7,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class CN_BuyBag : Page, IRequiresSessionState {
+public partial class CN_BuyBag : Page, IRequiresSessionState {
     /// <summary>
     /// form1 控件
     /// </summary>
@@ -60,17 +60,6 @@ public class CN_BuyBag : Page, IRequiresSessionState {
         writer.Write("<script>location.href='Buy.aspx';</script>");
     }
 
-    protected DefaultProfile Profile {
-        get {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance {
-        get {
-            return (global::ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
 }
 
 #pragma warning restore 1591

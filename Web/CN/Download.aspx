@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="Download.aspx.cs" Inherits="CN_Download" %>
+<%@ Page Language="C#" CodeFile="Download.aspx.cs" Inherits="CN_Download" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="EditBuybag.aspx.cs" Inherits="CN_EditBuybag" %>
+<%@ Page Language="C#" CodeFile="EditBuybag.aspx.cs" Inherits="CN_EditBuybag" %>

@@ -7,7 +7,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class CN_EditBuybag : Page, IRequiresSessionState {
+public partial class CN_EditBuybag : Page, IRequiresSessionState {
     /// <summary>
     /// form1 控件
     /// </summary>
@@ -40,17 +40,6 @@ public class CN_EditBuybag : Page, IRequiresSessionState {
         Comman.JScript.Alert("数量不能为空！", "Buy.aspx");
     }
 
-    protected DefaultProfile Profile {
-        get {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance {
-        get {
-            return (global::ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
 }
 
 #pragma warning restore 1591

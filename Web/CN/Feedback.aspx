@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="Feedback.aspx.cs" Inherits="CN_Feedback" %>
+<%@ Page Language="C#" CodeFile="Feedback.aspx.cs" Inherits="CN_Feedback" %>

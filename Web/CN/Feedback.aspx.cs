@@ -7,7 +7,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class CN_Feedback : Page, IRequiresSessionState {
+public partial class CN_Feedback : Page, IRequiresSessionState {
     /// <summary>
     /// form1 控件
     /// </summary>
@@ -54,17 +54,6 @@ public class CN_Feedback : Page, IRequiresSessionState {
         }
     }
 
-    protected DefaultProfile Profile {
-        get {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance {
-        get {
-            return (global::ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
 }
 
 #pragma warning restore 1591

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="FeedbackOK.aspx.cs" Inherits="CN_FeedbackOK" %>
+<%@ Page Language="C#" CodeFile="FeedbackOK.aspx.cs" Inherits="CN_FeedbackOK" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="OrderList.aspx.cs" Inherits="CN_OrderList" %>
+<%@ Page Language="C#" CodeFile="OrderList.aspx.cs" Inherits="CN_OrderList" %>

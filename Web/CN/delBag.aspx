@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="delBag.aspx.cs" Inherits="CN_delBag" %>
+<%@ Page Language="C#" CodeFile="delBag.aspx.cs" Inherits="CN_delBag" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="eidtMember.aspx.cs" Inherits="CN_eidtMember" %>
+<%@ Page Language="C#" CodeFile="eidtMember.aspx.cs" Inherits="CN_eidtMember" %>

@@ -7,7 +7,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class CN_eidtMember : Page, IRequiresSessionState {
+public partial class CN_eidtMember : Page, IRequiresSessionState {
     /// <summary>
     /// form1 控件
     /// </summary>
@@ -46,17 +46,6 @@ public class CN_eidtMember : Page, IRequiresSessionState {
         writer.Write(html);
     }
 
-    protected DefaultProfile Profile {
-        get {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance {
-        get {
-            return (global::ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
 }
 
 #pragma warning restore 1591

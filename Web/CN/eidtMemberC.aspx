@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="eidtMemberC.aspx.cs" Inherits="CN_eidtMemberC" %>
+<%@ Page Language="C#" CodeFile="eidtMemberC.aspx.cs" Inherits="CN_eidtMemberC" %>

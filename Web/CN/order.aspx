@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="order.aspx.cs" Inherits="CN_order" %>
+<%@ Page Language="C#" CodeFile="order.aspx.cs" Inherits="CN_order" %>

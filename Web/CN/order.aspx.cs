@@ -7,23 +7,11 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class CN_order : Page, IRequiresSessionState {
+public partial class CN_order : Page, IRequiresSessionState {
     /// <summary>
     /// form1 控件
     /// </summary>
     protected HtmlForm form1;
-
-    protected DefaultProfile Profile {
-        get {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance {
-        get {
-            return (global::ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
 
     protected void Page_Load(object sender, EventArgs e) {
         if (!this.Page.IsPostBack) {

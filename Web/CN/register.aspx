@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="register.aspx.cs" Inherits="CN_register" %>
+<%@ Page Language="C#" CodeFile="register.aspx.cs" Inherits="CN_register" %>

@@ -6,7 +6,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class CN_register : Page, IRequiresSessionState {
+public partial class CN_register : Page, IRequiresSessionState {
     /// <summary>
     /// form1 控件
     /// </summary>
@@ -117,17 +117,6 @@ public class CN_register : Page, IRequiresSessionState {
         Comman.JScript.Alert(message, -1);
     }
 
-    protected DefaultProfile Profile {
-        get {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance {
-        get {
-            return (global::ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
 }
 
 #pragma warning restore 1591

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Src="selectProduct.aspx.cs" Inherits="CN_selectProduct" %>
+<%@ Page Language="C#" CodeFile="selectProduct.aspx.cs" Inherits="CN_selectProduct" %>
