@@ -138,6 +138,7 @@ public class FrontEndTests
         }
         finally { Data.Value.MembersOnly(false); }
         Assert.DoesNotContain("请先登录", new Site().Get("CN/Info.aspx?Code=" + code));
+        Data.Value.DeleteColumn(code);
     }
 
     [Fact]
@@ -267,13 +268,18 @@ public class FrontData : MarshalByRefObject
     /// <summary>Turns the members-only switch on and adds a hidden CN info column marked encrypted; returns its code.</summary>
     public string MembersOnlyColumn()
     {
-        string code = "Z" + Guid.NewGuid().ToString("N").Substring(0, 3);
+        string code = "0001" + new Random().Next(5000, 9000); // a hidden child of the seeded info column
         using (var da = new DA.CommanDA())
         {
             da.DynamicExecuteSql("insert into T_SysMenu (Code, MenuTitle, PageType, LanguageID, MenuType, IsHidden, IsEncrypt) values ('" + code + "', 'members', 0, 0, 1, true, true)");
         }
         MembersOnly(true);
         return code;
+    }
+
+    public void DeleteColumn(string code)
+    {
+        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_SysMenu set IsDelete = true where Code = '" + code + "'");
     }
 
     public void MembersOnly(bool on)
