@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 /// <summary>Back office II over HTTP: site columns, home blocks, column content, members, orders.
 /// Each test makes its own site column (unique title) so none depends on another.</summary>
@@ -11,20 +12,10 @@ public class BackOfficeIITests
 {
     const string Menu = "Admin/MenuManage/", Pt = "Admin/PageType/";
 
-    static string U(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     /// <summary>An administrator working in the admin language 1 (CN), 2 (EN) or 26 (FN), as Left sets it.</summary>
     static Site Admin(int lang = 1)
     {
-        var s = new Site();
-        s.AdminLogin();
+        var s = Site.Admin();
         s.Get("Admin/Left.aspx?LanguageID=" + lang);
         return s;
     }
@@ -34,7 +25,7 @@ public class BackOfficeIITests
     {
         var page = s.Get(Menu + "SysMenu.aspx");
         var menuType = Regex.Match(page, "name=\"RBLMenuType\" value=\"([^\"]*)\"").Groups[1].Value;
-        s.PostBack(Menu + "SysMenu.aspx", F("txtMenuTitle", title, "txtDescription", "", "ddlfType", parentCode,
+        s.PostBack(Menu + "SysMenu.aspx", Fields("txtMenuTitle", title, "txtDescription", "", "ddlfType", parentCode,
             "txtPageTypeHid", pageType.ToString(), "txtOutURLHid", "", "txtInURLHid", "", "RBLMenuType", menuType,
             "ddlOpenType", "_self", "CBIsHidden", "on", "Button1", "保存"), page: page);
         return int.Parse(Id(s.Get(Menu + "MenuList.aspx"), "editSysMenu.aspx", title));
@@ -63,7 +54,7 @@ public class BackOfficeIITests
     static string Click(Site s, string path, string html, string target)
     {
         Assert.NotEqual("", target);
-        return s.PostBack(path, F(), target, "", html);
+        return s.PostBack(path, Fields(), target, "", html);
     }
 
     /// <summary>The ID in the edit link <paramref name="page"/>?ID=.. that shows <paramref name="text"/>.</summary>
@@ -81,7 +72,7 @@ public class BackOfficeIITests
     public void Column_AddedInSysMenu_ShowsInMenuListAndLeft_EditsAndDeletes(int lang)
     {
         var s = Admin(lang);
-        var t = U("col");
+        var t = Unique("col");
         var id = AddColumn(s, t, 10);
         Assert.Contains(t, s.Get("Admin/Left.aspx?LanguageID=" + lang));
         var other = lang == 1 ? 2 : 1;
@@ -92,7 +83,7 @@ public class BackOfficeIITests
         var page = s.Get(edit);
         Assert.Contains("value=\"" + t + "\"", page);
         var menuType = Regex.Match(page, "name=\"RBLMenuType\" value=\"([^\"]*)\"[^>]*checked").Groups[1].Value;
-        s.PostBack(edit, F("txtMenuTitle", t + "e", "txtPageTypeHid", "10", "txtInURLHid", "", "RBLMenuType", menuType,
+        s.PostBack(edit, Fields("txtMenuTitle", t + "e", "txtPageTypeHid", "10", "txtInURLHid", "", "RBLMenuType", menuType,
             "ddlOpenType", "_blank", "CBIsHidden", "on", "Button1", "保存"), page: page);
         var list = s.Get(Menu + "MenuList.aspx");
         Assert.Contains(">" + t + "e<", list);
@@ -105,7 +96,7 @@ public class BackOfficeIITests
     public void Column_FrontEndMenu_ShowsAColumnAddedInSysMenu()
     {
         var s = Admin(1);
-        var t = U("front");
+        var t = Unique("front");
         AddColumn(s, t, 10);
         Assert.Contains(t, new Site().Get("CN/Default.aspx"));
     }
@@ -118,7 +109,7 @@ public class BackOfficeIITests
     public void Column_UpDown_SwapsSiblings_EndsDisabled(int lang)
     {
         var s = Admin(lang);
-        string a = U("ua"), b = U("ub");
+        string a = Unique("ua"), b = Unique("ub");
         AddColumn(s, a, 10);
         AddColumn(s, b, 10);
         var list = s.Get(Menu + "MenuList.aspx");
@@ -143,15 +134,15 @@ public class BackOfficeIITests
         var page = s.Get(path);
         var title = Regex.Match(Regex.Match(page, "<input[^>]*id=\"txtTitle\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value;
         var content = System.Net.WebUtility.HtmlDecode(Regex.Match(page, "<textarea[^>]*name=\"content1\"[^>]*>([^<]*)</textarea>").Groups[1].Value);
-        var t = U("home");
-        s.PostBack(path, F("txtTitle", t, "content1", content, "btnSubmit", "保存"), page: page);
+        var t = Unique("home");
+        s.PostBack(path, Fields("txtTitle", t, "content1", content, "btnSubmit", "保存"), page: page);
         Assert.Contains(">" + t + "<", s.Get("Admin/HomeManage/Homelist.aspx"));
-        s.PostBack(path, F("txtTitle", System.Net.WebUtility.HtmlDecode(title), "content1", content, "btnSubmit", "保存"));
+        s.PostBack(path, Fields("txtTitle", System.Net.WebUtility.HtmlDecode(title), "content1", content, "btnSubmit", "保存"));
     }
 
     static void AddNews(Site s, int cate, string title)
     {
-        s.PostBack(Pt + "addListInfo.aspx?cateID=" + cate, F("txtTitle", title, "txtKeyWord", "k", "txtAuthor", "a", "txtSource", "s",
+        s.PostBack(Pt + "addListInfo.aspx?cateID=" + cate, Fields("txtTitle", title, "txtKeyWord", "k", "txtAuthor", "a", "txtSource", "s",
             "txtPicURL", "", "content1", "body of " + title, "Button1", "保存"));
     }
 
@@ -159,8 +150,8 @@ public class BackOfficeIITests
     public void News_AddedUnderAColumn_ShowsInListInfo_AndOnPage2WhenLong()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("news"), 10);
-        var p = U("n");
+        var cate = AddColumn(s, Unique("news"), 10);
+        var p = Unique("n");
         for (int i = 0; i <= 20; i++) AddNews(s, cate, p + "x" + i.ToString("00"));
         var path = Pt + "ListInfo.aspx?cateID=" + cate;
         var list = s.Get(path);
@@ -183,15 +174,15 @@ public class BackOfficeIITests
     public void News_EditedHiddenAndDeleted()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("news"), 10);
-        var t = U("n");
+        var cate = AddColumn(s, Unique("news"), 10);
+        var t = Unique("n");
         AddNews(s, cate, t);
         var path = Pt + "ListInfo.aspx?cateID=" + cate;
         var list = s.Get(path);
         var id = Id(list, "editListInfo.aspx", t);
         var edit = Pt + "editListInfo.aspx?ID=" + id + "&cateID=" + cate;
         Assert.Contains("body of " + t, s.Get(edit));
-        s.PostBack(edit, F("txtTitle", t + "e", "content1", "new body", "Button1", "保存"));
+        s.PostBack(edit, Fields("txtTitle", t + "e", "content1", "new body", "Button1", "保存"));
         Assert.Contains("new body", s.Get(edit));
 
         list = s.Get(path);
@@ -199,7 +190,7 @@ public class BackOfficeIITests
         list = Click(s, path, list, Target(list, t + "e<", "btnHidden"));
         Assert.Contains(">隐藏<", Row(list, t + "e<"));
 
-        list = s.PostBack(path, F(Name(list, t + "e<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
+        list = s.PostBack(path, Fields(Name(list, t + "e<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
         Assert.Contains("共0记录", list);
     }
 
@@ -209,26 +200,26 @@ public class BackOfficeIITests
     public void Paging_Rules()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("page"), 10);
-        var p = U("g");
+        var cate = AddColumn(s, Unique("page"), 10);
+        var p = Unique("g");
         for (int i = 0; i <= 10; i++) AddNews(s, cate, p + "x" + i.ToString("00"));
         var path = Pt + "ListInfo.aspx?cateID=" + cate;
-        var list = s.PostBack(path, F("ddlPageSize", "10"), "ddlPageSize");
+        var list = s.PostBack(path, Fields("ddlPageSize", "10"), "ddlPageSize");
         Assert.Contains("共11记录，第1/2页", list);
-        list = s.PostBack(path, F("txtToPageNo", "99", "btnGo", "转到"), page: list);
+        list = s.PostBack(path, Fields("txtToPageNo", "99", "btnGo", "转到"), page: list);
         Assert.Contains("第2/2页", list);
         Assert.False(Pager(list, "lbNext"));
         Assert.True(Pager(list, "lbFirst"));
-        list = s.PostBack(path, F("txtToPageNo", "", "btnGo", "转到"), page: list);
+        list = s.PostBack(path, Fields("txtToPageNo", "", "btnGo", "转到"), page: list);
         Assert.Contains("第1/2页", list);
-        list = s.PostBack(path, F("txtToPageNo", "2", "btnGo", "转到"), page: list);
-        list = s.PostBack(path, F(Name(list, p + "x00<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
+        list = s.PostBack(path, Fields("txtToPageNo", "2", "btnGo", "转到"), page: list);
+        list = s.PostBack(path, Fields(Name(list, p + "x00<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
         Assert.Contains("共10记录，第1/1页", list);
     }
 
     static void AddProduct(Site s, int cate, string title)
     {
-        s.PostBack(Pt + "editproduct.aspx?ID=0&cateID=" + cate, F("txtTitle", title, "txtPartNumber", "pn", "txtunit", "pc", "txtPrice", "12.5",
+        s.PostBack(Pt + "editproduct.aspx?ID=0&cateID=" + cate, Fields("txtTitle", title, "txtPartNumber", "pn", "txtunit", "pc", "txtPrice", "12.5",
             "txtQuanlity", "3", "txtsPicUrl", "", "txtPicUrl", "", "txtDescription", "d", "RadioButtonList1", "True", "content1", "c", "Button1", "保存"));
     }
 
@@ -236,8 +227,8 @@ public class BackOfficeIITests
     public void Product_AddedShowsInProductList_MovesDown_Edits()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("prod"), 20);
-        string a = U("pa"), b = U("pb");
+        var cate = AddColumn(s, Unique("prod"), 20);
+        string a = Unique("pa"), b = Unique("pb");
         AddProduct(s, cate, a);
         AddProduct(s, cate, b);
         var path = Pt + "productList.aspx?cateID=" + cate;
@@ -251,7 +242,7 @@ public class BackOfficeIITests
         var edit = Pt + "editproduct.aspx?ID=" + id + "&cateID=" + cate;
         var page = s.Get(edit);
         Assert.Contains("12.5", page);
-        s.PostBack(edit, F("txtTitle", a + "e", "txtPrice", "7", "RadioButtonList1", "False", "Button1", "保存"), page: page);
+        s.PostBack(edit, Fields("txtTitle", a + "e", "txtPrice", "7", "RadioButtonList1", "False", "Button1", "保存"), page: page);
         Assert.Contains(">" + a + "e<", s.Get(path));
     }
 
@@ -260,8 +251,8 @@ public class BackOfficeIITests
     public void UpDown_StaysWithinPinState()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("prod"), 20);
-        string a = U("pa"), b = U("pb");
+        var cate = AddColumn(s, Unique("prod"), 20);
+        string a = Unique("pa"), b = Unique("pb");
         AddProduct(s, cate, a);
         AddProduct(s, cate, b);
         var path = Pt + "productList.aspx?cateID=" + cate;
@@ -278,10 +269,10 @@ public class BackOfficeIITests
     public void Picture_AddedShowsInPicList_AndMovesUp()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("pic"), 25);
-        string a = U("ia"), b = U("ib");
+        var cate = AddColumn(s, Unique("pic"), 25);
+        string a = Unique("ia"), b = Unique("ib");
         foreach (var t in new[] { a, b })
-            s.PostBack(Pt + "editPicList.aspx?ID=0&cateID=" + cate, F("txtTitle", t, "txtsPicUrl", "/UploadFile/image/" + t + ".jpg",
+            s.PostBack(Pt + "editPicList.aspx?ID=0&cateID=" + cate, Fields("txtTitle", t, "txtsPicUrl", "/UploadFile/image/" + t + ".jpg",
                 "txtPicUrl", "/UploadFile/image/" + t + ".jpg", "txtDiscription", "d", "content1", "c", "Button1", "保存"));
         var path = Pt + "PicList.aspx?cateID=" + cate;
         var list = s.Get(path);
@@ -295,9 +286,9 @@ public class BackOfficeIITests
     public void Download_AddedShowsInLoadList_AndEditShowsIt()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("down"), 30);
-        var t = U("d");
-        s.PostBack(Pt + "editloadlist.aspx?ID=0&cateID=" + cate, F("txtTitle", t, "txtloadUrl", "/UploadFile/f.zip", "txtpicUrl", "",
+        var cate = AddColumn(s, Unique("down"), 30);
+        var t = Unique("d");
+        s.PostBack(Pt + "editloadlist.aspx?ID=0&cateID=" + cate, Fields("txtTitle", t, "txtloadUrl", "/UploadFile/f.zip", "txtpicUrl", "",
             "txtviesion", "1.0", "txtos", "any", "txtfilesize", "12KB", "ddlscore", "4", "txtDescription", "d", "content1", "c", "Button1", "保存"));
         var list = s.Get(Pt + "loadlist.aspx?cateID=" + cate);
         Assert.Contains(">" + t + "<", list);
@@ -311,9 +302,9 @@ public class BackOfficeIITests
     public void Link_AddedShowsInLinkList_AndEditShowsIt()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("link"), 90);
-        var t = U("l");
-        s.PostBack(Pt + "editLinkList.aspx?ID=0&cateID=" + cate, F("txtTitle", t, "txtUrl", "http://example.com/" + t, "txtPicURL", "",
+        var cate = AddColumn(s, Unique("link"), 90);
+        var t = Unique("l");
+        s.PostBack(Pt + "editLinkList.aspx?ID=0&cateID=" + cate, Fields("txtTitle", t, "txtUrl", "http://example.com/" + t, "txtPicURL", "",
             "RadioButtonList1", "0", "Button1", "保存"));
         var list = s.Get(Pt + "LinkList.aspx?cateID=" + cate);
         Assert.Contains(">" + t + "<", list);
@@ -325,14 +316,14 @@ public class BackOfficeIITests
     public void QA_AddedShowsInQA_AndEditChangesTheAnswer()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("qa"), 70);
-        var q = U("q");
-        s.PostBack(Pt + "AddQA.aspx?cateID=" + cate, F("content1", q, "content2", "answer one", "Button1", "保存"));
+        var cate = AddColumn(s, Unique("qa"), 70);
+        var q = Unique("q");
+        s.PostBack(Pt + "AddQA.aspx?cateID=" + cate, Fields("content1", q, "content2", "answer one", "Button1", "保存"));
         var list = s.Get(Pt + "QA.aspx?cateID=" + cate);
         Assert.Contains(">" + q + "<", list);
         var id = Id(list, "editQA.aspx", q);
         var edit = Pt + "editQA.aspx?ID=" + id + "&cateID=" + cate;
-        s.PostBack(edit, F("content1", q, "content2", "answer two", "Button1", "保存"));
+        s.PostBack(edit, Fields("content1", q, "content2", "answer two", "Button1", "保存"));
         Assert.Contains("answer two", s.Get(edit));
     }
 
@@ -340,31 +331,31 @@ public class BackOfficeIITests
     public void InfoPage_ContentSavedAndShown()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("info"), 0);
-        var t = U("body");
-        s.PostBack(Pt + "Info.aspx?cateID=" + cate, F("content1", t, "Button1", "保存"));
+        var cate = AddColumn(s, Unique("info"), 0);
+        var t = Unique("body");
+        s.PostBack(Pt + "Info.aspx?cateID=" + cate, Fields("content1", t, "Button1", "保存"));
         Assert.Contains(t, s.Get(Pt + "Info.aspx?cateID=" + cate));
     }
 
-    static readonly Lazy<SiteData> Data = new Lazy<SiteData>(SiteData.Open);
+    static readonly Lazy<SiteData> Data = SiteData.Shared;
 
     [Fact]
     public void Guestbook_PostedOnFrontEnd_RepliedAndDeleted()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("gb"), 80);
-        var t = U("g");
-        new Site().Post("CN/LeaveWord.aspx", F("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hello"));
+        var cate = AddColumn(s, Unique("gb"), 80);
+        var t = Unique("g");
+        new Site().Post("CN/LeaveWord.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hello"));
         var path = Pt + "leaveWordList.aspx?cateID=" + cate;
         var list = s.Get(path);
         var id = Id(list, "ansLeavaWord.aspx", t);
         var ans = Pt + "ansLeavaWord.aspx?ID=" + id + "&cateID=" + cate;
         var page = s.Get(ans);
         Assert.Contains("hello", page);
-        s.PostBack(ans, F("content1", "reply " + t, "Button1", "回复"), page: page);
+        s.PostBack(ans, Fields("content1", "reply " + t, "Button1", "回复"), page: page);
         list = s.Get(path);
         Assert.Contains("reply " + t, list);
-        list = s.PostBack(path, F(Name(list, t + "<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
+        list = s.PostBack(path, Fields(Name(list, t + "<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
         Assert.DoesNotContain(t, list);
     }
 
@@ -372,13 +363,13 @@ public class BackOfficeIITests
     public void Feedback_PostedOnFrontEnd_ListedAndDeleted()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("fb"), 85);
-        var t = U("f");
-        new Site().Post("CN/FeedbackOK.aspx", F("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hi", "Email", "v@example.com"));
+        var cate = AddColumn(s, Unique("fb"), 85);
+        var t = Unique("f");
+        new Site().Post("CN/FeedbackOK.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hi", "Email", "v@example.com"));
         var path = Pt + "Feedback.aspx?cateID=" + cate;
         var list = s.Get(path);
         Assert.Contains(t, list);
-        list = s.PostBack(path, F(Name(list, t + "<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
+        list = s.PostBack(path, Fields(Name(list, t + "<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
         Assert.DoesNotContain(t, list);
     }
 
@@ -389,8 +380,8 @@ public class BackOfficeIITests
     public void Member_RegisteredHere_PassesTheFrontEndCheck_EditAndLock()
     {
         var s = Admin();
-        var n = U("m");
-        var ok = s.PostBack("Member/UserReg.aspx", F("txtUserName", n, "txtPass", "pw1", "txtRealName", "Real " + n, "ddlSex", "1",
+        var n = Unique("m");
+        var ok = s.PostBack("Member/UserReg.aspx", Fields("txtUserName", n, "txtPass", "pw1", "txtRealName", "Real " + n, "ddlSex", "1",
             "txtEmail", n + "@example.com", "btnSubmit", "保存"));
         Assert.Contains("Real " + n, ok);
         Assert.Contains("男性", ok);
@@ -398,14 +389,14 @@ public class BackOfficeIITests
 
         var id = Regex.Match(s.LastUrl, "ID=(\\d+)").Groups[1].Value;
         var edit = "Member/editUser.aspx?id=" + id;
-        s.PostBack(edit, F("txtPass", "", "txtRealName", "Other " + n, "ddlSex", "2", "btnSubmit", "保存"));
+        s.PostBack(edit, Fields("txtPass", "", "txtRealName", "Other " + n, "ddlSex", "2", "btnSubmit", "保存"));
         Assert.Contains("Other " + n, s.Get("Member/userinfo.aspx?ID=" + id));
         Assert.Equal(0, MemberCheck(n, "pw1"));
-        s.PostBack(edit, F("txtPass", "pw2", "txtRealName", "Other " + n, "ddlSex", "2", "btnSubmit", "保存"));
+        s.PostBack(edit, Fields("txtPass", "pw2", "txtRealName", "Other " + n, "ddlSex", "2", "btnSubmit", "保存"));
         Assert.Equal(0, MemberCheck(n, "pw2"));
         Assert.Equal(2, MemberCheck(n, "pw1"));
 
-        var list = s.PostBack("Member/userlist.aspx", F("txtToPageNo", "9999", "btnGo", "转到")); // newest members are on the last page
+        var list = s.PostBack("Member/userlist.aspx", Fields("txtToPageNo", "9999", "btnGo", "转到")); // newest members are on the last page
         list = Click(s, "Member/userlist.aspx", list, Target(list, n + "<", "btnAppearance"));
         Assert.Equal(1, MemberCheck(n, "pw2"));
         Click(s, "Member/userlist.aspx", list, Target(list, n + "<", "btnAppearance"));
@@ -416,8 +407,8 @@ public class BackOfficeIITests
     public void Member_DuplicateNameRefused()
     {
         var s = Admin();
-        var n = U("m");
-        var f = F("txtUserName", n, "txtPass", "pw", "txtRealName", "r", "ddlSex", "0", "btnSubmit", "保存");
+        var n = Unique("m");
+        var f = Fields("txtUserName", n, "txtPass", "pw", "txtRealName", "r", "ddlSex", "0", "btnSubmit", "保存");
         s.PostBack("Member/UserReg.aspx", f);
         Assert.Contains("该用户名已经被注册", s.PostBack("Member/UserReg.aspx", f));
     }
@@ -426,11 +417,11 @@ public class BackOfficeIITests
     public void Order_ListedStateChangedLinesShownAndDeleted()
     {
         var s = Admin();
-        var cate = AddColumn(s, U("prod"), 20);
-        var p = U("op");
+        var cate = AddColumn(s, Unique("prod"), 20);
+        var p = Unique("op");
         AddProduct(s, cate, p);
         var pid = int.Parse(Id(s.Get(Pt + "productList.aspx?cateID=" + cate), "editproduct.aspx", p));
-        var no = U("OR");
+        var no = Unique("OR");
         var oid = Data.Value.AddOrder("Buyer " + no, no, pid);
         var path = "Admin/order/orderList.aspx";
         var list = s.Get(path);
@@ -449,37 +440,5 @@ public class BackOfficeIITests
         list = s.Get(path);
         Click(s, path, list, Target(list, no + "<", "delLB"));
         Assert.DoesNotContain(no, s.Get(path));
-    }
-}
-
-/// <summary>The site's own data layer (its Bin and Web.config, so its database) in an application
-/// domain rooted at the site: the member check the front end makes, and what only the front end writes.</summary>
-public class SiteData : MarshalByRefObject
-{
-    public static SiteData Open()
-    {
-        var setup = new AppDomainSetup { ApplicationBase = Site.Root, PrivateBinPath = "Bin", ConfigurationFile = Path.Combine(Site.Root, "Web.config") };
-        return (SiteData)AppDomain.CreateDomain("site", null, setup).CreateInstanceFromAndUnwrap(typeof(SiteData).Assembly.Location, typeof(SiteData).FullName);
-    }
-
-    public int MemberLogin(string name, string pass)
-    {
-        using (var da = new DA.CommanDA()) return da.memberLogin(name, Comman.strValid.ToMD5(name + pass));
-    }
-
-    public string Code(int columnID)
-    {
-        using (var da = new DA.CommanDA()) return da.DynamicSql("T_SysMenu", "Code", "ID", columnID.ToString());
-    }
-
-    /// <summary>An order of two of a product, as the front end's order page writes it; returns its ID.</summary>
-    public int AddOrder(string name, string number, int productID)
-    {
-        using (var da = new DA.OrderDA())
-        {
-            int id = da.intsert_Order(name, "addr", "123", "b@example.com", number, 25m, 0)[1];
-            da.intsert_Product(id, 2, productID);
-            return id;
-        }
     }
 }

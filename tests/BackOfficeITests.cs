@@ -5,15 +5,12 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 /// <summary>Back office I over HTTP: users, roles and rights, logs, backup, settings, ICP, eootv,
 /// QQ online and advertisements, each job done as an administrator would on the running site.</summary>
 public class BackOfficeITests
 {
-    static string Uniq(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static Site Admin() { var s = new Site(); s.AdminLogin(); return s; }
-
     /// <summary>Every field a browser would post from the page's form (text, hidden, ticked boxes,
     /// chosen options, text areas), without the submit buttons.</summary>
     static Dictionary<string, string> Form(string html)
@@ -105,7 +102,7 @@ public class BackOfficeITests
     public void AddedUserIsListedAndCanLogIn()
     {
         var admin = Admin();
-        var user = Uniq("u");
+        var user = Unique("u");
         AddUser(admin, user);
         Assert.Contains(user, admin.Get("Admin/UserManage/UserList.aspx"));
         Assert.Contains("main.htm", LogIn(user).LastUrl);
@@ -115,7 +112,7 @@ public class BackOfficeITests
     public void SameUserNameIsRefused()
     {
         var admin = Admin();
-        var user = Uniq("u");
+        var user = Unique("u");
         AddUser(admin, user);
         var body = Submit(admin, "Admin/UserManage/AddUser.aspx", new Dictionary<string, string> {
             { "txtUserID", user }, { "txtUserName", "x" }, { "txtPassWord", "x" } });
@@ -126,7 +123,7 @@ public class BackOfficeITests
     public void LockedUserCannotLogIn()
     {
         var admin = Admin();
-        var user = Uniq("u");
+        var user = Unique("u");
         var id = AddUser(admin, user);
         Submit(admin, "Admin/UserManage/editUser.aspx?ID=" + id, new Dictionary<string, string> { { "IsLock", "RadioButton1" } });
         Assert.Contains("是", Row(admin.Get("Admin/UserManage/UserList.aspx"), user));
@@ -137,7 +134,7 @@ public class BackOfficeITests
     public void DeletedUserLeavesTheList()
     {
         var admin = Admin();
-        var user = Uniq("u");
+        var user = Unique("u");
         AddUser(admin, user);
         var list = admin.Get("Admin/UserManage/UserList.aspx");
         Assert.Contains("删除成功", admin.PostBack("Admin/UserManage/UserList.aspx", new Dictionary<string, string>(), Target(list, user, "LBdel"), page: list));
@@ -148,10 +145,10 @@ public class BackOfficeITests
     public void RoleRightsLimitWhatItsUserReaches()
     {
         var admin = Admin();
-        var role = Uniq("r");
+        var role = Unique("r");
         var roleId = AddRole(admin, role, "数据库备份");
         Assert.Contains(role, admin.Get("Admin/UserManage/RolesList.aspx"));
-        var user = Uniq("u");
+        var user = Unique("u");
         AddUser(admin, user, roleId);
         var s = LogIn(user);
         s.Get("Admin/backup/DAManage.aspx");
@@ -164,9 +161,9 @@ public class BackOfficeITests
     public void EditedRoleGivesItsUsersTheNewRight()
     {
         var admin = Admin();
-        var role = Uniq("r");
+        var role = Unique("r");
         var roleId = AddRole(admin, role, "QQ在线客服");
-        var user = Uniq("u");
+        var user = Unique("u");
         AddUser(admin, user, roleId);
         var path = "Admin/UserManage/editRoles.aspx?ID=" + roleId;
         var page = admin.Get(path);
@@ -181,8 +178,8 @@ public class BackOfficeITests
     public void UserRightsSetOnEditPowerOpenThePage()
     {
         var admin = Admin();
-        var user = Uniq("u");
-        var id = AddUser(admin, user, AddRole(admin, Uniq("r")));
+        var user = Unique("u");
+        var id = AddUser(admin, user, AddRole(admin, Unique("r")));
         var path = "Admin/UserManage/editPower.aspx?ID=" + id;
         Submit(admin, path, new Dictionary<string, string> { { "txtHid", Box(admin.Get(path), "eootv代码") + "," } });
         var s = LogIn(user);
@@ -196,9 +193,9 @@ public class BackOfficeITests
     public void RoleIsDeletedOnlyWithoutUsers()
     {
         var admin = Admin();
-        var role = Uniq("r");
+        var role = Unique("r");
         var roleId = AddRole(admin, role);
-        var user = Uniq("u");
+        var user = Unique("u");
         AddUser(admin, user, roleId);
         var list = admin.Get("Admin/UserManage/RolesList.aspx");
         Assert.Contains("删除失败", admin.PostBack("Admin/UserManage/RolesList.aspx", new Dictionary<string, string>(), Target(list, role, "delLB"), page: list));
@@ -212,7 +209,7 @@ public class BackOfficeITests
     [Fact]
     public void LoginLogListsAFailedLoginAndIsCleared()
     {
-        var name = Uniq("bad");
+        var name = Unique("bad");
         new Site().AdminLogin(name, "wrong");
         var admin = Admin();
         Assert.Contains(name, admin.Get("Admin/AdminLog/AdminLog.aspx"));
@@ -224,7 +221,7 @@ public class BackOfficeITests
     public void OperationLogListsAnActionAndDeletesTheTickedOne()
     {
         var admin = Admin();
-        var entry = "添加用户,ID是：" + AddUser(admin, Uniq("u")) + "<";
+        var entry = "添加用户,ID是：" + AddUser(admin, Unique("u")) + "<";
         var page = admin.Get("Admin/AdminLog/AdminOpt.aspx");
         var box = Regex.Match(Row(page, entry), "name=\"([^\"]*\\$ID)\"").Groups[1].Value;
         var form = Form(page);
@@ -247,7 +244,7 @@ public class BackOfficeITests
     public void SavedSettingShowsOnReload()
     {
         var admin = Admin();
-        var tel = Uniq("tel");
+        var tel = Unique("tel");
         Assert.Contains("修改成功", Submit(admin, "Admin/BaseSetting.aspx", new Dictionary<string, string> { { "txtCompanyTel", tel } }));
         Assert.Equal(tel, Form(admin.Get("Admin/BaseSetting.aspx"))["txtCompanyTel"]);
     }
@@ -256,7 +253,7 @@ public class BackOfficeITests
     public void IcpIsSavedAndDrawn()
     {
         var admin = Admin();
-        var icp = Uniq("ICP");
+        var icp = Unique("ICP");
         Assert.Contains("修改成功", Submit(admin, "Admin/ICP.aspx", new Dictionary<string, string> { { "txtICP", icp } }));
         Assert.Equal(icp, Form(admin.Get("Admin/ICP.aspx"))["txtICP"]);
         Assert.True(new FileInfo(Path.Combine(Site.Root, "Admin", "Images", "ICP.Gif")).Length > 0);
@@ -266,7 +263,7 @@ public class BackOfficeITests
     public void EootvCodeIsSavedHidden()
     {
         var admin = Admin();
-        var code = Uniq("<b>tv") + "</b>";
+        var code = Unique("<b>tv") + "</b>";
         Assert.Contains("修改成功", Submit(admin, "Admin/eootv/eootv.aspx", new Dictionary<string, string> {
             { "txticode", code }, { "RBHidden", "1" }, { "RBstyle", "1" } }));
         var form = Form(admin.Get("Admin/eootv/eootv.aspx"));
@@ -278,7 +275,7 @@ public class BackOfficeITests
     public void QQEntryIsAddedHiddenEditedAndDeleted()
     {
         var admin = Admin();
-        var qq = Uniq("9");
+        var qq = Unique("9");
         Submit(admin, "Admin/QQOnline/QQ.aspx", new Dictionary<string, string> { { "txtQQ", qq }, { "txtWebName", "w" }, { "Pic", "rad3" } });
         var list = admin.Get("Admin/QQOnline/QQOnlineList.aspx");
         Assert.Contains("显示", Row(list, qq));
@@ -297,7 +294,7 @@ public class BackOfficeITests
     public void AdvertisementIsAddedToggledEditedAndDeleted()
     {
         var admin = Admin();
-        var title = Uniq("ad");
+        var title = Unique("ad");
         Submit(admin, "Admin/AdvManage/addAdv.aspx", new Dictionary<string, string> { { "txtTitle", title }, { "txtPic", "/UploadFile/image/a.gif" }, { "chkIsTop", "on" } });
         var list = admin.Get("Admin/AdvManage/AdvList.aspx");
         list = admin.PostBack("Admin/AdvManage/AdvList.aspx", new Dictionary<string, string>(), Target(list, title, "btnIsLeft"), page: list);

@@ -27,12 +27,11 @@ public class DataFixture
 public class DataTests : IClassFixture<DataFixture>
 {
     static readonly Lazy<DataSide> Data = new Lazy<DataSide>(DataSide.Open);
-    static string Unique() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
 
     [Fact]
     public void AdminLoginGivesNameAndIdAndRecordsTheVisit()
     {
-        string ip = Unique();
+        string ip = Site.Unique("");
         string[] info = Data.Value.Login("admin888", ip);
         Assert.Equal("管理员", info[0]);
         Assert.Equal("1", info[2]);
@@ -42,7 +41,7 @@ public class DataTests : IClassFixture<DataFixture>
     [Fact]
     public void WrongPasswordIsRefusedAndLogged()
     {
-        string ip = Unique();
+        string ip = Site.Unique("");
         string[] info = Data.Value.Login("wrong", ip);
         Assert.Equal("-1", info[2]);
         Assert.Equal("密码错误!", info[1]);

@@ -4,23 +4,15 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 /// <summary>The public front end as a new visitor uses it (CN over HTTP; EN and FN through their
 /// own templates). The member jobs behind the captcha go through the classes those pages call.</summary>
 public class FrontEndTests
 {
-    static string U(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static int Num(string html, string pattern) { return int.Parse(Regex.Match(html, pattern).Groups[1].Value); }
 
-    static readonly Lazy<FrontData> Data = new Lazy<FrontData>(FrontData.Open);
+    static readonly Lazy<SiteData> Data = SiteData.Shared;
 
     [Fact]
     public void Root_SendsVisitorToDefaultLanguageHome()
@@ -35,7 +27,7 @@ public class FrontEndTests
     {
         var s = new Site();
         s.Get("EN/BuyBag.aspx?ID=3");
-        var ok = s.Post("EN/OrderOK.aspx", F("RealName", "Ann", "Address", "1 Road", "Tel", "123", "Email", "a@example.com"));
+        var ok = s.Post("EN/OrderOK.aspx", Fields("RealName", "Ann", "Address", "1 Road", "Tel", "123", "Email", "a@example.com"));
         var html = s.Get("EN/OrderList.aspx?orderID=" + Regex.Match(ok, "OrderID=(OR\\d+)").Groups[1].Value);
         Assert.Contains("<title>Order details - Example Company Ltd.", html);
         Assert.Contains("<tr><td>Sample product one</td><td>100.00</td><td>1</td>", html);
@@ -117,7 +109,7 @@ public class FrontEndTests
         var s = new Site();
         const string row = "<td>一般</td><td>(\\d+)</td>";
         int before = Num(s.Get("CN/VoteReturn.aspx?ID=1"), row);
-        Assert.Contains("感谢您的参与", s.Post("CN/VoteOK.aspx", F("voteso", "2")));
+        Assert.Contains("感谢您的参与", s.Post("CN/VoteOK.aspx", Fields("voteso", "2")));
         Assert.Equal(before + 1, Num(s.Get("CN/VoteReturn.aspx?ID=1"), row));
     }
 
@@ -144,9 +136,9 @@ public class FrontEndTests
     [Fact]
     public void Guestbook_PostShownOnPageAndInBackOffice()
     {
-        string title = U("留言");
+        string title = Unique("留言");
         var s = new Site();
-        Assert.Contains("留言成功", s.Post("CN/LeaveWord.aspx", F("Code", "0007", "UserName", "访客", "Title", title, "Content", "你好", "Email", "v@example.com")));
+        Assert.Contains("留言成功", s.Post("CN/LeaveWord.aspx", Fields("Code", "0007", "UserName", "访客", "Title", title, "Content", "你好", "Email", "v@example.com")));
         Assert.Contains(title, s.Get("CN/gBook.aspx?Code=0007"));
         s.AdminLogin();
         Assert.Contains(title, s.Get("Admin/PageType/leaveWordList.aspx?cateID=7"));
@@ -155,9 +147,9 @@ public class FrontEndTests
     [Fact]
     public void Feedback_PostShownInBackOffice()
     {
-        string title = U("反馈");
+        string title = Unique("反馈");
         var s = new Site();
-        Assert.Contains("反馈成功", s.Post("CN/FeedbackOK.aspx", F("Code", "0008", "UserName", "访客", "Title", title, "Content", "建议", "Email", "v@example.com")));
+        Assert.Contains("反馈成功", s.Post("CN/FeedbackOK.aspx", Fields("Code", "0008", "UserName", "访客", "Title", title, "Content", "建议", "Email", "v@example.com")));
         s.AdminLogin();
         Assert.Contains(title, s.Get("Admin/PageType/Feedback.aspx?cateID=8"));
     }
@@ -165,10 +157,10 @@ public class FrontEndTests
     [Fact]
     public void Register_NewNameOnceOnly()
     {
-        string name = U("m");
+        string name = Unique("m");
         var s = new Site();
-        Assert.Contains("注册成功", s.Post("CN/register.aspx", F("UserName", name, "PassWord", "abc123", "RealName", "张三")));
-        Assert.Contains("用户名已存在", s.Post("CN/register.aspx", F("UserName", name, "PassWord", "abc123")));
+        Assert.Contains("注册成功", s.Post("CN/register.aspx", Fields("UserName", name, "PassWord", "abc123", "RealName", "张三")));
+        Assert.Contains("用户名已存在", s.Post("CN/register.aspx", Fields("UserName", name, "PassWord", "abc123")));
     }
 
     [Fact]
@@ -177,7 +169,7 @@ public class FrontEndTests
         byte[] image = new WebClient().DownloadData(Site.Url + "CN/validCode.aspx");
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { image[0], image[1] }); // a JPEG
         var s = new Site();
-        Assert.Contains("验证码错误", s.Post("CN/Login.aspx", F("UserName", "nobody", "PassWord", "abc123", "Valid", "0000")));
+        Assert.Contains("验证码错误", s.Post("CN/Login.aspx", Fields("UserName", "nobody", "PassWord", "abc123", "Valid", "0000")));
     }
 
     [Fact]
@@ -194,15 +186,15 @@ public class FrontEndTests
     [Fact]
     public void Member_LoginProfileAndPasswordThroughTheirClasses()
     {
-        string name = U("m");
-        new Site().Post("CN/register.aspx", F("UserName", name, "PassWord", "abc123", "RealName", "张三"));
-        Assert.Equal(2, Data.Value.Login(name, "wrong1"));
-        Assert.Equal(0, Data.Value.Login(name, "abc123"));
+        string name = Unique("m");
+        new Site().Post("CN/register.aspx", Fields("UserName", name, "PassWord", "abc123", "RealName", "张三"));
+        Assert.Equal(2, Data.Value.MemberLogin(name, "wrong1"));
+        Assert.Equal(0, Data.Value.MemberLogin(name, "abc123"));
         Assert.Equal("李四", Data.Value.EditProfile(name, "李四"));
         Assert.False(Data.Value.ChangePass(name, "wrong1", "new123"));
         Assert.True(Data.Value.ChangePass(name, "abc123", "new123"));
-        Assert.Equal(2, Data.Value.Login(name, "abc123"));
-        Assert.Equal(0, Data.Value.Login(name, "new123"));
+        Assert.Equal(2, Data.Value.MemberLogin(name, "abc123"));
+        Assert.Equal(0, Data.Value.MemberLogin(name, "new123"));
     }
 
     [Fact]
@@ -213,77 +205,17 @@ public class FrontEndTests
         s.Get("CN/BuyBag.aspx?ID=1");
         s.Get("CN/BuyBag.aspx?ID=2");
         Assert.Contains("name=\"ProductID\" value=\"1\" /><input type=\"text\" name=\"num\" value=\"2\"", s.Get("CN/Buy.aspx"));
-        s.Post("CN/EditBuybag.aspx", F("ProductID", "2", "num", "3"));
+        s.Post("CN/EditBuybag.aspx", Fields("ProductID", "2", "num", "3"));
         s.Get("CN/delBag.aspx?ID=1");
         var bag = s.Get("CN/Buy.aspx");
         Assert.Contains("name=\"ProductID\" value=\"2\" /><input type=\"text\" name=\"num\" value=\"3\"", bag);
         Assert.DoesNotContain("示例产品一", bag);
         Assert.Contains("action=\"OrderOK.aspx\"", s.Get("CN/order.aspx"));
-        var ok = s.Post("CN/OrderOK.aspx", F("RealName", "王五", "Address", "路1号", "Tel", "123", "Email", "w@example.com"));
+        var ok = s.Post("CN/OrderOK.aspx", Fields("RealName", "王五", "Address", "路1号", "Tel", "123", "Email", "w@example.com"));
         string no = Regex.Match(ok, "OrderComplete\\.aspx\\?OrderID=(OR\\d+)").Groups[1].Value;
         Assert.Contains("OrderList.aspx?orderID=" + no, s.Get("CN/OrderComplete.aspx?OrderID=" + no));
         var list = s.Get("CN/OrderList.aspx?orderID=" + no);
         Assert.Contains("<tr><td>示例产品二</td><td>250.50</td><td>3</td><td>751.50</td></tr>", list);
         Assert.Contains("王五", list);
-    }
-}
-
-/// <summary>The site's data layer in an application domain rooted at the test site (its Bin and
-/// Web.config): the calls the member pages make behind the captcha, and switches the tests set.</summary>
-public class FrontData : MarshalByRefObject
-{
-    public static FrontData Open()
-    {
-        var setup = new AppDomainSetup { ApplicationBase = Site.Root, PrivateBinPath = "Bin", ConfigurationFile = Path.Combine(Site.Root, "Web.config") };
-        return (FrontData)AppDomain.CreateDomain("front", null, setup).CreateInstanceFromAndUnwrap(typeof(FrontData).Assembly.Location, typeof(FrontData).FullName);
-    }
-
-    /// <summary>Login.aspx: 0 = right, 1 = unknown or locked, 2 = wrong password.</summary>
-    public int Login(string name, string pass)
-    {
-        using (var da = new DA.CommanDA()) return da.memberLogin(name, Comman.strValid.ToMD5(name + pass));
-    }
-
-    /// <summary>eidtMemberC.aspx's update; returns the stored real name as eidtMember shows it.</summary>
-    public string EditProfile(string name, string realName)
-    {
-        using (var da = new DA.CommanDA())
-        {
-            da.DynamicExecuteSql("update T_Member set Sex=1,RealName='" + realName + "' where UserName='" + name + "'");
-            return da.DynamicSql("T_Member", "RealName", "UserName", "'" + name + "'");
-        }
-    }
-
-    /// <summary>editPassC.aspx: the old password is checked against the stored hash before the new one is stored.</summary>
-    public bool ChangePass(string name, string oldPass, string newPass)
-    {
-        using (var da = new DA.CommanDA())
-        {
-            if (Comman.strValid.ToMD5(name + oldPass) != da.DynamicSql("T_Member", "Pass", "UserName", "'" + name + "'")) return false;
-            da.DynamicExecuteSql("update T_Member set Pass = '" + Comman.strValid.ToMD5(name + newPass) + "' where UserName='" + name + "'");
-            return true;
-        }
-    }
-
-    /// <summary>Turns the members-only switch on and adds a hidden CN info column marked encrypted; returns its code.</summary>
-    public string MembersOnlyColumn()
-    {
-        string code = "0001" + new Random().Next(5000, 9000); // a hidden child of the seeded info column
-        using (var da = new DA.CommanDA())
-        {
-            da.DynamicExecuteSql("insert into T_SysMenu (Code, MenuTitle, PageType, LanguageID, MenuType, IsHidden, IsEncrypt) values ('" + code + "', 'members', 0, 0, 1, true, true)");
-        }
-        MembersOnly(true);
-        return code;
-    }
-
-    public void DeleteColumn(string code)
-    {
-        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_SysMenu set IsDelete = true where Code = '" + code + "'");
-    }
-
-    public void MembersOnly(bool on)
-    {
-        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_Config set Member = " + (on ? "true" : "false"));
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
+using static Site;
 
 /// <summary>The licence check deletes Admin/valid.txt, so it runs alone, after the parallel tests.</summary>
 [CollectionDefinition("Licence", DisableParallelization = true)]
@@ -115,7 +116,7 @@ public class ShellTests
     /// <summary>Adds an administrator without a role (no rights) with password "pw".</summary>
     static string NewUser()
     {
-        var name = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        var name = Unique("u");
         using (var admin = new Site())
         {
             admin.AdminLogin();

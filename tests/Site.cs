@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -70,6 +71,20 @@ public class Site : IDisposable
             { "txtUserID", user }, { "txtPassWord", pass }, { "ImageButton1.x", "5" }, { "ImageButton1.y", "5" } });
     }
 
+    /// <summary>The seeded super administrator, logged in.</summary>
+    public static Site Admin() { var s = new Site(); s.AdminLogin(); return s; }
+
+    /// <summary>A name no other test uses.</summary>
+    public static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+    /// <summary>Form fields from name, value pairs.</summary>
+    public static Dictionary<string, string> Fields(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
     string Read(HttpResponseMessage r)
     {
         LastUrl = r.RequestMessage.RequestUri.ToString();
@@ -79,4 +94,83 @@ public class Site : IDisposable
     }
 
     public void Dispose() { client.Dispose(); }
+}
+
+/// <summary>The site's own data layer (its Bin and Web.config, so its database) in an application
+/// domain rooted at the site: the member check the front end makes, what only the front end writes,
+/// the calls the member pages make behind the captcha, and switches the tests set.</summary>
+public class SiteData : MarshalByRefObject
+{
+    public static readonly Lazy<SiteData> Shared = new Lazy<SiteData>(Open);
+
+    public static SiteData Open()
+    {
+        var setup = new AppDomainSetup { ApplicationBase = Site.Root, PrivateBinPath = "Bin", ConfigurationFile = Path.Combine(Site.Root, "Web.config") };
+        return (SiteData)AppDomain.CreateDomain("site", null, setup).CreateInstanceFromAndUnwrap(typeof(SiteData).Assembly.Location, typeof(SiteData).FullName);
+    }
+
+    /// <summary>The front end's Login.aspx check: 0 = right, 1 = unknown or locked, 2 = wrong password.</summary>
+    public int MemberLogin(string name, string pass)
+    {
+        using (var da = new DA.CommanDA()) return da.memberLogin(name, Comman.strValid.ToMD5(name + pass));
+    }
+
+    public string Code(int columnID)
+    {
+        using (var da = new DA.CommanDA()) return da.DynamicSql("T_SysMenu", "Code", "ID", columnID.ToString());
+    }
+
+    /// <summary>An order of two of a product, as the front end's order page writes it; returns its ID.</summary>
+    public int AddOrder(string name, string number, int productID)
+    {
+        using (var da = new DA.OrderDA())
+        {
+            int id = da.intsert_Order(name, "addr", "123", "b@example.com", number, 25m, 0)[1];
+            da.intsert_Product(id, 2, productID);
+            return id;
+        }
+    }
+
+    /// <summary>eidtMemberC.aspx's update; returns the stored real name as eidtMember shows it.</summary>
+    public string EditProfile(string name, string realName)
+    {
+        using (var da = new DA.CommanDA())
+        {
+            da.DynamicExecuteSql("update T_Member set Sex=1,RealName='" + realName + "' where UserName='" + name + "'");
+            return da.DynamicSql("T_Member", "RealName", "UserName", "'" + name + "'");
+        }
+    }
+
+    /// <summary>editPassC.aspx: the old password is checked against the stored hash before the new one is stored.</summary>
+    public bool ChangePass(string name, string oldPass, string newPass)
+    {
+        using (var da = new DA.CommanDA())
+        {
+            if (Comman.strValid.ToMD5(name + oldPass) != da.DynamicSql("T_Member", "Pass", "UserName", "'" + name + "'")) return false;
+            da.DynamicExecuteSql("update T_Member set Pass = '" + Comman.strValid.ToMD5(name + newPass) + "' where UserName='" + name + "'");
+            return true;
+        }
+    }
+
+    /// <summary>Turns the members-only switch on and adds a hidden CN info column marked encrypted; returns its code.</summary>
+    public string MembersOnlyColumn()
+    {
+        string code = "0001" + new Random().Next(5000, 9000); // a hidden child of the seeded info column
+        using (var da = new DA.CommanDA())
+        {
+            da.DynamicExecuteSql("insert into T_SysMenu (Code, MenuTitle, PageType, LanguageID, MenuType, IsHidden, IsEncrypt) values ('" + code + "', 'members', 0, 0, 1, true, true)");
+        }
+        MembersOnly(true);
+        return code;
+    }
+
+    public void DeleteColumn(string code)
+    {
+        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_SysMenu set IsDelete = true where Code = '" + code + "'");
+    }
+
+    public void MembersOnly(bool on)
+    {
+        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_Config set Member = " + (on ? "true" : "false"));
+    }
 }

@@ -28,7 +28,7 @@ public class SmokeTests
     };
     const string DefaultQuery = "?ID=1&cateID=1&Code=0001";
 
-    static readonly Lazy<Site> Admin = new Lazy<Site>(() => { var s = new Site(); s.AdminLogin(); return s; });
+    static readonly Lazy<Site> Admin = new Lazy<Site>(Site.Admin);
 
     public static IEnumerable<object[]> Pages()
     {

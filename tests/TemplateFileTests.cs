@@ -5,16 +5,13 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 /// <summary>Back office III over HTTP: templates (add, use, the template store) and the file manager
 /// (upload, list, download, delete), each job done as an administrator would on the running site.</summary>
 public class TemplateFileTests
 {
     const string List = "Admin/TemplateManage/TemplateList.aspx?TypeId=0";
-
-    static string Uniq(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static Site Admin() { var s = new Site(); s.AdminLogin(); return s; }
 
     static string UploadDir { get { return Path.Combine(Site.Root, "UploadFile", "image"); } }
 
@@ -37,7 +34,7 @@ public class TemplateFileTests
     public void AddedTemplateInUseChangesTheChineseHome()
     {
         var s = Admin();
-        var name = Uniq("t");
+        var name = Unique("t");
         Copy(Path.Combine(Site.Root, "Template", "default"), Path.Combine(Site.Root, "Template", name));
         var index = Path.Combine(Site.Root, "Template", name, "CN", "index.htm");
         File.WriteAllText(index, File.ReadAllText(index).Replace("</body>", name + "</body>"));
@@ -70,7 +67,7 @@ public class TemplateFileTests
     public void UploadedFileIsListedDownloadedAndDeleted()
     {
         var s = Admin();
-        var name = Uniq("f") + ".txt";
+        var name = Unique("f") + ".txt";
         var query = "?dirValue=" + WebUtility.UrlEncode(UploadDir);
         s.PostFile("UploadFile/top.aspx" + query, new Dictionary<string, string> { { "Button2", "上传" }, { "rename", "RadioButton2" } },
             "FileUpload1", name, Encoding.UTF8.GetBytes("hello " + name));
