@@ -17,7 +17,6 @@ echo "<appSettings><add key=\"TemplateStoreroom\" value=\"http://127.0.0.1:$STOR
 sed -e "s#@ROOT@#$WEB#g" -e "s#@PORT@#$PORT#g" -e "s#@FCGI@#$FCGI#g" -e "s#@RUN@#$RUN#g" \
     -e "s#@STORE@#$RUN/store#g" -e "s#@STOREPORT@#$STOREPORT#g" "$HERE/conf/nginx.conf.in" > "$RUN/nginx.conf"
 export MONO_IOMAP=all
-export CMS_STORE_URL="http://127.0.0.1:$STOREPORT/"
 fastcgi-mono-server4 --applications=/:"$WEB" --socket=tcp:127.0.0.1:$FCGI --printlog=false > "$RUN/fastcgi.log" 2>&1 &
 FPID=$!
 nginx -c "$RUN/nginx.conf" -p "$RUN" &
