@@ -138,6 +138,8 @@ public partial class AdminLogin : PageBase
         Session["uID"] = UserInfo[2];
         Session["UserID"] = UserID;
         Session["LanguageID"] = 1;
+        Session["Power"] = string.Empty;
+        Session["MenuPower"] = string.Empty;
 
         if (int.Parse(Session["uID"].ToString()) == -1)
         {

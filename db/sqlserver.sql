@@ -636,9 +636,12 @@ GO
 -- A template in use for a language is kept (count 0); its home blocks go either way.
 CREATE PROCEDURE S_Del_T_Template @ID bigint AS
 DELETE FROM T_Template WHERE TemplateCN = 0 AND TemplateEN = 0 AND TemplateFN = 0 AND ID = @ID
+IF @@ROWCOUNT > 0
+BEGIN
 SET NOCOUNT ON
 DELETE FROM T_Home WHERE TemplateID = @ID
 SET NOCOUNT OFF
+END
 GO
 CREATE PROCEDURE S_Get_TemplateType_Main AS
 SELECT ID, TypeName FROM T_TemplateType WHERE FatherClassId = 0

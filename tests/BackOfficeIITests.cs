@@ -83,8 +83,10 @@ public class BackOfficeIITests
         var page = s.Get(edit);
         Assert.Contains("value=\"" + t + "\"", page);
         var menuType = Regex.Match(page, "name=\"RBLMenuType\" value=\"([^\"]*)\"[^>]*checked").Groups[1].Value;
-        s.PostBack(edit, Fields("txtMenuTitle", t + "e", "txtPageTypeHid", "10", "txtInURLHid", "", "RBLMenuType", menuType,
+        var saved = s.PostBack(edit, Fields("txtMenuTitle", t + "e", "txtPageTypeHid", "10", "txtInURLHid", "", "RBLMenuType", menuType,
             "ddlOpenType", "_blank", "CBIsHidden", "on", "Button1", "保存"), page: page);
+        Assert.Contains("parent.leftFrame.location.href='../left.aspx?LanguageID=" + lang, saved);
+        Assert.Contains("修改栏目,名称是:" + t + "e<", s.Get("Admin/AdminLog/AdminOpt.aspx"));
         var list = s.Get(Menu + "MenuList.aspx");
         Assert.Contains(">" + t + "e<", list);
 

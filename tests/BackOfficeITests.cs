@@ -175,6 +175,21 @@ public class BackOfficeITests
     }
 
     [Fact]
+    public void RightsFollowTheUserWhoLogsInOverAnotherLogin()
+    {
+        var s = Admin();
+        s.Get("Admin/Left.aspx");
+        s.Get("Admin/PageType/Info.aspx?cateID=1");
+        var user = Unique("u");
+        AddUser(s, user, AddRole(s, Unique("r"), "数据库备份"));
+        s.AdminLogin(user, "pw" + user);
+        s.Get("Admin/UserManage/UserList.aspx");
+        Assert.Contains("noRight.htm", s.LastUrl);
+        s.Get("Admin/BaseSetting.aspx");
+        Assert.Contains("noRight.htm", s.LastUrl);
+    }
+
+    [Fact]
     public void UserRightsSetOnEditPowerOpenThePage()
     {
         var admin = Admin();
@@ -198,7 +213,7 @@ public class BackOfficeITests
         var user = Unique("u");
         AddUser(admin, user, roleId);
         var list = admin.Get("Admin/UserManage/RolesList.aspx");
-        Assert.Contains("删除失败", admin.PostBack("Admin/UserManage/RolesList.aspx", new Dictionary<string, string>(), Target(list, role, "delLB"), page: list));
+        Assert.Contains("alert('删除失败!\\n请先删除", admin.PostBack("Admin/UserManage/RolesList.aspx", new Dictionary<string, string>(), Target(list, role, "delLB"), page: list));
         var users = admin.Get("Admin/UserManage/UserList.aspx");
         admin.PostBack("Admin/UserManage/UserList.aspx", new Dictionary<string, string>(), Target(users, user, "LBdel"), page: users);
         list = admin.Get("Admin/UserManage/RolesList.aspx");

@@ -22,12 +22,50 @@ public class TemplateFileTests
         foreach (var d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
     }
 
-    /// <summary>Presses "use" (for the admin's current language, CN after login) on the listed template.</summary>
-    static string Use(Site s, string address)
+    /// <summary>Presses a button ("use" for the admin's current language, CN after login) on the listed template.</summary>
+    static string Use(Site s, string address, string button = "btnUse", string value = "使用")
     {
         var list = s.Get(List);
-        var button = Regex.Match(list, "\\(" + Regex.Escape(address) + "\\)[\\s\\S]*?name=\"([^\"]*btnUse)\"").Groups[1].Value;
-        return s.PostBack(List, new Dictionary<string, string> { { button, "使用" } }, page: list);
+        var name = Regex.Match(list, "\\(" + Regex.Escape(address) + "\\)[\\s\\S]*?name=\"([^\"]*" + button + ")\"").Groups[1].Value;
+        Assert.NotEqual("", name);
+        return s.PostBack(List, button == "btnDelete" ? Fields(name + ".x", "5", name + ".y", "5") : Fields(name, value), page: list);
+    }
+
+    /// <summary>Adds a template named and placed in a new folder of that name (or the given folder).</summary>
+    static string AddTemplate(Site s, string name, string folder = null)
+    {
+        if (folder == null) Directory.CreateDirectory(Path.Combine(Site.Root, "Template", folder = name));
+        return s.PostBack("Admin/TemplateManage/addTemplate.aspx", Fields("txtTemplateName", name, "txtAddress", folder, "txtExplain", "test", "btnSubmit", "提交"));
+    }
+
+    [Fact]
+    public void TemplateFolderMustExist_OnAddAndEdit()
+    {
+        var s = Admin();
+        var name = Unique("t");
+        Assert.Contains("目录不存在", AddTemplate(s, name, "nosuch"));
+        Assert.DoesNotContain(name, s.Get(List));
+        AddTemplate(s, name);
+        var edit = Use(s, name, "btnEdit", "修改");
+        Assert.Contains("editTemplate.aspx?id=", s.LastUrl);
+        var path = s.LastUrl.Substring(Site.Url.Length);
+        Assert.Contains("目录不存在", s.PostBack(path, Fields("txtTemplateName", name, "txtAddress", "nosuch", "txtExplain", "", "btnSubmit", "提交"), page: edit));
+        Assert.Contains(name + " (" + name + ")", s.Get(List));
+        s.PostBack(path, Fields("txtTemplateName", name + "e", "txtAddress", name, "txtExplain", "", "btnSubmit", "提交"), page: edit);
+        Assert.Contains(name + "e (" + name + ")", s.Get(List));
+    }
+
+    [Fact]
+    public void TemplateInUseIsNotDeletedNorItsHomeBlocks_AnUnusedOneIs()
+    {
+        var s = Admin();
+        int blocks = Regex.Matches(s.Get("Admin/HomeManage/Homelist.aspx"), "EditHome.aspx\\?ID=").Count;
+        Assert.Contains("该模版正被使用", Use(s, "default", "btnDelete"));
+        Assert.Contains("(default)", s.Get(List));
+        Assert.Equal(blocks, Regex.Matches(s.Get("Admin/HomeManage/Homelist.aspx"), "EditHome.aspx\\?ID=").Count);
+        var name = Unique("t");
+        AddTemplate(s, name);
+        Assert.DoesNotContain("(" + name + ")", Use(s, name, "btnDelete"));
     }
 
     [Fact]

@@ -84,7 +84,7 @@ namespace AccessDAL
                      ",OutURL=?,OpenType=?,IsHidden=" + objSysMenuDA.IsHidden + ",IsShowHome=" + objSysMenuDA.IsShowHome +
                      ",IsEncrypt=" + objSysMenuDA.IsEncrypt + ",Isin=" + objSysMenuDA.Isin + ",inURL=?,LanguageID=" + objSysMenuDA.LanguageID + ",MenuType=" + objSysMenuDA.MenuType + 
                      " where [ID]=" + objSysMenuDA.ID;
-            AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSQL,
+            intCue = AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSQL,
                 new OleDbParameter[] {
                     CreateParam("@MenuTitle", objSysMenuDA.MenuTitle),
                     CreateParam("@Description", objSysMenuDA.Description),
@@ -143,7 +143,7 @@ namespace AccessDAL
                         sQL1 = strValid.Stuff(objData.Tables["0"].Rows[j]["code"].ToString(), 0, strCodeParent.Length, (objSysMenuDA.Code + codeTemp));
                         sQL2 = objData.Tables["0"].Rows[j]["ID"].ToString();
                         strSQL = "update T_SysMenu set code = ? where  ID = " + sQL2;
-                        intCue += AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSQL,
+                        AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSQL,
                             new OleDbParameter[] { CreateParam("@Code", sQL1) });
                     }
                 }
@@ -163,7 +163,7 @@ namespace AccessDAL
                         sQL1 = strValid.Stuff(objData.Tables["0"].Rows[j]["code"].ToString(), 0, strCodeParent.Length, (objSysMenuDA.Code + "0001"));
                         sQL2 = objData.Tables["0"].Rows[j]["ID"].ToString();
                         strSQL = "update T_SysMenu set code = ?" + "where id=" + sQL2;
-                        intCue += AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSQL,
+                        AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSQL,
                             new OleDbParameter[] { CreateParam("@Code", sQL1) });
                     }
                 }

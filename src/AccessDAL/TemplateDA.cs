@@ -169,10 +169,12 @@ namespace AccessDAL
             // that case.
             string SQLString = "Delete from [T_Template] Where [TemplateCN] = false And [TemplateEN] = false And [TemplateFN] = false And [ID] = " + objTemplate.ID;
             DataResult = AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, SQLString, null);
-            // T_Home rows for this ID are deleted whether or not the template row above was
-            // removed.
-            SQLString = "Delete from [T_Home] Where [TemplateID] = " + objTemplate.ID;
-            AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, SQLString, null);
+            // T_Home rows for this ID go only with the template row above.
+            if (DataResult > 0)
+            {
+                SQLString = "Delete from [T_Home] Where [TemplateID] = " + objTemplate.ID;
+                AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, SQLString, null);
+            }
             return DataResult;
         }
 

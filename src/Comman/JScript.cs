@@ -12,7 +12,7 @@ namespace Comman
         /// </summary>
         public static void Alert(string message)
         {
-            Write("alert('" + HttpUtility.JavaScriptStringEncode(message) + "');");
+            Write("alert('" + Quote(message) + "');");
         }
 
         /// <summary>
@@ -20,7 +20,7 @@ namespace Comman
         /// </summary>
         public static void Alert(string message, int go)
         {
-            Write("alert('" + HttpUtility.JavaScriptStringEncode(message) + "');history.go(" + go + ");");
+            Write("alert('" + Quote(message) + "');history.go(" + go + ");");
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace Comman
         /// </summary>
         public static void Alert(string message, string url)
         {
-            Write("alert('" + HttpUtility.JavaScriptStringEncode(message) + "');location.href='" + HttpUtility.JavaScriptStringEncode(url) + "';");
+            Write("alert('" + Quote(message) + "');location.href='" + Quote(url) + "';");
         }
 
         /// <summary>
@@ -37,6 +37,13 @@ namespace Comman
         public static void GoBack()
         {
             Write("history.back();");
+        }
+
+        // The callers write their messages as JavaScript string text (\n breaks the line); only a
+        // quote that would end the literal is escaped.
+        static string Quote(string text)
+        {
+            return text.Replace("'", "\\'");
         }
 
         static void Write(string script)

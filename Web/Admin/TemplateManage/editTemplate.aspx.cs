@@ -87,7 +87,7 @@ public partial class Admin_TemplateManage_EditTemplate : PageBase
             template.Image = "../../Template/" + txtAddress.Text.ToString().Trim() + "/small_img.jpg";
             template.Preview = "../../Template/" + txtAddress.Text.ToString().Trim() + "/demo.htm";
             dirs = template.Address.Split('/');
-            for (int i = 0; i < dirs.GetUpperBound(0); i++)
+            for (int i = 0; i <= dirs.GetUpperBound(0); i++)
             {
                 addTemp = addTemp + dirs[i];
             }
