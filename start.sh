@@ -12,6 +12,7 @@ chmod 755 "$RUN" # nginx workers (nobody when started as root) use its temp dirs
 [ -n "$SKIP_BUILD" ] || "$HERE/build.sh"
 [ "$WEB" = "$HERE/Web" ] || cp -r "$HERE/Web/Bin" "$WEB/" 2>/dev/null || true
 python3 "$HERE/db/makedb.py" "$WEB" >/dev/null
+mkdir -p "$WEB/App_Data"
 [ -x "$HERE/stubs/store/make.sh" ] && "$HERE/stubs/store/make.sh" "$RUN/store" "http://127.0.0.1:$STOREPORT/"
 echo "<appSettings><add key=\"TemplateStoreroom\" value=\"http://127.0.0.1:$STOREPORT/TemplateStoreroom.xml\" /></appSettings>" > "$WEB/App_Data/store.config"
 sed -e "s#@ROOT@#$WEB#g" -e "s#@PORT@#$PORT#g" -e "s#@FCGI@#$FCGI#g" -e "s#@RUN@#$RUN#g" \

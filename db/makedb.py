@@ -2,7 +2,8 @@
 """Makes the site's database: python3 db/makedb.py <webroot>
 
 The file is the one Web.config's ConnString names, relative to <webroot> (App_Data/cms2.mdb when
-there is no Web.config). It is made from db/schema.sql only if it does not exist yet.
+there is no Web.config). It is made from db/schema.sql only if it does not exist yet, and only
+when Web.config's WebDAL is AccessDAL (SQLDAL's database is made with db/sqlserver.sql).
 """
 import os
 import sqlite3
@@ -11,13 +12,16 @@ import xml.etree.ElementTree as ET
 
 root = sys.argv[1]
 conn = 'App_Data/cms2.mdb'
+dal = 'AccessDAL'
 config = os.path.join(root, 'Web.config')
 if os.path.exists(config):
     for add in ET.parse(config).getroot().iter('add'):
         if add.get('name') == 'ConnString':
             conn = add.get('connectionString')
+        if add.get('key') == 'WebDAL':
+            dal = add.get('value')
 path = os.path.join(root, conn)
-if not os.path.exists(path):
+if dal == 'AccessDAL' and not os.path.exists(path):
     os.makedirs(os.path.dirname(path) or '.', exist_ok=True)
     if os.path.exists(path + '.tmp'):
         os.remove(path + '.tmp')

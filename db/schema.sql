@@ -157,7 +157,7 @@ INSERT INTO T_SysPageType (ID, TableName, PageTypeTitle, Description, PageUrl, a
 INSERT INTO T_SysMenuType (ID, MenuTypeTitle) VALUES (1, '主菜单'), (2, '底部菜单');
 
 INSERT INTO T_Template (ID, TemplateName, TypeId, Address, Explain, Image, Preview, TemplateCN, TemplateEN, TemplateFN)
-  VALUES (1, '默认模板', ',1,', 'default', '', '', '', -1, -1, -1);
+  VALUES (1, '默认模板', ',1,', 'default', '', '../../Template/default/small_img.jpg', '../../Template/default/demo.htm', -1, -1, -1);
 INSERT INTO T_TemplateType (ID, TypeName, FatherClassId) VALUES (1, '企业', 0);
 INSERT INTO T_Home (CateID, LanguageID, Title, Content, TemplateID) VALUES
   (1, 0, '公司简介', '欢迎访问示例有限公司。', 1), (2, 0, '联系我们', '电话：010-12345678', 1), (3, 0, '服务', '专业服务。', 1), (4, 0, '公告', '网站开通。', 1),

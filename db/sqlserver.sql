@@ -800,7 +800,7 @@ SET IDENTITY_INSERT T_SysMenuType OFF;
 
 SET IDENTITY_INSERT T_Template ON;
 INSERT INTO T_Template (ID, TemplateName, TypeId, Address, Explain, Image, Preview, TemplateCN, TemplateEN, TemplateFN)
-  VALUES (1, N'默认模板', N',1,', N'default', N'', N'', N'', 1, 1, 1);
+  VALUES (1, N'默认模板', N',1,', N'default', N'', N'../../Template/default/small_img.jpg', N'../../Template/default/demo.htm', 1, 1, 1);
 SET IDENTITY_INSERT T_Template OFF;
 SET IDENTITY_INSERT T_TemplateType ON;
 INSERT INTO T_TemplateType (ID, TypeName, FatherClassId) VALUES (1, N'企业', 0);

@@ -346,7 +346,9 @@ public class BackOfficeIITests
     {
         var s = Admin();
         var cate = AddColumn(s, Unique("gb"), 80);
-        var t = Unique("g");
+        string t = Unique("g"), older = Unique("o");
+        new Site().Post("CN/LeaveWord.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", older, "Content", "hi"));
+        System.Threading.Thread.Sleep(1100);
         new Site().Post("CN/LeaveWord.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hello"));
         var path = Pt + "leaveWordList.aspx?cateID=" + cate;
         var list = s.Get(path);
@@ -357,6 +359,7 @@ public class BackOfficeIITests
         s.PostBack(ans, Fields("content1", "reply " + t, "Button1", "回复"), page: page);
         list = s.Get(path);
         Assert.Contains("reply " + t, list);
+        Assert.Equal(1, Before(list, t + "<", older + "<")); // the reply keeps the message's date
         list = s.PostBack(path, Fields(Name(list, t + "<", "chkSelect"), "on", "btnDelete", "删除所选"), page: list);
         Assert.DoesNotContain(t, list);
     }

@@ -91,7 +91,9 @@ public class FrontEndTests
         var s = new Site();
         Assert.Contains("DownloadInfo.aspx?ID=1&Code=0005", s.Get("CN/Download.aspx?Code=0005"));
         var link = Regex.Match(s.Get("CN/DownloadInfo.aspx?ID=1&Code=0005"), "LoadDownFile\\.aspx\\?fn=[^\"']*").Value.Replace("&amp;", "&");
-        byte[] file = new WebClient().DownloadData(Site.Url + "CN/" + link);
+        var client = new WebClient();
+        byte[] file = client.DownloadData(Site.Url + "CN/" + link);
+        Assert.Equal("attachment;filename=small_img.jpg", client.ResponseHeaders["content-disposition"]);
         Assert.Equal(File.ReadAllBytes(Path.Combine(Site.Root, "Template/default/small_img.jpg")), file);
     }
 

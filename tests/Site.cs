@@ -14,7 +14,7 @@ public class Site : IDisposable
     public static readonly string Root = Environment.GetEnvironmentVariable("CMS_WEB") ?? "";
     public const string AdminUser = "admin", AdminPass = "admin888";
     readonly HttpClient client;
-    public string LastUrl;
+    public string LastUrl, LastFileName;
 
     public Site()
     {
@@ -88,6 +88,7 @@ public class Site : IDisposable
     string Read(HttpResponseMessage r)
     {
         LastUrl = r.RequestMessage.RequestUri.ToString();
+        LastFileName = r.Content.Headers.ContentDisposition == null ? null : r.Content.Headers.ContentDisposition.FileName;
         var body = r.Content.ReadAsStringAsync().Result;
         Assert.False((int)r.StatusCode >= 500 || body.Contains("Server Error in"), LastUrl + "\n" + body);
         return body;

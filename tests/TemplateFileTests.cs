@@ -94,6 +94,8 @@ public class TemplateFileTests
         var s = Admin();
         var store = s.Get("Admin/TemplateManage/TemplateStoreroom.aspx");
         Assert.Contains("已安装", store); // the seeded default template
+        Assert.NotEmpty(new WebClient().DownloadData(Regex.Match(store, "src=\"([^\"]*simple.jpg)\"").Groups[1].Value));
+        Assert.Contains("src='../../Template/default/small_img.jpg'", s.Get(List));
         var link = WebUtility.HtmlDecode(Regex.Match(store, "href=\"(DownTemplate.aspx\\?path=[^\"]*simple.zip)\"").Groups[1].Value);
         Assert.Contains("下载更新完成", s.Get("Admin/TemplateManage/" + link));
         Assert.True(File.Exists(Path.Combine(Site.Root, "Template", "simple", "updateTemplate.xml")));
@@ -112,6 +114,7 @@ public class TemplateFileTests
         var list = s.Get("UploadFile/FileManage.aspx" + query);
         var link = WebUtility.HtmlDecode(Regex.Match(list, "href=\"(DownLoad.aspx\\?fn=[^\"]*" + Regex.Escape(name) + ")\"").Groups[1].Value);
         Assert.Equal("hello " + name, s.Get("UploadFile/" + link));
+        Assert.Equal(name, s.LastFileName);
         var target = Regex.Match(list, Regex.Escape(name) + "[\\s\\S]*?__doPostBack\\((?:'|&#39;)([^'&]*delBtn)").Groups[1].Value;
         Assert.DoesNotContain(name, s.PostBack("UploadFile/FileManage.aspx" + query, new Dictionary<string, string>(), target, page: list));
         Assert.False(File.Exists(Path.Combine(UploadDir, name)));

@@ -41,7 +41,7 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
         {
             fn = Server.MapPath(filename);
             Response.ContentType = "application/*.*";
-            Response.AddHeader("content-disposition", "attachment;filename=" + HttpUtility.UrlEncode(fn, System.Text.Encoding.UTF8));
+            Response.AddHeader("content-disposition", "attachment;filename=" + HttpUtility.UrlEncode(System.IO.Path.GetFileName(fn), System.Text.Encoding.UTF8));
             Response.WriteFile(fn);
         }
         catch

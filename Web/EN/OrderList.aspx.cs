@@ -62,7 +62,11 @@ public partial class CN_OrderList : System.Web.UI.Page
             {
                 try
                 {
-                    cda.DynamicSql("select * from T_order where orderID = '" + orderID.Replace("'", "''") + "'");
+                    long orderNo;
+                    if (long.TryParse(orderID, out orderNo))
+                    {
+                        cda.DynamicSql("select * from T_order where orderID = " + orderNo);
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -15,7 +15,7 @@ public partial class UploadFile_DowmLoad : System.Web.UI.Page
         string filepath = Request.QueryString["fn"];
         Response.ContentType = "application/*.*";
 
-        Response.AddHeader("content-disposition", "attachment;filename=" + System.Web.HttpUtility.UrlEncode(filepath, System.Text.Encoding.UTF8));
+        Response.AddHeader("content-disposition", "attachment;filename=" + System.Web.HttpUtility.UrlEncode(System.IO.Path.GetFileName(filepath), System.Text.Encoding.UTF8));
 
         try
         {

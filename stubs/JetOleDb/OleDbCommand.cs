@@ -56,11 +56,15 @@ namespace System.Data.OleDb
             return cmd;
         }
 
-        /// <summary>Yes is -1 in Jet; dates are stored as ISO text.</summary>
+        /// <summary>Yes is -1 in Jet; dates are stored as ISO text. Jet makes a date of text bound to a
+        /// Date/Time column: text in the form DateTime.ToString() writes is stored as that date.</summary>
         static object JetValue(object value)
         {
+            DateTime date;
             if (value == null)
                 return DBNull.Value;
+            if (value is string && DateTime.TryParseExact((string)value, "G", CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                value = date;
             if (value is bool)
                 return (bool)value ? -1 : 0;
             if (value is DateTime)

@@ -1,2 +1,0 @@
-<%@ Page Language="C#" %>
-<% Response.Redirect("main.htm"); %>
