@@ -46,9 +46,19 @@ function JHshNumberText(key) {
     return !key || key == 8 || (key >= 48 && key <= 57);
 }
 
-// The rich-text editor is not shipped: show the plain text area the page hides.
+// Starts the rich-text editor (pell, which build.sh puts in js/pell/dist) on the hidden text area id:
+// it opens with the area's HTML and writes every change back, so the area stays the posted field.
+// Pages that call it twice (inline and on load) get one editor; without pell the area is shown.
 function LoadWebEdit(id) {
-    document.getElementById(id).style.display = '';
+    var area = document.getElementById(id), div;
+    if (!window.pell) { area.style.display = ''; return; }
+    if (document.getElementById(id + 'Edit')) return;
+    div = document.createElement('div');
+    div.id = id + 'Edit';
+    div.className = 'pell';
+    area.parentNode.insertBefore(div, area);
+    pell.init({ element: div, onChange: function (html) { area.value = html; } });
+    div.content.innerHTML = area.value;
 }
 
 // Puts a picture path into a form field and, when view is '1', shows it in the image objView.

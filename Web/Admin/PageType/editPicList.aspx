@@ -5,6 +5,8 @@
 <meta charset="utf-8" />
 <title>图片</title>
 <script type="text/javascript" src="/js/common.js"></script>
+<script type="text/javascript" src="/js/pell/dist/pell.min.js"></script>
+<link rel="stylesheet" type="text/css" href="/js/pell/dist/pell.min.css" />
 </head>
 <body>
 <form id="form1" runat="server">
