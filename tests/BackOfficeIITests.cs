@@ -20,26 +20,16 @@ public class BackOfficeIITests
         return s;
     }
 
-    /// <summary>Adds a site column through SysMenu as the page's script would post it; returns its ID.</summary>
-    static int AddColumn(Site s, string title, int pageType, string parentCode = "")
+    /// <summary>Adds a hidden site column through SysMenu as the page's script would post it (with
+    /// extra fields such as the members-only box); returns its ID.</summary>
+    internal static int AddColumn(Site s, string title, int pageType, string parentCode = "", params string[] extra)
     {
         var page = s.Get(Menu + "SysMenu.aspx");
         var menuType = Regex.Match(page, "name=\"RBLMenuType\" value=\"([^\"]*)\"").Groups[1].Value;
         s.PostBack(Menu + "SysMenu.aspx", Fields("txtMenuTitle", title, "txtDescription", "", "ddlfType", parentCode,
             "txtPageTypeHid", pageType.ToString(), "txtOutURLHid", "", "txtInURLHid", "", "RBLMenuType", menuType,
-            "ddlOpenType", "_self", "CBIsHidden", "on", "Button1", "保存"), page: page);
+            "ddlOpenType", "_self", "CBIsHidden", "on", "Button1", "保存").Concat(Fields(extra)).ToDictionary(f => f.Key, f => f.Value), page: page);
         return int.Parse(Id(s.Get(Menu + "MenuList.aspx"), "editSysMenu.aspx", title));
-    }
-
-    static string Row(string html, string text)
-    {
-        return html.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(text));
-    }
-
-    /// <summary>The postback target of the LinkButton <paramref name="id"/> in the grid row holding <paramref name="rowText"/>.</summary>
-    static string Target(string html, string rowText, string id)
-    {
-        return Regex.Match(Row(html, rowText), "__doPostBack\\((?:'|&#39;)([^'&]*\\$" + id + ")(?:'|&#39;)").Groups[1].Value;
     }
 
     /// <summary>The form name of the input <paramref name="id"/> in the grid row holding <paramref name="rowText"/>.</summary>
@@ -345,11 +335,12 @@ public class BackOfficeIITests
     public void Guestbook_PostedOnFrontEnd_RepliedAndDeleted()
     {
         var s = Admin();
-        var cate = AddColumn(s, Unique("gb"), 80);
-        string t = Unique("g"), older = Unique("o");
-        new Site().Post("CN/LeaveWord.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", older, "Content", "hi"));
+        var cate = AddColumn(s, Unique("gb"), 80, "", "CBIsShowHome", "on"); // the front-end list shows such columns
+        string t = Unique("g"), older = Unique("o"), code = Data.Value.Code(cate);
+        new Site().Post("CN/LeaveWord.aspx", Fields("Code", code, "UserName", "visitor", "Title", older, "Content", "hi"));
         System.Threading.Thread.Sleep(1100);
-        new Site().Post("CN/LeaveWord.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hello"));
+        Assert.Contains("留言成功", new Site().Post("CN/LeaveWord.aspx", Fields("Code", code, "UserName", "visitor", "Title", t, "Content", "hello")));
+        Assert.Contains(t, new Site().Get("CN/gBook.aspx?Code=" + code));
         var path = Pt + "leaveWordList.aspx?cateID=" + cate;
         var list = s.Get(path);
         var id = Id(list, "ansLeavaWord.aspx", t);
@@ -370,7 +361,7 @@ public class BackOfficeIITests
         var s = Admin();
         var cate = AddColumn(s, Unique("fb"), 85);
         var t = Unique("f");
-        new Site().Post("CN/FeedbackOK.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hi", "Email", "v@example.com"));
+        Assert.Contains("反馈成功", new Site().Post("CN/FeedbackOK.aspx", Fields("Code", Data.Value.Code(cate), "UserName", "visitor", "Title", t, "Content", "hi", "Email", "v@example.com")));
         var path = Pt + "Feedback.aspx?cateID=" + cate;
         var list = s.Get(path);
         Assert.Contains(t, list);
@@ -378,8 +369,13 @@ public class BackOfficeIITests
         Assert.DoesNotContain(t, list);
     }
 
-    /// <summary>The front end's member check: 0 logs in, 2 wrong password, 1 unknown or locked member.</summary>
-    static int MemberCheck(string name, string pass) { return Data.Value.MemberLogin(name, pass); }
+    /// <summary>The front end's member login: 0 logs in, 2 wrong password, 1 unknown or locked member.</summary>
+    static int MemberCheck(string name, string pass)
+    {
+        var s = new Site();
+        var body = s.MemberLogin(name, pass);
+        return s.LastUrl.EndsWith("/CN/Default.aspx") ? 0 : body.Contains("密码错误") ? 2 : body.Contains("用户名错误或被冻结") ? 1 : -1;
+    }
 
     [Fact]
     public void Member_RegisteredHere_PassesTheFrontEndCheck_EditAndLock()
@@ -426,17 +422,21 @@ public class BackOfficeIITests
         var p = Unique("op");
         AddProduct(s, cate, p);
         var pid = int.Parse(Id(s.Get(Pt + "productList.aspx?cateID=" + cate), "editproduct.aspx", p));
-        var no = Unique("OR");
-        var oid = Data.Value.AddOrder("Buyer " + no, no, pid);
+        var buyer = new Site();
+        buyer.Get("CN/BuyBag.aspx?ID=" + pid);
+        buyer.Get("CN/BuyBag.aspx?ID=" + pid);
+        var b = Unique("Buyer ");
+        var no = Regex.Match(buyer.Post("CN/OrderOK.aspx", Fields("RealName", b, "Address", "addr", "Tel", "123", "Email", "b@example.com")), "OrderID=(OR\\d+)").Groups[1].Value;
         var path = "Admin/order/orderList.aspx";
         var list = s.Get(path);
+        var oid = Regex.Match(Row(list, no + "<"), "orderID=(\\d+)").Groups[1].Value;
         Assert.Contains(">" + no + "<", list);
         list = Click(s, path, list, Target(list, no + "<", "appLB"));
         Assert.Contains("成交", Row(list, no + "<"));
 
         var dpath = "Admin/order/orderDetailList.aspx?orderID=" + oid;
         var detail = s.Get(dpath);
-        Assert.Contains("Buyer " + no, detail);
+        Assert.Contains(b, detail);
         Assert.Contains(">" + p + "<", detail);
         list = Click(s, path, list, Target(list, no + "<", "delLB"));
         Assert.Contains("请先删除订单明细", list);

@@ -11,63 +11,6 @@ using static Site;
 /// QQ online and advertisements, each job done as an administrator would on the running site.</summary>
 public class BackOfficeITests
 {
-    /// <summary>Every field a browser would post from the page's form (text, hidden, ticked boxes,
-    /// chosen options, text areas), without the submit buttons.</summary>
-    static Dictionary<string, string> Form(string html)
-    {
-        var d = new Dictionary<string, string>();
-        foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
-        {
-            string name = Attr(m.Value, "name"), type = Attr(m.Value, "type").ToLower();
-            if (name.Length == 0 || type == "submit" || type == "image" || type == "button") continue;
-            if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked")) continue;
-            d[name] = type == "checkbox" || type == "radio" ? (Attr(m.Value, "value") == "" ? "on" : Attr(m.Value, "value")) : Attr(m.Value, "value");
-        }
-        foreach (Match m in Regex.Matches(html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-        {
-            var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*>");
-            if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*>");
-            d[m.Groups[1].Value] = Attr(opt.Value, "value");
-        }
-        foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
-            d[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
-        return d;
-    }
-
-    static string Attr(string tag, string name)
-    {
-        return WebUtility.HtmlDecode(Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
-    }
-
-    /// <summary>Posts the page's form with the given fields changed and the named button pressed.</summary>
-    static string Submit(Site s, string path, Dictionary<string, string> changes, string button = "Button1")
-    {
-        var form = Form(s.Get(path));
-        foreach (var c in changes) form[c.Key] = c.Value;
-        form[button] = "x";
-        return s.Post(path, form);
-    }
-
-    /// <summary>The grid row (tr) that shows the text.</summary>
-    static string Row(string html, string text)
-    {
-        var row = Regex.Match(html, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(text) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
-        Assert.True(row.Length > 0, text + " is not listed");
-        return row;
-    }
-
-    /// <summary>The postback target of the link button whose ID ends with idEnd in the row showing text.</summary>
-    static string Target(string html, string text, string idEnd)
-    {
-        return Regex.Match(Row(html, text), "__doPostBack\\((?:'|&#39;)([^'&]*\\$" + idEnd + ")(?:'|&#39;)").Groups[1].Value;
-    }
-
-    /// <summary>The record ID in the row's edit link (page.aspx?ID=n).</summary>
-    static string RowId(string html, string text, string page)
-    {
-        return Regex.Match(Row(html, text), Regex.Escape(page) + "\\?ID=(\\d+)").Groups[1].Value;
-    }
-
     /// <summary>The check box ID of a right or menu shown with the given label in a rights table.</summary>
     static string Box(string html, string label)
     {
@@ -80,15 +23,6 @@ public class BackOfficeITests
         var body = Submit(admin, "Admin/UserManage/Roles.aspx", new Dictionary<string, string> {
             { "txtRoleTitle", title }, { "txtHid", string.Concat(rights.Select(r => Box(page, r) + ",")) } });
         return RowId(body, title, "editRoles.aspx");
-    }
-
-    static string AddUser(Site admin, string user, string roleId = null)
-    {
-        var page = admin.Get("Admin/UserManage/AddUser.aspx");
-        roleId = roleId ?? Regex.Match(page, "<option[^>]*value=\"(\\d+)\"").Groups[1].Value;
-        var body = Submit(admin, "Admin/UserManage/AddUser.aspx", new Dictionary<string, string> {
-            { "txtUserID", user }, { "txtUserName", "N" + user }, { "txtPassWord", "pw" + user }, { "ddlRole", roleId } });
-        return RowId(body, user, "editUser.aspx");
     }
 
     static Site LogIn(string user)
@@ -262,6 +196,25 @@ public class BackOfficeITests
         var tel = Unique("tel");
         Assert.Contains("修改成功", Submit(admin, "Admin/BaseSetting.aspx", new Dictionary<string, string> { { "txtCompanyTel", tel } }));
         Assert.Equal(tel, Form(admin.Get("Admin/BaseSetting.aspx"))["txtCompanyTel"]);
+    }
+
+    /// <summary>An encrypted column refuses visitors while BaseSetting's member switch is on (in this
+    /// class, as the other test that posts BaseSetting's whole form).</summary>
+    [Fact]
+    public void MembersOnlyColumnRefusesVisitorsWhileTheSwitchIsOn()
+    {
+        var admin = Admin();
+        var title = Unique("members");
+        var page = "CN/Info.aspx?Code=" + SiteData.Shared.Value.Code(BackOfficeIITests.AddColumn(admin, title, 0, "", "CBIsEncrypt", "on"));
+        Submit(admin, "Admin/BaseSetting.aspx", Fields("RBMember", "1"));
+        try
+        {
+            Assert.Contains("alert('请先登录')", new Site().Get(page));
+        }
+        finally { Submit(admin, "Admin/BaseSetting.aspx", Fields("RBMember", "0")); }
+        Assert.DoesNotContain("请先登录", new Site().Get(page));
+        var list = admin.Get("Admin/MenuManage/MenuList.aspx");
+        admin.PostBack("Admin/MenuManage/MenuList.aspx", Fields(), Target(list, title + "<", "delLB"), page: list);
     }
 
     [Fact]

@@ -6,13 +6,11 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static Site;
 
-/// <summary>The public front end as a new visitor uses it (CN over HTTP; EN and FN through their
-/// own templates). The member jobs behind the captcha go through the classes those pages call.</summary>
+/// <summary>The public front end as a new visitor and a member use it (CN over HTTP; EN and FN
+/// through their own templates).</summary>
 public class FrontEndTests
 {
     static int Num(string html, string pattern) { return int.Parse(Regex.Match(html, pattern).Groups[1].Value); }
-
-    static readonly Lazy<SiteData> Data = SiteData.Shared;
 
     [Fact]
     public void Root_SendsVisitorToDefaultLanguageHome()
@@ -31,14 +29,6 @@ public class FrontEndTests
         var html = s.Get("EN/OrderList.aspx?orderID=" + Regex.Match(ok, "OrderID=(OR\\d+)").Groups[1].Value);
         Assert.Contains("<title>Order details - Example Company Ltd.", html);
         Assert.Contains("<tr><td>Sample product one</td><td>100.00</td><td>1</td>", html);
-    }
-
-    [Fact]
-    public void TraditionalHome_RendersTraditionalTemplate()
-    {
-        var html = new Site().Get("FN/Default.aspx");
-        Assert.Contains("<h3>最新資訊</h3>", html);
-        Assert.Contains(">公司網站開通<", html);
     }
 
     [Fact]
@@ -123,40 +113,6 @@ public class FrontEndTests
     }
 
     [Fact]
-    public void MembersOnlyColumn_RefusesVisitor()
-    {
-        string code = Data.Value.MembersOnlyColumn();
-        try
-        {
-            Assert.Contains("alert('请先登录')", new Site().Get("CN/Info.aspx?Code=" + code));
-        }
-        finally { Data.Value.MembersOnly(false); }
-        Assert.DoesNotContain("请先登录", new Site().Get("CN/Info.aspx?Code=" + code));
-        Data.Value.DeleteColumn(code);
-    }
-
-    [Fact]
-    public void Guestbook_PostShownOnPageAndInBackOffice()
-    {
-        string title = Unique("留言");
-        var s = new Site();
-        Assert.Contains("留言成功", s.Post("CN/LeaveWord.aspx", Fields("Code", "0007", "UserName", "访客", "Title", title, "Content", "你好", "Email", "v@example.com")));
-        Assert.Contains(title, s.Get("CN/gBook.aspx?Code=0007"));
-        s.AdminLogin();
-        Assert.Contains(title, s.Get("Admin/PageType/leaveWordList.aspx?cateID=7"));
-    }
-
-    [Fact]
-    public void Feedback_PostShownInBackOffice()
-    {
-        string title = Unique("反馈");
-        var s = new Site();
-        Assert.Contains("反馈成功", s.Post("CN/FeedbackOK.aspx", Fields("Code", "0008", "UserName", "访客", "Title", title, "Content", "建议", "Email", "v@example.com")));
-        s.AdminLogin();
-        Assert.Contains(title, s.Get("Admin/PageType/Feedback.aspx?cateID=8"));
-    }
-
-    [Fact]
     public void Register_NewNameOnceOnly()
     {
         string name = Unique("m");
@@ -186,17 +142,26 @@ public class FrontEndTests
     }
 
     [Fact]
-    public void Member_LoginProfileAndPasswordThroughTheirClasses()
+    public void Member_LogsInEditsProfileChangesPasswordSeesOwnOrdersAndLogsOut()
     {
         string name = Unique("m");
-        new Site().Post("CN/register.aspx", Fields("UserName", name, "PassWord", "abc123", "RealName", "张三"));
-        Assert.Equal(2, Data.Value.MemberLogin(name, "wrong1"));
-        Assert.Equal(0, Data.Value.MemberLogin(name, "abc123"));
-        Assert.Equal("李四", Data.Value.EditProfile(name, "李四"));
-        Assert.False(Data.Value.ChangePass(name, "wrong1", "new123"));
-        Assert.True(Data.Value.ChangePass(name, "abc123", "new123"));
-        Assert.Equal(2, Data.Value.MemberLogin(name, "abc123"));
-        Assert.Equal(0, Data.Value.MemberLogin(name, "new123"));
+        var s = new Site();
+        s.Post("CN/register.aspx", Fields("UserName", name, "PassWord", "abc123", "RealName", "张三"));
+        Assert.Contains("密码错误", s.MemberLogin(name, "wrong1"));
+        s.MemberLogin(name, "abc123");
+        Assert.EndsWith("/CN/Default.aspx", s.LastUrl);
+        Assert.Contains("更新成功", s.Post("CN/eidtMemberC.aspx", Fields("Sex", "1", "RealName", "李四")));
+        Assert.Contains("name=\"RealName\" value=\"李四\"", s.Get("CN/eidtMember.aspx"));
+        Assert.Contains("旧密码错误", s.Post("CN/editPassC.aspx", Fields("oldPass", "wrong1", "newPass", "new123", "rePass", "new123")));
+        Assert.Contains("修改成功", s.Post("CN/editPassC.aspx", Fields("oldPass", "abc123", "newPass", "new123", "rePass", "new123")));
+        Assert.Contains("密码错误", s.MemberLogin(name, "abc123"));
+        s.MemberLogin(name, "new123");
+        Assert.EndsWith("/CN/Default.aspx", s.LastUrl);
+        s.Get("CN/BuyBag.aspx?ID=1");
+        var no = Regex.Match(s.Post("CN/OrderOK.aspx", Fields("RealName", "李四", "Address", "路1号", "Tel", "123", "Email", "m@example.com")), "OrderID=(OR\\d+)").Groups[1].Value;
+        Assert.Contains("orderID=" + no + "\"", s.Get("CN/UserOrderList.aspx"));
+        Assert.Contains("成功登出", s.Get("CN/loginout.aspx"));
+        Assert.Equal("", s.Get("CN/UserOrderList.aspx"));
     }
 
     [Fact]

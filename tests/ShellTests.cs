@@ -77,7 +77,7 @@ public class ShellTests
         var name = NewUser();
         using (var site = new Site())
         {
-            site.AdminLogin(name, "pw");
+            site.AdminLogin(name, "pw" + name);
             Assert.EndsWith("Admin/main.htm", site.LastUrl);
             Assert.DoesNotContain("Redirect(", site.Get("Admin/Top.aspx"));
             Assert.DoesNotContain("Redirect2(", site.Get("Admin/Left.aspx?LanguageID=3"));
@@ -94,9 +94,9 @@ public class ShellTests
         var name = NewUser();
         using (var site = new Site())
         {
-            site.AdminLogin(name, "pw");
+            site.AdminLogin(name, "pw" + name);
             Assert.Contains("原始密码错误", site.PostBack("Admin/UserManage/editPassWord.aspx", new Dictionary<string, string> { { "txtOldPas", "bad" }, { "txtNewPas", "pw2" }, { "Button1", "修改" } }));
-            Assert.Contains("修改密码成功", site.PostBack("Admin/UserManage/editPassWord.aspx", new Dictionary<string, string> { { "txtOldPas", "pw" }, { "txtNewPas", "pw2" }, { "Button1", "修改" } }));
+            Assert.Contains("修改密码成功", site.PostBack("Admin/UserManage/editPassWord.aspx", new Dictionary<string, string> { { "txtOldPas", "pw" + name }, { "txtNewPas", "pw2" }, { "Button1", "修改" } }));
             site.AdminLogin(name, "pw2");
             Assert.EndsWith("Admin/main.htm", site.LastUrl);
         }
@@ -113,16 +113,11 @@ public class ShellTests
         }
     }
 
-    /// <summary>Adds an administrator without a role (no rights) with password "pw".</summary>
+    /// <summary>Adds an administrator without a role (no rights), password "pw" + name.</summary>
     static string NewUser()
     {
         var name = Unique("u");
-        using (var admin = new Site())
-        {
-            admin.AdminLogin();
-            admin.PostBack("Admin/UserManage/AddUser.aspx", new Dictionary<string, string> {
-                { "txtUserID", name }, { "txtUserName", name }, { "txtPassWord", "pw" }, { "ddlRole", "-2" }, { "Button1", "添加" } });
-        }
+        using (var admin = Site.Admin()) AddUser(admin, name, "-2");
         return name;
     }
 }

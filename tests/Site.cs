@@ -85,6 +85,88 @@ public class Site : IDisposable
         return d;
     }
 
+    /// <summary>Every field a browser would post from the page's form (text, hidden, ticked boxes,
+    /// chosen options, text areas), without the submit buttons.</summary>
+    public static Dictionary<string, string> Form(string html)
+    {
+        var d = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
+        {
+            string name = Attr(m.Value, "name"), type = Attr(m.Value, "type").ToLower();
+            if (name.Length == 0 || type == "submit" || type == "image" || type == "button") continue;
+            if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked")) continue;
+            d[name] = type == "checkbox" || type == "radio" ? (Attr(m.Value, "value") == "" ? "on" : Attr(m.Value, "value")) : Attr(m.Value, "value");
+        }
+        foreach (Match m in Regex.Matches(html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+        {
+            var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*>");
+            if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*>");
+            d[m.Groups[1].Value] = Attr(opt.Value, "value");
+        }
+        foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+            d[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
+        return d;
+    }
+
+    static string Attr(string tag, string name)
+    {
+        return WebUtility.HtmlDecode(Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
+    }
+
+    /// <summary>Posts the page's form with the given fields changed and the named button pressed.</summary>
+    public static string Submit(Site s, string path, Dictionary<string, string> changes, string button = "Button1")
+    {
+        var form = Form(s.Get(path));
+        foreach (var c in changes) form[c.Key] = c.Value;
+        form[button] = "x";
+        return s.Post(path, form);
+    }
+
+    /// <summary>The grid row (tr) that shows the text.</summary>
+    public static string Row(string html, string text)
+    {
+        var row = Regex.Match(html, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(text) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
+        Assert.True(row.Length > 0, text + " is not listed");
+        return row;
+    }
+
+    /// <summary>The postback target of the link button whose ID ends with idEnd in the row showing text.</summary>
+    public static string Target(string html, string text, string idEnd)
+    {
+        return Regex.Match(Row(html, text), "__doPostBack\\((?:'|&#39;)([^'&]*\\$" + idEnd + ")(?:'|&#39;)").Groups[1].Value;
+    }
+
+    /// <summary>The record ID in the row's edit link (page.aspx?ID=n).</summary>
+    public static string RowId(string html, string text, string page)
+    {
+        return Regex.Match(Row(html, text), Regex.Escape(page) + "\\?ID=(\\d+)").Groups[1].Value;
+    }
+
+    /// <summary>Adds an administrator (password "pw" + user) in the role given (-2: none) or the first
+    /// listed; returns its ID.</summary>
+    public static string AddUser(Site admin, string user, string roleId = null)
+    {
+        var page = admin.Get("Admin/UserManage/AddUser.aspx");
+        roleId = roleId ?? Regex.Match(page, "<option[^>]*value=\"(\\d+)\"").Groups[1].Value;
+        var body = Submit(admin, "Admin/UserManage/AddUser.aspx", new Dictionary<string, string> {
+            { "txtUserID", user }, { "txtUserName", "N" + user }, { "txtPassWord", "pw" + user }, { "ddlRole", roleId } });
+        return RowId(body, user, "editUser.aspx");
+    }
+
+    static readonly Lazy<string> ValidPage = new Lazy<string>(() =>
+    {
+        File.WriteAllText(Path.Combine(Root, "ValidValue.aspx"), "<%@ Page Language=\"C#\" %><%= Session[\"Valid\"] %>");
+        return "ValidValue.aspx";
+    });
+
+    /// <summary>Logs in on lang/Login.aspx as a member does: fetches the captcha and reads its code from
+    /// the session through a page written into the test instance's copy of the site.</summary>
+    public string MemberLogin(string name, string pass, string lang = "CN")
+    {
+        Get(lang + "/validCode.aspx");
+        return Post(lang + "/Login.aspx", Fields("UserName", name, "PassWord", pass, "Valid", Get(ValidPage.Value)));
+    }
+
     string Read(HttpResponseMessage r)
     {
         LastUrl = r.RequestMessage.RequestUri.ToString();
@@ -98,8 +180,7 @@ public class Site : IDisposable
 }
 
 /// <summary>The site's own data layer (its Bin and Web.config, so its database) in an application
-/// domain rooted at the site: the member check the front end makes, what only the front end writes,
-/// the calls the member pages make behind the captcha, and switches the tests set.</summary>
+/// domain rooted at the site: a column's code, which the front-end forms post.</summary>
 public class SiteData : MarshalByRefObject
 {
     public static readonly Lazy<SiteData> Shared = new Lazy<SiteData>(Open);
@@ -110,68 +191,8 @@ public class SiteData : MarshalByRefObject
         return (SiteData)AppDomain.CreateDomain("site", null, setup).CreateInstanceFromAndUnwrap(typeof(SiteData).Assembly.Location, typeof(SiteData).FullName);
     }
 
-    /// <summary>The front end's Login.aspx check: 0 = right, 1 = unknown or locked, 2 = wrong password.</summary>
-    public int MemberLogin(string name, string pass)
-    {
-        using (var da = new DA.CommanDA()) return da.memberLogin(name, Comman.strValid.ToMD5(name + pass));
-    }
-
     public string Code(int columnID)
     {
         using (var da = new DA.CommanDA()) return da.DynamicSql("T_SysMenu", "Code", "ID", columnID.ToString());
-    }
-
-    /// <summary>An order of two of a product, as the front end's order page writes it; returns its ID.</summary>
-    public int AddOrder(string name, string number, int productID)
-    {
-        using (var da = new DA.OrderDA())
-        {
-            int id = da.intsert_Order(name, "addr", "123", "b@example.com", number, 25m, 0)[1];
-            da.intsert_Product(id, 2, productID);
-            return id;
-        }
-    }
-
-    /// <summary>eidtMemberC.aspx's update; returns the stored real name as eidtMember shows it.</summary>
-    public string EditProfile(string name, string realName)
-    {
-        using (var da = new DA.CommanDA())
-        {
-            da.DynamicExecuteSql("update T_Member set Sex=1,RealName='" + realName + "' where UserName='" + name + "'");
-            return da.DynamicSql("T_Member", "RealName", "UserName", "'" + name + "'");
-        }
-    }
-
-    /// <summary>editPassC.aspx: the old password is checked against the stored hash before the new one is stored.</summary>
-    public bool ChangePass(string name, string oldPass, string newPass)
-    {
-        using (var da = new DA.CommanDA())
-        {
-            if (Comman.strValid.ToMD5(name + oldPass) != da.DynamicSql("T_Member", "Pass", "UserName", "'" + name + "'")) return false;
-            da.DynamicExecuteSql("update T_Member set Pass = '" + Comman.strValid.ToMD5(name + newPass) + "' where UserName='" + name + "'");
-            return true;
-        }
-    }
-
-    /// <summary>Turns the members-only switch on and adds a hidden CN info column marked encrypted; returns its code.</summary>
-    public string MembersOnlyColumn()
-    {
-        string code = "0001" + new Random().Next(5000, 9000); // a hidden child of the seeded info column
-        using (var da = new DA.CommanDA())
-        {
-            da.DynamicExecuteSql("insert into T_SysMenu (Code, MenuTitle, PageType, LanguageID, MenuType, IsHidden, IsEncrypt) values ('" + code + "', 'members', 0, 0, 1, true, true)");
-        }
-        MembersOnly(true);
-        return code;
-    }
-
-    public void DeleteColumn(string code)
-    {
-        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_SysMenu set IsDelete = true where Code = '" + code + "'");
-    }
-
-    public void MembersOnly(bool on)
-    {
-        using (var da = new DA.CommanDA()) da.DynamicExecuteSql("update T_Config set Member = " + (on ? "true" : "false"));
     }
 }

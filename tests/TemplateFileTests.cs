@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -118,6 +119,30 @@ public class TemplateFileTests
         var target = Regex.Match(list, Regex.Escape(name) + "[\\s\\S]*?__doPostBack\\((?:'|&#39;)([^'&]*delBtn)").Groups[1].Value;
         Assert.DoesNotContain(name, s.PostBack("UploadFile/FileManage.aspx" + query, new Dictionary<string, string>(), target, page: list));
         Assert.False(File.Exists(Path.Combine(UploadDir, name)));
+    }
+
+    [Fact]
+    public void NewFolderIsMade_AnEmptyNameRefused()
+    {
+        var s = Admin();
+        var name = Unique("d");
+        var path = "UploadFile/top.aspx?dirValue=" + WebUtility.UrlEncode(UploadDir);
+        Assert.Contains("请填写文件名", Submit(s, path, Fields("txtDirName", "")));
+        Assert.Contains("FileManage.aspx?dirValue=", Submit(s, path, Fields("txtDirName", name)));
+        Assert.True(Directory.Exists(Path.Combine(UploadDir, name)));
+    }
+
+    [Fact]
+    public void PickerUploadsAPictureAndOffersItToTheForm()
+    {
+        var s = Admin();
+        const string path = "UploadFile/select.aspx?FormName=form1&id=txtPicURL&View=1&objView=pic";
+        var before = Directory.GetFiles(UploadDir, "*.gif");
+        var body = s.PostFile(path, Fields("DropDownList1", Form(s.Get(path))["DropDownList1"], "Button1", "上传"),
+            "FileUpload1", "pick.gif", Encoding.ASCII.GetBytes("GIF89a"));
+        Assert.Contains("上传成功", body);
+        var added = Path.GetFileName(Directory.GetFiles(UploadDir, "*.gif").Except(before).Single());
+        Assert.Contains("window.opener.setPath('form1','txtPicURL','~/UploadFile/image/" + added + "','1','pic')", body.Replace("&#39;", "'"));
     }
 
     [Fact]

@@ -25,12 +25,15 @@ public class TemplateTests
     }
 
     [Theory]
-    [InlineData("CN", "新闻中心", "会员中心")]
-    [InlineData("EN", "News", "Members")]
-    [InlineData("FN", "新聞中心", "會員中心")]
-    public void EveryPageIsFilledInItsLanguage(string lang, string menu, string text)
+    [InlineData("CN", "新闻中心", "会员中心", "<h3>最新资讯</h3>", ">公司网站开通<")]
+    [InlineData("EN", "News", "Members", "<h3>Latest news</h3>", ">Our web site is open<")]
+    [InlineData("FN", "新聞中心", "會員中心", "<h3>最新資訊</h3>", ">公司網站開通<")]
+    public void EveryPageIsFilledInItsLanguage(string lang, string menu, string text, string homeTitle, string homeNews)
     {
         var s = new Site();
+        var home = s.Get(lang + "/Default.aspx");
+        Assert.Contains(homeTitle, home);
+        Assert.Contains(homeNews, home);
         foreach (var page in Pages)
         {
             var html = s.Get(lang + "/" + page);
