@@ -13,4 +13,5 @@ SKIP_BUILD=1 "$HERE/start.sh" $P "$T/Web" > "$T/site.log" 2>&1 &
 SPID=$!
 trap 'kill $SPID 2>/dev/null; wait $SPID 2>/dev/null; rm -rf "$T"' EXIT
 for i in $(seq 120); do curl -sf -o /dev/null "http://127.0.0.1:$P/noRight.htm" && break; sleep 1; done
+curl -s -o /dev/null "http://127.0.0.1:$P/Login.aspx" # the very first one only creates Admin/valid.txt: not side by side
 dotnet test "$HERE/tests" -nologo "$@"

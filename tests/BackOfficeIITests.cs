@@ -8,6 +8,7 @@ using static Site;
 
 /// <summary>Back office II over HTTP: site columns, home blocks, column content, members, orders.
 /// Each test makes its own site column (unique title) so none depends on another.</summary>
+[Collection("Site columns")] // both add columns through SysMenu, which gives each the next free code: never side by side
 public class BackOfficeIITests
 {
     const string Menu = "Admin/MenuManage/", Pt = "Admin/PageType/";

@@ -9,6 +9,7 @@ using static Site;
 
 /// <summary>Back office I over HTTP: users, roles and rights, logs, backup, settings, ICP, eootv,
 /// QQ online and advertisements, each job done as an administrator would on the running site.</summary>
+[Collection("Site columns")] // adds a column through BackOfficeIITests.AddColumn
 public class BackOfficeITests
 {
     /// <summary>The check box ID of a right or menu shown with the given label in a rights table.</summary>

@@ -9,7 +9,13 @@ using Xunit;
 using static Site;
 
 /// <summary>Back office III over HTTP: templates (add, use, the template store) and the file manager
-/// (upload, list, download, delete), each job done as an administrator would on the running site.</summary>
+/// (upload, list, download, delete), each job done as an administrator would on the running site.
+/// Using a template clears the language's template before it sets the new one, so the front pages
+/// find none for a moment: these run alone, after the parallel tests.</summary>
+[CollectionDefinition("Template switch", DisableParallelization = true)]
+public class TemplateSwitchCollection { }
+
+[Collection("Template switch")]
 public class TemplateFileTests
 {
     const string List = "Admin/TemplateManage/TemplateList.aspx?TypeId=0";
