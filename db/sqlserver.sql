@@ -188,7 +188,7 @@ GO
 -- @ArrID: the page's comma list of IDs
 CREATE PROCEDURE S_Del_AdminLogInfo @DelAll bit, @AdminID bigint, @ArrID nvarchar(4000) = N'' AS
 IF @DelAll = 1 DELETE FROM T_AdminLogInfo
-ELSE IF @AdminID = 0 DELETE FROM T_AdminLogInfo WHERE AdminID = @AdminID
+ELSE IF @AdminID <> 0 DELETE FROM T_AdminLogInfo WHERE AdminID = @AdminID
 ELSE DELETE FROM T_AdminLogInfo WHERE CHARINDEX(',' + CAST(ID AS nvarchar(20)) + ',', ',' + REPLACE(@ArrID, ' ', '') + ',') > 0
 GO
 CREATE PROCEDURE S_Del_AdminOpt @DelAll bit, @ArrID nvarchar(4000) = N'' AS

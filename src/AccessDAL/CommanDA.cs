@@ -340,7 +340,7 @@ namespace AccessDAL
             }
             else
             {
-                if (AdminID == 0)
+                if (AdminID != 0)
                 {
                     Sql = "delete from [T_AdminLogInfo] where AdminID = " + AdminID;
                 }
