@@ -48,10 +48,10 @@ namespace AccessDAL {
                     Param(objMember.Email)
                 };
                 ReturnInt[0]= AccessHelper.ExecuteNonQuery(AccessHelper.ConnString, CommandType.Text, strSql, parms);
-                // The new ID is taken as the highest ID in the table; this is a separate query run
-                // after the insert, not tied to the inserted row.
-                strSql = "select max(id) from T_Member";
-                obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, strSql);
+                // The new ID is read back by the user name just inserted, which was found unused
+                // above; this is a separate query run after the insert.
+                strSql = "Select Max([ID]) From [T_Member] Where [UserName] = ?";
+                obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, strSql, new OleDbParameter[] { Param(objMember.UserName) });
                 if (obj is System.Int32) ReturnInt[1] = (int)obj;
             }
             return ReturnInt;
