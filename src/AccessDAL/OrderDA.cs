@@ -27,9 +27,10 @@ namespace AccessDAL
                 new OleDbParameter("@RealName", RealName ?? ""), new OleDbParameter("@Address", Address ?? ""),
                 new OleDbParameter("@Tel", Tel ?? ""), new OleDbParameter("@Email", Email ?? ""),
                 new OleDbParameter("@OrderID", OrderID ?? ""));
-            strSql = "select max([id]) from [T_Order]";
+            strSql = "select max([id]) from [T_Order] where [OrderID] = ? and [UserID] = " + UserID;
             objScalar = AccessHelper.ExecuteScalar(
-                      AccessHelper.ConnString, CommandType.Text, strSql);
+                      AccessHelper.ConnString, CommandType.Text, strSql,
+                      new OleDbParameter("@OrderID", OrderID ?? ""));
             if (objScalar is int) intReturn[1] = (int)objScalar;
             return intReturn;
         }
