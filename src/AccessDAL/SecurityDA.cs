@@ -34,6 +34,8 @@ namespace AccessDAL
 + uID;
             }
             dr = AccessHelper.ExecuteReader(AccessHelper.ConnString, CommandType.Text, strSql);
+            try
+            {
             while (dr.Read())
             {
                 UserDA temp = new UserDA();
@@ -42,7 +44,7 @@ namespace AccessDAL
                 temp.UserID = dr["UserID"].ToString();
                 temp.PassWord = dr["PassWord"].ToString();
                 temp.UserName = dr["UserName"].ToString();
-                temp.LatestLoginTime = (DateTime)dr["LatestLoginTime"];
+                if (dr["LatestLoginTime"] != DBNull.Value) temp.LatestLoginTime = (DateTime)dr["LatestLoginTime"];
                 temp.LatestLoginIP = dr["LatestLoginIP"].ToString();
                 temp.Power = dr["Power"].ToString();
                 temp.MenuPower = dr["MenuPower"].ToString();
@@ -50,7 +52,11 @@ namespace AccessDAL
                 temp.IsDelete = (bool)dr["IsDelete"];
                 list.Add(temp);
             }
-            dr.Close();
+            }
+            finally
+            {
+                dr.Close();
+            }
 
             return list;
         }
