@@ -490,7 +490,7 @@ ELSE UPDATE T_AdminUser SET IsDelete = 1 WHERE ID = @ID
 GO
 CREATE PROCEDURE S_update_T_AdminUser @UserID nvarchar(50) = N'', @UserName nvarchar(50) = N'', @PassWord nvarchar(50) = N'',
   @RoleID bigint, @Islock bit, @Power nvarchar(2000) = N'', @MenuPower nvarchar(2000) = N'', @ID bigint AS
-IF (SELECT COUNT(*) FROM T_AdminUser WHERE UserID = @UserID) <= 1
+IF (SELECT COUNT(*) FROM T_AdminUser WHERE UserID = @UserID AND ID <> @ID) < 1
   UPDATE T_AdminUser SET UserID = @UserID, UserName = @UserName, PassWord = @PassWord, RoleID = @RoleID,
     MenuPower = @MenuPower, Power = @Power, IsLock = @Islock WHERE ID = @ID
 GO

@@ -75,12 +75,12 @@ namespace AccessDAL
         public void update_T_AdminUser(ref UserDA objUserDA)
         {
             int num = 0;
-            string SelectSql = "select count(*) as Exp1 from T_AdminUser where UserID = ?";
+            string SelectSql = "select count(*) as Exp1 from T_AdminUser where UserID = ? and [ID] <> " + objUserDA.ID;
             object obj = AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, SelectSql,
                 new OleDbParameter("@UserID", ParamValue(objUserDA.UserID)));
             if (obj is Int32)
                 num = (int)obj;
-            if (num <= 1)
+            if (num < 1)
             {
                 SelectSql = "update T_AdminUser set UserID=?,UserName = ?,[PassWord]=?,RoleID = " + objUserDA.RoleID + ",MenuPower=?,[Power] = ?,Islock=" + objUserDA.IsLock + " where [ID] = " + objUserDA.ID;
                 AccessHelper.ExecuteScalar(AccessHelper.ConnString, CommandType.Text, SelectSql,
