@@ -43,7 +43,7 @@ namespace AccessDAL
                 {
                     strSql =
                     "SELECT TOP " + pagesize + " " + collist + " FROM "
-                    + tb + strMidSql + "ORDER BY "
+                    + tb + strMidSql + " ORDER BY "
                     + col;
                 }
             }
@@ -58,7 +58,7 @@ namespace AccessDAL
                 {
                     strSql =
                     "SELECT TOP " + pagesize + " " + collist + " FROM "
-                    + tb + strMidSql + "ORDER BY "
+                    + tb + strMidSql + " ORDER BY "
                     + col + " desc";
                 }
             }
