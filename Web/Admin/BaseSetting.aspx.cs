@@ -13,7 +13,7 @@ public partial class Admin_BaseSetting : PageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == string.Empty || (string)Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)Session["uID"]))
             Response.Redirect("../Login.aspx");
         PageBegin(19);
         if (!this.Page.IsPostBack)

@@ -13,7 +13,7 @@ public partial class Admin_Left : PageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == string.Empty || (string)Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Write("<script language='javascript'>parent.main.location.href='../login.aspx'</script>");
             return;

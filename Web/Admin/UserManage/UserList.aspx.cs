@@ -10,7 +10,7 @@ public partial class Admin_UserManage_UserList : PageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == string.Empty || (string)Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
