@@ -69,6 +69,7 @@ public partial class Admin_UserManage_editUser : PageBase
             dv = CDA.Get_T_AdminUser(int.Parse(ViewState["ID"].ToString()));
 
             txtUserID.Text = dv.Table.Rows[0].ItemArray[2].ToString();
+            ViewState["OldUserID"] = dv.Table.Rows[0].ItemArray[2].ToString();
             txtUserName.Text = dv.Table.Rows[0].ItemArray[4].ToString();
             ViewState["PassWord"] = dv.Table.Rows[0].ItemArray[3].ToString();
             ViewState["Power"] = dv.Table.Rows[0].ItemArray[9].ToString();
@@ -107,6 +108,11 @@ public partial class Admin_UserManage_editUser : PageBase
         u.MenuPower = ViewState["MenuPower"].ToString();
         if (strValid.isBlankVid(txtPassWord.Text))
         {
+            if (u.UserID != ViewState["OldUserID"].ToString().Trim())
+            {
+                Comman.JScript.Alert("修改登录ID时请输入密码!", -1);
+                return;
+            }
             u.PassWord = ViewState["PassWord"].ToString();
         }
         else
