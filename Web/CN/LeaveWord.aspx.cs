@@ -185,7 +185,7 @@ public partial class CN_LeaveWord : System.Web.UI.Page
         }
 
         Comman.JScript.Alert(strResult);
-        Response.Write("<Script Language=JavaScript>location.href='gBook.aspx?Code=" + HttpUtility.UrlEncode(strCode) + "';</Script>");
+        Response.Write("<Script Language=JavaScript>location.href='gBook.aspx?Code=" + HttpUtility.UrlEncode(strCode).Replace("'", "%27") + "';</Script>");
     }
     #endregion
 }

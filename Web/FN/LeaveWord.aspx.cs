@@ -166,6 +166,6 @@ public partial class CN_LeaveWord : System.Web.UI.Page
         }
 
         Comman.JScript.Alert(msg);
-        Response.Write("<Script Language=JavaScript>location.href='gBook.aspx?Code="+code+"';</Script>");
+        Response.Write("<Script Language=JavaScript>location.href='gBook.aspx?Code="+HttpUtility.UrlEncode(code).Replace("'", "%27")+"';</Script>");
     }
 }
