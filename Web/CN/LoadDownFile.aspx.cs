@@ -34,6 +34,11 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
                 Response.Write(ex.Message);
                 Response.End();
             }
+            if (Comman.strValid.ReplacePath(comm.DynamicSql("T_30_Download", "loadUrl", "[ID]", id.ToString())) != filename)
+            {
+                Response.Write("参数错误");
+                Response.End();
+            }
         }
 
         string fn = string.Empty;

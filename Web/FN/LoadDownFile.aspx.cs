@@ -36,6 +36,11 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
                 Response.Write(ex.Message);
                 Response.End();
             }
+            if (strValid.ReplacePath(commanDA.DynamicSql("T_30_Download", "loadUrl", "[ID]", ID.ToString())) != fileLink)
+            {
+                Response.Write("參數錯誤");
+                Response.End();
+            }
         }
         string fileName = string.Empty;
         try
