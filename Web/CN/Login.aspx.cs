@@ -42,7 +42,9 @@ public partial class CN_Login : System.Web.UI.Page
             Comman.JScript.Alert(resultRedirect, -1);
             Response.End();
         }
-        if (strValid.ToLower().Trim() != Session["Valid"].ToString().ToLower().Trim())
+        string sessionValid = Session["Valid"].ToString();
+        Session.Remove("Valid");
+        if (strValid.ToLower().Trim() != sessionValid.ToLower().Trim())
         {
             resultRedirect = "验证码错误！";
             Comman.JScript.Alert(resultRedirect, -1);

@@ -40,7 +40,9 @@ public partial class CN_Login : System.Web.UI.Page
         }
 
         
-        if (valid.ToLower().Trim() != Session["Valid"].ToString().ToLower().Trim())
+        string sessionValid = Session["Valid"].ToString();
+        Session.Remove("Valid");
+        if (valid.ToLower().Trim() != sessionValid.ToLower().Trim())
         {
             message = "validcode is error!";
             JScript.Alert(message, -1);

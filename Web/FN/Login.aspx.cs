@@ -40,7 +40,9 @@ public partial class CN_Login : System.Web.UI.Page
             Response.End();
         }
 
-        if (valid.ToLower().Trim() != Session["Valid"].ToString().ToLower().Trim())
+        string sessionValid = Session["Valid"].ToString();
+        Session.Remove("Valid");
+        if (valid.ToLower().Trim() != sessionValid.ToLower().Trim())
         {
             msg1 = "驗證碼錯誤！";
             Comman.JScript.Alert(msg1, -1);
@@ -59,7 +61,7 @@ public partial class CN_Login : System.Web.UI.Page
                 }
                 catch
                 { 
-                
+                    returnValue = -1;
                 }
             }
             if (returnValue == 1)
