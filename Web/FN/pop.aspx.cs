@@ -23,9 +23,9 @@ public partial class CN_pop : System.Web.UI.Page
                 string[] p;
                 p = sType.Split('|');
 
-                if (p.GetUpperBound(0) > 0)
+                if (p.GetUpperBound(0) >= 0)
                     Src = p[0].Trim();
-                if (p.GetUpperBound(0) > 1)
+                if (p.GetUpperBound(0) >= 1)
                     Href = p[1].Trim();
 
                 ext = Src.LastIndexOf('.');
@@ -54,10 +54,10 @@ public partial class CN_pop : System.Web.UI.Page
         if (Src.Length > 0){
             HTML = @"<object classid='clsid:D27CDB6E-AE6D-11cf-96B8-444553540000' codebase='http://download.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=6,0,29,0'
                     width='100%' height='100%'>
-                    <param name='movie' value='" + Src + @"'>
+                    <param name='movie' value='" + HttpUtility.HtmlEncode(Src) + @"'>
                     <param name='quality' value='high'>
                     <param name='wmode' value='opaque'>
-                    <embed src='" + Src + @"' quality='high' pluginspage='http://www.macromedia.com/go/getflashplayer'
+                    <embed src='" + HttpUtility.HtmlEncode(Src) + @"' quality='high' pluginspage='http://www.macromedia.com/go/getflashplayer'
                         type='application/x-shockwave-flash' width='100%' height='100%'></embed>
                 </object>";
         }
@@ -74,7 +74,7 @@ public partial class CN_pop : System.Web.UI.Page
         string HTML = string.Empty;
         if (Src.Length > 0)
         {
-            HTML = "<a href='" + Href + "' target='_blank'><img src='" + Src + "' border='0' width='150px' height='150px'></a>";
+            HTML = "<a href='" + HttpUtility.HtmlEncode(Href) + "' target='_blank'><img src='" + HttpUtility.HtmlEncode(Src) + "' border='0' width='150px' height='150px'></a>";
         }
         else 
         {
