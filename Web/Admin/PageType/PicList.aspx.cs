@@ -23,9 +23,9 @@ public partial class Admin_PageType_PicList : PageBase
     #region Events
     protected void Page_Load(object sender, EventArgs e)
     {
-        // The Session value is cast to string before comparing, so a missing "uID" yields null and
-        // passes this check; only a stored empty string redirects.
-        if ((string)this.Session["uID"] == string.Empty || (string)this.Session["uID"] == "")
+        // The Session value is cast to string before comparing, so a missing "uID" yields null;
+        // both a missing and a stored empty string redirect.
+        if (string.IsNullOrEmpty((string)this.Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
