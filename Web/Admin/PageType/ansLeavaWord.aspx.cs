@@ -21,7 +21,7 @@ public partial class Admin_PageType_ansLeavaWord : PageBase
     #region 事件
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)this.Session["uID"] == string.Empty || (string)this.Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)this.Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
