@@ -19,9 +19,8 @@ public partial class Admin_PageType_leaveWordList : PageBase
     #region 事件
     protected void Page_Load(object sender, EventArgs e)
     {
-        // A missing "uID" gives null, which does not match the empty string, so only a stored
-        // empty value redirects.
-        if ((string)this.Session["uID"] == string.Empty || (string)this.Session["uID"] == "")
+        // A missing or empty "uID" redirects to the login page.
+        if (string.IsNullOrEmpty((string)this.Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
