@@ -34,7 +34,7 @@ public class Admin_PageType_AddQA : PageBase
             {
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool rightItem = base.CheckRight(cateID, 1); //验证权限
+                bool rightItem = base.CheckRight((int)ViewState["cateID"], 1); //验证权限
                 if (!rightItem)
                 {
                     Response.Redirect("../../noRight.htm");

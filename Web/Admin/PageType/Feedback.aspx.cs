@@ -30,7 +30,7 @@ public partial class Admin_PageType_Feedback : PageBase
                 // response with a parameter error.
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool res = this.CheckRight(cateID, 1);
+                bool res = this.CheckRight((int)ViewState["cateID"], 1);
                 if (!res)
                 {
                     Response.Redirect("../../noRight.htm");

@@ -27,7 +27,7 @@ public partial class Admin_PageType_ListInfo : PageBase
             {
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool a = CheckRight(cateID, 1);
+                bool a = CheckRight((int)ViewState["cateID"], 1);
                 if (!a)
                 {
                     Response.Redirect("../../noRight.htm");

@@ -43,7 +43,7 @@ public partial class Admin_PageType_PicList : PageBase
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
                 // The second argument 1 is passed to CheckRight as the right being tested for this
                 // category; without it the page redirects to the no-right page.
-                bool blnRight = CheckRight(cateID, 1);
+                bool blnRight = CheckRight((int)ViewState["cateID"], 1);
                 if (!blnRight)
                 {
                     // Response.Redirect(string) ends the response by throwing

@@ -38,7 +38,7 @@ public partial class Admin_PageType_ansLeavaWord : PageBase
                 ViewState["ID"] = int.Parse(Request.QueryString["ID"].ToString());
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool blnRight = CheckRight(cateID, 1);
+                bool blnRight = CheckRight((int)ViewState["cateID"], 1);
                 if (!blnRight)
                 {
                     Response.Redirect("../../noRight.htm");

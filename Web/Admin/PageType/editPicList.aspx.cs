@@ -38,7 +38,7 @@ public class Admin_PageType_editPicList : PageBase
                 ViewState["ID"] = int.Parse(Request.QueryString["ID"].ToString());
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool rightItem = base.CheckRight(cateID, 1);
+                bool rightItem = base.CheckRight((int)ViewState["cateID"], 1);
                 if (!rightItem)
                 {
                     Response.Redirect("../../noRight.htm");
@@ -53,7 +53,7 @@ public class Admin_PageType_editPicList : PageBase
             {
                 Get_T_25_PicList(); //绑定
                 this.linkPn.Controls.Add(new LiteralControl("<td width='80' bgcolor='3390C6' align='center' \r\n                                                >"
-                                                 + "<a href='editPicList.aspx?ID=0&cateID=" + cateID + "'class='menu_title'>添加图片</a></td>"
+                                                 + "<a href='editPicList.aspx?ID=0&cateID=" + ViewState["cateID"] + "'class='menu_title'>添加图片</a></td>"
                                                 + "<td width='80'bgcolor='3390C6' align='center' background='../images/Menu_selected_bg.gif'>"
                                                 + "<a href='#'>修改图片</a></td>"));
             }

@@ -31,7 +31,7 @@ public partial class Admin_PageType_editloadlist : PageBase
                 ViewState["ID"] = int.Parse(Request.QueryString["ID"].ToString());
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool a = CheckRight(cateID, 1);
+                bool a = CheckRight((int)ViewState["cateID"], 1);
                 if (!a)
                 {
                     Response.Redirect("../../noRight.htm");
@@ -47,7 +47,7 @@ public partial class Admin_PageType_editloadlist : PageBase
             {
                 Get_T_30_Download();
 
-                linkPn.Controls.Add(new LiteralControl("<td width='80' bgcolor='3390C6' align='center' \r\n                                                ><a href='editloadlist.aspx?ID=0&cateID=" + cateID + "'class='menu_title'>添加下载</a></td><td width='80'bgcolor='3390C6' align='center' background='../images/Menu_selected_bg.gif'><a href='#'>修改下载</a></td>"));
+                linkPn.Controls.Add(new LiteralControl("<td width='80' bgcolor='3390C6' align='center' \r\n                                                ><a href='editloadlist.aspx?ID=0&cateID=" + ViewState["cateID"] + "'class='menu_title'>添加下载</a></td><td width='80'bgcolor='3390C6' align='center' background='../images/Menu_selected_bg.gif'><a href='#'>修改下载</a></td>"));
             }
             else
             {

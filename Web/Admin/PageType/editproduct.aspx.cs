@@ -44,7 +44,7 @@ public class Admin_PageType_editproduct : PageBase
                 ViewState["ID"] = int.Parse(Request.QueryString["ID"].ToString());
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool rightItem = base.CheckRight(cateID, 1);
+                bool rightItem = base.CheckRight((int)ViewState["cateID"], 1);
                 if (!rightItem)
                 {
                     Response.Redirect("../../noRight.htm");
@@ -59,7 +59,7 @@ public class Admin_PageType_editproduct : PageBase
             {
                 Get_T_20_Product(); //绑定
                 this.linkPn.Controls.Add(new LiteralControl("<td width='80' bgcolor='3390C6' align='center' \r\n                                                >"
-                                                 + "<a href='editproduct.aspx?ID=0&cateID=" + cateID + "'class='menu_title'>添加产品</a></td>"
+                                                 + "<a href='editproduct.aspx?ID=0&cateID=" + ViewState["cateID"] + "'class='menu_title'>添加产品</a></td>"
                                                 + "<td width='80'bgcolor='3390C6' align='center' background='../images/Menu_selected_bg.gif'>"
                                                 + "<a href='#'>修改产品</a></td>"));
             }

@@ -34,7 +34,7 @@ public partial class Admin_PageType_leaveWordList : PageBase
             {
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool blnRight = CheckRight(cateID, 1);
+                bool blnRight = CheckRight((int)ViewState["cateID"], 1);
                 if (!blnRight)
                 {
                     Response.Redirect("../../noRight.htm");
