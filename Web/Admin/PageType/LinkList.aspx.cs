@@ -14,7 +14,7 @@ public partial class Admin_PageType_LinkList : PageBase
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == string.Empty || (string)Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
@@ -29,7 +29,7 @@ public partial class Admin_PageType_LinkList : PageBase
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
 
-                bool iFlag = CheckRight(cateID, 1);
+                bool iFlag = CheckRight(int.Parse(ViewState["cateID"].ToString()), 1);
 
                 if (!iFlag)
                 {
