@@ -38,7 +38,7 @@ public class Admin_PageType_QA : PageBase
             {
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool rightItem = CheckRight(cateID, 1); //验证权限
+                bool rightItem = CheckRight((int)ViewState["cateID"], 1); //验证权限
                 if (!rightItem)
                 {
                     Response.Redirect("../../noRight.htm");
