@@ -13,7 +13,7 @@ public partial class Admin_PageType_addListInfo :PageBase
     public static int cateID;
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == String.Empty || (string)Session["uID"] == "")
+        if (String.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
@@ -27,8 +27,9 @@ public partial class Admin_PageType_addListInfo :PageBase
             try
             {
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
-                cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool a = CheckRight(cateID, 1);
+                int reqCateID = int.Parse(Request.QueryString["cateID"].ToString());
+                cateID = reqCateID;
+                bool a = CheckRight(reqCateID, 1);
                 if (!a)
                 {
                     Response.Redirect("../../noRight.htm");
