@@ -47,7 +47,7 @@ public partial class Admin_PageType_editLinkList : PageBase
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
                 // The rights check uses the cateID from the query string, before BindLink swaps in
                 // the record's own category.
-                bool b = CheckRight(cateID, 1);
+                bool b = CheckRight(int.Parse(ViewState["cateID"].ToString()), 1);
                 if (!b)
                 {
                     Response.Redirect("../../noRight.htm");
@@ -62,7 +62,11 @@ public partial class Admin_PageType_editLinkList : PageBase
             if (int.Parse(ViewState["ID"].ToString()) != 0)
             {
                 BindLink();
-                this.linkPn.Controls.Add(new System.Web.UI.LiteralControl("<td width='80' bgcolor='3390C6' align='center' \r\n                                                ><a href='editlinkList.aspx?ID=0&cateID=" + cateID.ToString() + "'class='menu_title'>添加连接</a></td><td width='80'bgcolor='3390C6' align='center' background='../images/Menu_selected_bg.gif'><a href='#'>修改连接</a></td>"));
+                if (!CheckRight(int.Parse(ViewState["cateID"].ToString()), 1))
+                {
+                    Response.Redirect("../../noRight.htm");
+                }
+                this.linkPn.Controls.Add(new System.Web.UI.LiteralControl("<td width='80' bgcolor='3390C6' align='center' \r\n                                                ><a href='editlinkList.aspx?ID=0&cateID=" + ViewState["cateID"].ToString() + "'class='menu_title'>添加连接</a></td><td width='80'bgcolor='3390C6' align='center' background='../images/Menu_selected_bg.gif'><a href='#'>修改连接</a></td>"));
             }
             else  //否则,显示添加连接链接
             {
