@@ -15,7 +15,7 @@ public partial class Admin_PageType_editListInfo : PageBase
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == string.Empty || (string)Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
@@ -29,7 +29,7 @@ public partial class Admin_PageType_editListInfo : PageBase
                 ViewState["ID"] = int.Parse(Request.QueryString["ID"].ToString());
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool iFlag = CheckRight(cateID, 1);
+                bool iFlag = CheckRight((int)ViewState["cateID"], 1);
 
                 if (!iFlag)
                 {
