@@ -16,7 +16,7 @@ public partial class Admin_PageType_editQA : PageBase
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == String.Empty || (string)Session["uID"] == "")
+        if (String.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
