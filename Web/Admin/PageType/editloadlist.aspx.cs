@@ -14,7 +14,7 @@ public partial class Admin_PageType_editloadlist : PageBase
     public static int cateID;
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((string)Session["uID"] == String.Empty || (string)Session["uID"] == "")
+        if (String.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
