@@ -55,7 +55,7 @@ public class Admin_PageType_AddQA : PageBase
         mb.Answer = this.content2.Value;
         mb.IsTop = this.cbIsTop.Checked;
         mb.IsHidden = this.cbIsHidden.Checked;
-        mb.CateID = cateID;
+        mb.CateID = (int)ViewState["cateID"];
         using (DA.Contents command = new DA.Contents())
         {
             try
