@@ -26,7 +26,7 @@ public partial class Admin_PageType_loadlist : PageBase
                 // parameter error.
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool res = this.CheckRight(cateID, 1);
+                bool res = this.CheckRight(int.Parse(ViewState["cateID"].ToString()), 1);
                 if (!res)
                 {
                     Response.Redirect("../../noRight.htm");
