@@ -42,7 +42,7 @@ public partial class Admin_PageType_productList : PageBase
                 // A bad or missing cateID ends the response with a parameter error.
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
                 cateID = int.Parse(Request.QueryString["cateID"].ToString());
-                bool b = CheckRight(cateID, 1);
+                bool b = CheckRight(int.Parse(ViewState["cateID"].ToString()), 1);
                 if (!b)
                 {
                     Response.Redirect("../../noRight.htm");
