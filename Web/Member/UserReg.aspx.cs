@@ -51,7 +51,7 @@ public partial class Member_UserReg : PageBase
             }
             catch (Exception ex)
             {
-                Response.Write(ex.Message);
+                Response.Write("对不起，注册失败，请稍后再试！");
                 Response.End();
             }
         }
