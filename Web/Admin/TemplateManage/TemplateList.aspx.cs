@@ -14,7 +14,7 @@ public partial class Admin_TemplateManage_TemplateList : PageBase
     protected void Page_Load(object sender, EventArgs e)
     {
         //判断是否登录
-        if ((string)Session["uID"] == string.Empty || (string)Session["uID"] == "")
+        if (string.IsNullOrEmpty((string)Session["uID"]))
         {
             Response.Redirect("../../Login.aspx");
         }
