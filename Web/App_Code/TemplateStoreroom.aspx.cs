@@ -79,6 +79,12 @@ public partial class Admin_TemplateManage_DownTemplate : System.Web.UI.Page
     #region 使用异步线程下载远程文件
     protected void Page_Load(object sender, EventArgs e)
     {
+        //判断是否登录
+        if (string.IsNullOrEmpty((string)Session["uID"]))
+        {
+            Response.Redirect("../../Login.aspx");
+            return;
+        }
         string DestAdd = string.Empty;
         if (Request.QueryString["path"] != null)
         {
