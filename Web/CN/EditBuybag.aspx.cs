@@ -16,8 +16,12 @@ public partial class CN_EditBuybag : Page, IRequiresSessionState {
     protected void Page_Load(object sender, EventArgs e) {
         if (Request.Form["ProductID"] != null && Request.Form["num"] != null) {
             if (Request.Form["ProductID"].ToString() != "" && Request.Form["num"].ToString() != "") {
-                int productId = int.Parse(Request.Form["ProductID"].ToString());
-                int num = int.Parse(Request.Form["num"].ToString());
+                int productId;
+                int num;
+                if (!int.TryParse(Request.Form["ProductID"].ToString(), out productId) || !int.TryParse(Request.Form["num"].ToString(), out num) || num < 0) {
+                    Comman.JScript.Alert("更新失败！", "Buy.aspx");
+                    return;
+                }
                 if (Session["bag"] != null) {
                     DataTable bag = (DataTable)Session["bag"];
                     DataRow[] rows = bag.Select("ProductID=" + productId);

@@ -16,9 +16,8 @@ public partial class CN_EditBuybag : System.Web.UI.Page
             && Request.Form["ProductID"].ToString() != ""
             && Request.Form["num"].ToString()!="")
         {
-            int ProductID=int.Parse(Request.Form["ProductID"].ToString());
-            int num = int.Parse(Request.Form["num"].ToString());
-            if (Session["bag"] != null)
+            int ProductID, num;
+            if (int.TryParse(Request.Form["ProductID"].ToString(), out ProductID) && int.TryParse(Request.Form["num"].ToString(), out num) && num >= 0 && Session["bag"] != null)
             {
                 DataTable dt = (DataTable)Session["bag"];
                 DataRow[] drs = dt.Select("ProductID=" + ProductID);

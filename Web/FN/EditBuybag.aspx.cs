@@ -17,8 +17,13 @@ public partial class CN_EditBuybag : System.Web.UI.Page
         {
             if (Request.Form["ProductID"].ToString() != "" && Request.Form["num"].ToString() != "")
             {
-                int productID = int.Parse(Request.Form["ProductID"].ToString());
-                int num = int.Parse(Request.Form["num"].ToString());
+                int productID;
+                int num;
+                if (!int.TryParse(Request.Form["ProductID"].ToString(), out productID) || !int.TryParse(Request.Form["num"].ToString(), out num) || num < 0)
+                {
+                    Comman.JScript.Alert("更新失敗！", "Buy.aspx");
+                    return;
+                }
 
                 if (Session["bag"] != null)
                 {
