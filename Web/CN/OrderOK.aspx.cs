@@ -29,22 +29,21 @@ public partial class CN_OrderOK : System.Web.UI.Page
             int memberID = 0;
             int intinsertState = 0;
             DataSet ds= new DataSet();
-            // Trim is called before the null test, so a missing form field throws instead of
-            // leaving the value empty.
-            if (Request.Form["RealName"].Trim() != null && Request.Form["RealName"].Trim() != "")
+            // The null test comes before Trim, so a missing form field leaves the value empty.
+            if (Request.Form["RealName"] != null && Request.Form["RealName"].Trim() != "")
             {
                 re = Request.Form["RealName"].Trim();
             }
-            if (Request.Form["Address"].Trim() != null && Request.Form["Address"].Trim() != "")
+            if (Request.Form["Address"] != null && Request.Form["Address"].Trim() != "")
             {
                 address = Request.Form["Address"].Trim();
             }
 
-            if (Request.Form["Tel"].Trim() != null && Request.Form["Tel"].Trim() != "")
+            if (Request.Form["Tel"] != null && Request.Form["Tel"].Trim() != "")
             {
                 tel = Request.Form["Tel"].Trim();
             }
-            if (Request.Form["Email"].Trim() != null && Request.Form["Email"].Trim() != "")
+            if (Request.Form["Email"] != null && Request.Form["Email"].Trim() != "")
             {
                 email = Request.Form["Email"].Trim();
             }
@@ -73,12 +72,16 @@ public partial class CN_OrderOK : System.Web.UI.Page
                 }
             }
 
-            // With no bag in Session the table is empty, so price stays 0 and an order with no
-            // product rows can still be inserted.
+            // With no bag in Session the table is empty, and no order is inserted.
             DataTable productTable = new DataTable();
             if (Session["bag"] != null)
             {
                 productTable = (DataTable)Session["bag"];
+            }
+            if (productTable.Rows.Count == 0)
+            {
+                JScript.Alert("提交订单失败！", -1);
+                return;
             }
             decimal price = 0;
             for (int j = 0; j < productTable.Rows.Count; j++)

@@ -25,13 +25,13 @@ public partial class CN_OrderOK : System.Web.UI.Page
             System.Data.DataSet ds = new System.Data.DataSet();
             Random r = new Random();
 
-            if (Request.Form["RealName"].Trim() != null && Request.Form["RealName"].Trim() != "")
+            if (Request.Form["RealName"] != null && Request.Form["RealName"].Trim() != "")
                 realName = Request.Form["RealName"].Trim();
-            if (Request.Form["Address"].Trim() != null && Request.Form["Address"].Trim() != "")
+            if (Request.Form["Address"] != null && Request.Form["Address"].Trim() != "")
                 address = Request.Form["Address"].Trim();
-            if (Request.Form["Tel"].Trim() != null && Request.Form["Tel"].Trim() != "")
+            if (Request.Form["Tel"] != null && Request.Form["Tel"].Trim() != "")
                 tel = Request.Form["Tel"].Trim();
-            if (Request.Form["Email"].Trim() != null && Request.Form["Email"].Trim() != "")
+            if (Request.Form["Email"] != null && Request.Form["Email"].Trim() != "")
                 email = Request.Form["Email"].Trim();
 
             
@@ -54,6 +54,11 @@ public partial class CN_OrderOK : System.Web.UI.Page
             System.Data.DataTable bag = new System.Data.DataTable();
             if (Session["bag"] != null)            
                 bag = (System.Data.DataTable)Session["bag"];
+            if (bag.Rows.Count == 0)
+            {
+                JScript.Alert("提交訂單失敗！", -1);
+                return;
+            }
             
             decimal orderMoney = 0; 
             for (int i =0;i<bag.Rows.Count;i++)
