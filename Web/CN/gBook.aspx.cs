@@ -30,6 +30,10 @@ public partial class CN_gBook : System.Web.UI.Page
                 Response.Write(ex.Message);
                 Response.End();
             }
+            finally
+            {
+                ((IDisposable)uIDA).Dispose();
+            }
         }
     }
     protected override void Render(HtmlTextWriter writer)
