@@ -52,7 +52,7 @@ public partial class CN_Login : System.Web.UI.Page
         }
         if (Request.Form["PassWord"] != null && Request.Form["UserName"] != null)
         {
-            int intResult = 0;
+            int intResult = -1;
             using (CommanDA uda = new CommanDA())
             {
                 try
