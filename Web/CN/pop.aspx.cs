@@ -22,11 +22,11 @@ public partial class CN_pop : System.Web.UI.Page
                 string[] urls = strUrl.Split(new char[] { '|' });
                 if (urls.GetUpperBound(0) >= 0)
                 {
-                    src = urls[0].Trim();
+                    src = EncodeAttr(urls[0].Trim());
                 }
                 if (urls.GetUpperBound(0) >= 1)
                 {
-                    href = urls[1].Trim();
+                    href = EncodeAttr(urls[1].Trim());
                 }
                 index = src.LastIndexOf('.');
                 if (index > 0)
@@ -83,5 +83,10 @@ public partial class CN_pop : System.Web.UI.Page
             img = "找不到广告";
         }
         phAD.Controls.Add(new LiteralControl(img));
+    }
+
+    private static string EncodeAttr(string value)
+    {
+        return HttpUtility.HtmlEncode(value).Replace("'", "&#39;");
     }
 }
