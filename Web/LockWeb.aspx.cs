@@ -20,7 +20,8 @@ public partial class LockWeb : System.Web.UI.Page
     }
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        if (Session["UserID"].ToString().Trim() == "" ||
+        if (Session["UserID"] == null ||
+           Session["UserID"].ToString().Trim() == "" ||
            Session["UserID"].ToString().Trim() == string.Empty
         )
         {
