@@ -256,7 +256,7 @@ public partial class Admin_MenuManage_editSysMenu : PageBase
                                 }
                                 catch
                                 {
-                                    ddl.SelectedValue = "0";
+                                    ddl.SelectedValue = "";
                                 }
                             }
                         }
