@@ -165,7 +165,7 @@ public partial class CN_FeedbackOK : System.Web.UI.Page
                             message = "反馈失败";
                         }
                         JScript.Alert(message);
-                        Response.Write("<Script Language=JavaScript>location.href='Feedback.aspx?Code=" + Code + "';</Script>");
+                        Response.Write("<Script Language=JavaScript>location.href='Feedback.aspx?Code=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Code)) + "';</Script>");
                     }
                 }
             }

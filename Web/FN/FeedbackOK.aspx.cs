@@ -192,6 +192,6 @@ public partial class CN_FeedbackOK : System.Web.UI.Page
 
         Comman.JScript.Alert(msg);
 
-        Response.Write("<Script Language=JavaScript>location.href='Feedback.aspx?Code=" + HttpUtility.UrlEncode(Code) + "';</Script>");
+        Response.Write("<Script Language=JavaScript>location.href='Feedback.aspx?Code=" + HttpUtility.UrlEncode(Code).Replace("'", "%27") + "';</Script>");
     }
 }
