@@ -37,6 +37,11 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
                 Response.Write(ex.Message);
                 Response.End();
             }
+            if (Comman.strValid.ReplacePath(cda.DynamicSql("T_30_Download", "loadUrl", "[ID]", ID.ToString())) != fileURL)
+            {
+                Response.Write("parameter is wrong!");
+                Response.End();
+            }
         }
         {
             string Path = string.Empty;
