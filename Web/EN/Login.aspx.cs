@@ -60,6 +60,9 @@ public partial class CN_Login : System.Web.UI.Page
                 }
                 catch
                 {
+                    message = "login failed, please try again!";
+                    JScript.Alert(message, -1);
+                    return;
                 }
             }
             if (i == 1)
