@@ -74,8 +74,13 @@ public partial class CN_OrderOK : System.Web.UI.Page
             {
                 dt = (DataTable)Session["bag"];
             }
+            if (dt.Rows.Count == 0)
+            {
+                JScript.Alert("submit the order failled!", -1);
+                return;
+            }
             // Total is priced only from stored product prices, never from anything the shopper
-            // posts; a bag with no rows leaves it at 0.
+            // posts.
             decimal total = 0M;
             for (int k = 0; k < dt.Rows.Count; k++)
             {
