@@ -53,7 +53,7 @@ public partial class CN_UserOrderList : System.Web.UI.Page
         {
             try
             {
-                intUID = int.Parse(uda.DynamicSql("T_Member", "ID", "UserName", "'" + Session["Member"].ToString() + "'"));
+                intUID = int.Parse(uda.DynamicSql("T_Member", "ID", "UserName", "'" + Session["Member"].ToString().Replace("'", "''") + "'"));
             }
             catch (Exception a1)
             {

@@ -42,7 +42,7 @@ public partial class CN_editPassC : System.Web.UI.Page
                 {
                     try
                     {
-                        if (Comman.strValid.ToMD5(Session["Member"].ToString() + strOldPass) == uda.DynamicSql("T_Member", "Pass", "UserName", "'" + Session["Member"].ToString() + "'"))
+                        if (Comman.strValid.ToMD5(Session["Member"].ToString() + strOldPass) == uda.DynamicSql("T_Member", "Pass", "UserName", "'" + Session["Member"].ToString().Replace("'", "''") + "'"))
                         {
                             blVali = true;
                         }
@@ -59,7 +59,7 @@ public partial class CN_editPassC : System.Web.UI.Page
                         try
                         {
                             strNewPass = Comman.strValid.ToMD5(Session["Member"].ToString() + strNewPass);
-                            uda.DynamicExecuteSql("update T_Member set Pass = '" + strNewPass + "' where UserName='" + Session["Member"].ToString() + "'");
+                            uda.DynamicExecuteSql("update T_Member set Pass = '" + strNewPass + "' where UserName='" + Session["Member"].ToString().Replace("'", "''") + "'");
                         }
                         catch (Exception a1)
                         {

@@ -47,7 +47,7 @@ public partial class CN_UserOrderList : System.Web.UI.Page
             {
                 try
                 {
-                    memberID = int.Parse(da.DynamicSql("T_Member", "ID", "UserName", "'" + Session["Member"].ToString() + "'"));
+                    memberID = int.Parse(da.DynamicSql("T_Member", "ID", "UserName", "'" + Session["Member"].ToString().Replace("'", "''") + "'"));
                 }
                 catch (Exception ex)
                 {

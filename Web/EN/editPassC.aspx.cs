@@ -42,7 +42,7 @@ public partial class CN_editPassC : System.Web.UI.Page
                 {
                     try
                     {
-                        if (strValid.ToMD5(Session["Member"].ToString() + oldPass) == comman.DynamicSql("T_Member", "Pass", "UserName", "'" + Session["Member"].ToString() + "'"))
+                        if (strValid.ToMD5(Session["Member"].ToString() + oldPass) == comman.DynamicSql("T_Member", "Pass", "UserName", "'" + Session["Member"].ToString().Replace("'", "''") + "'"))
                             i = true;
                     }
                     catch (Exception ex)

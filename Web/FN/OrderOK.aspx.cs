@@ -41,7 +41,7 @@ public partial class CN_OrderOK : System.Web.UI.Page
                 {
                     try
                     {
-                        memberID = int.Parse(db.DynamicSql("T_Member", "ID", "UserName", "'" + Session["Member"].ToString() + "'"));
+                        memberID = int.Parse(db.DynamicSql("T_Member", "ID", "UserName", "'" + Session["Member"].ToString().Replace("'", "''") + "'"));
                     }
                     catch(Exception ex)
                     {

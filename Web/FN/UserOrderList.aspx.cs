@@ -45,7 +45,7 @@ public partial class CN_UserOrderList : System.Web.UI.Page
             {
                 try
                 {
-                     userID = int.Parse(commanDA.DynamicSql("T_Member","ID","UserName","'" + Session["Member"].ToString() + "'"));
+                     userID = int.Parse(commanDA.DynamicSql("T_Member","ID","UserName","'" + Session["Member"].ToString().Replace("'", "''") + "'"));
                 }
                 catch (Exception ex)
                 { 
