@@ -59,7 +59,7 @@ public partial class CN_editPassC : System.Web.UI.Page
                         try
                         {
                             newPass = strValid.ToMD5(Session["Member"].ToString() + newPass);
-                            comman.DynamicExecuteSql("update T_Member set Pass = '" + newPass + "' where UserName='" + Session["Member"].ToString() + "'");
+                            comman.DynamicExecuteSql("update T_Member set Pass = '" + newPass + "' where UserName='" + Session["Member"].ToString().Replace("'", "''") + "'");
                         }
                         catch (Exception ex)
                         {
