@@ -51,6 +51,7 @@ public partial class CN_pop : System.Web.UI.Page
 
         if (Src.Length > 0)
         {
+            Src = HttpUtility.HtmlEncode(Src).Replace("'", "&#39;");
             ScriptCode = @"<object classid='clsid:D27CDB6E-AE6D-11cf-96B8-444553540000' codebase='http://download.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=6,0,29,0'
                     width='100%' height='100%'>
                     <param name='movie' value='" + Src + @"'>
@@ -70,7 +71,7 @@ public partial class CN_pop : System.Web.UI.Page
 
         if (Src.Length > 0)
         {
-            ScriptCode = "<a href='" + Href + "' target='_blank'><img src='" + Src + "' border='0' width='150px' height='150px'></a>";
+            ScriptCode = "<a href='" + HttpUtility.HtmlEncode(Href).Replace("'", "&#39;") + "' target='_blank'><img src='" + HttpUtility.HtmlEncode(Src).Replace("'", "&#39;") + "' border='0' width='150px' height='150px'></a>";
         }
         else ScriptCode = "can't find the AD";
         phAD.Controls.Add(new LiteralControl(ScriptCode));
