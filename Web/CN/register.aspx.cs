@@ -106,6 +106,9 @@ public partial class CN_register : Page, IRequiresSessionState {
             try {
                 result = memberDA.insert_Member(ref member);
             } catch {
+                message = "注册失败！";
+                Comman.JScript.Alert(message, -1);
+                return;
             }
         }
         if (result[0] > 0) {

@@ -131,6 +131,10 @@ public partial class CN_register : System.Web.UI.Page
                 }
                 catch (System.Exception ex)
                 {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                    Note = "registration failed, please try again later";
+                    JScript.Alert(Note, -1);
+                    return;
                 }
             }//end using
 

@@ -137,6 +137,9 @@ public partial class CN_register : System.Web.UI.Page
             }
             catch
             {
+                msg = "註冊失敗！";
+                Comman.JScript.Alert(msg, -1);
+                return;
             }
 
 
