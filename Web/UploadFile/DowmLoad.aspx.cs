@@ -38,7 +38,7 @@ public partial class UploadFile_DowmLoad : System.Web.UI.Page
         // A physical path on Linux has no drive letter: it starts with "/" like a virtual one.
         string physical = (filepath.IndexOf(':') >= 0 || filepath.StartsWith(@"\\") || System.IO.File.Exists(filepath)) ? filepath : Request.MapPath(filepath);
         string fullPath = System.IO.Path.GetFullPath(physical);
-        string root = System.IO.Path.GetFullPath(Request.PhysicalApplicationPath);
+        string root = System.IO.Path.GetFullPath(System.IO.Path.GetDirectoryName(Request.PhysicalPath));
         if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
         {
             root += System.IO.Path.DirectorySeparatorChar;
