@@ -148,10 +148,10 @@ public partial class UploadFile_select : PageBase
             #region 传值
             ((LinkButton)e.Item.FindControl("LinkButton1")).Attributes.Add("onclick",
                                                                            "window.opener.setPath('" +
-                                                                           ViewState["FormName"] + "','" +
-                                                                           ViewState["id"].ToString() + "','" + VName + 
-                                                                           "','" + ViewState["View"] + "','" + 
-                                                                           ViewState["objView"] + "');");
+                                                                           HttpUtility.JavaScriptStringEncode(Convert.ToString(ViewState["FormName"])) + "','" +
+                                                                           HttpUtility.JavaScriptStringEncode(ViewState["id"].ToString()) + "','" + HttpUtility.JavaScriptStringEncode(VName) + 
+                                                                           "','" + HttpUtility.JavaScriptStringEncode(Convert.ToString(ViewState["View"])) + "','" + 
+                                                                           HttpUtility.JavaScriptStringEncode(Convert.ToString(ViewState["objView"])) + "');");
             #endregion
         }
     }
@@ -165,9 +165,16 @@ public partial class UploadFile_select : PageBase
             {
                 string ReName = string.Empty;
                 string[] b = Comman.strValid.ToSplit(FileUpload1.FileName, '.');
-                ReName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Minute.ToString() + Comman.strValid.RollDice(4) + "." + b[b.Length - 1];
-                FileUpload1.PostedFile.SaveAs(Dirs + "\\" + ReName);
-                Comman.JScript.Alert("上传成功!");
+                if (!Comman.strValid.ValidfileExtension(Path.GetExtension(FileUpload1.FileName).ToLower()))
+                {
+                    Comman.JScript.Alert("不允许上传此类型的文件");
+                }
+                else
+                {
+                    ReName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Minute.ToString() + Comman.strValid.RollDice(4) + "." + b[b.Length - 1];
+                    FileUpload1.PostedFile.SaveAs(Dirs + "\\" + ReName);
+                    Comman.JScript.Alert("上传成功!");
+                }
             }
             else
             {
