@@ -18,6 +18,7 @@ namespace DA
 		/// This is a single backend shared by all CommanDA instances and threads.
 		/// </summary>
 		static readonly ICommanDA objCommanDA = DALFactory.DALAccess.CreateCommanDA();
+		private static readonly object backendLock = new object();
 		#endregion
 
 		#region <<処理フィールドの定義>>
@@ -102,10 +103,14 @@ namespace DA
 		#region ●実体のない処理の定義
 		public DataView  get_T_List( int intPage, int intPageSize, string TableName, int cateID, string ord)
 		{
-			DataView dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, cateID, ord);
-			// The count must be read right after the query, because the static backend is shared
-			// and a later call through it would change RecordCount.
-			pRecordCount=objCommanDA.RecordCount;
+			DataView dvtmp;
+			lock(backendLock)
+			{
+				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, cateID, ord);
+				// The count must be read right after the query, because the static backend is shared
+				// and a later call through it would change RecordCount.
+				pRecordCount=objCommanDA.RecordCount;
+			}
 			return(dvtmp);
 		}	
 		#endregion
@@ -117,8 +122,12 @@ namespace DA
 		#region ●実体のない処理の定義
 		public DataView  get_T_List( int intPage, int intPageSize, string TableName, string ord)
 		{
-			DataView dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, ord);
-			pRecordCount=objCommanDA.RecordCount;
+			DataView dvtmp;
+			lock(backendLock)
+			{
+				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, ord);
+				pRecordCount=objCommanDA.RecordCount;
+			}
 			return(dvtmp);
 		}	
 		#endregion
@@ -132,8 +141,12 @@ namespace DA
 		{
 			// The get_T_List overloads differ only in whether cateID, ord, both or neither are
 			// passed.
-			DataView dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, cateID);
-			pRecordCount=objCommanDA.RecordCount;
+			DataView dvtmp;
+			lock(backendLock)
+			{
+				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, cateID);
+				pRecordCount=objCommanDA.RecordCount;
+			}
 			return(dvtmp);
 		}	
 		#endregion
@@ -145,8 +158,12 @@ namespace DA
 		#region ●実体のない処理の定義
 		public DataView  get_T_List( int intPage, int intPageSize, string TableName)
 		{
-			DataView dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName);
-			pRecordCount=objCommanDA.RecordCount;
+			DataView dvtmp;
+			lock(backendLock)
+			{
+				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName);
+				pRecordCount=objCommanDA.RecordCount;
+			}
 			return(dvtmp);
 		}	
 		#endregion
@@ -316,10 +333,14 @@ namespace DA
 		#region ●コンストラクタ
 		public DataView Get_T_AdminLogInfo(int CurrentPage,int PageSize)
 		{
-			DataView dvtmp=objCommanDA.Get_T_AdminLogInfo(CurrentPage, PageSize);
-			// The count is taken straight after the query, because other calls on the shared
-			// backend change it.
-			pRecordCount=objCommanDA.RecordCount;
+			DataView dvtmp;
+			lock(backendLock)
+			{
+				dvtmp=objCommanDA.Get_T_AdminLogInfo(CurrentPage, PageSize);
+				// The count is taken straight after the query, because other calls on the shared
+				// backend change it.
+				pRecordCount=objCommanDA.RecordCount;
+			}
 			return(dvtmp);
 		}
 		#endregion
@@ -356,9 +377,13 @@ namespace DA
 		#region ●コンストラクタ
 		public DataView Get_T_AdminOptInfo(int CurrentPage,int PageSize)
 		{
-			DataView dvtmp=objCommanDA.Get_T_AdminOptInfo(CurrentPage, PageSize);
-			// The count is read at once, for the same shared-backend reason as the system log.
-			pRecordCount=objCommanDA.RecordCount;
+			DataView dvtmp;
+			lock(backendLock)
+			{
+				dvtmp=objCommanDA.Get_T_AdminOptInfo(CurrentPage, PageSize);
+				// The count is read at once, for the same shared-backend reason as the system log.
+				pRecordCount=objCommanDA.RecordCount;
+			}
 			return(dvtmp);
 		}
 		#endregion
