@@ -43,10 +43,14 @@ namespace DA
 		#region ●実体のない処理の定義
 		public DataView Get_T_Template(int CurrentPage,int PageSize,string TypeId)
 		{			
-			DataView dvtmp=objTemplateDA.Get_T_Template(CurrentPage, PageSize, TypeId);
-			// The count is read at once, because the static backend is shared and later calls
-			// change its RecordCount.
-			pRecordCount=objTemplateDA.RecordCount;
+			DataView dvtmp;
+			lock(objTemplateDA)
+			{
+				dvtmp=objTemplateDA.Get_T_Template(CurrentPage, PageSize, TypeId);
+				// The count is read at once, because the static backend is shared and later calls
+				// change its RecordCount.
+				pRecordCount=objTemplateDA.RecordCount;
+			}
 			return(dvtmp);
 		}
 		#endregion

@@ -127,10 +127,13 @@ namespace DA
 		public DataSet  get_T_List(string Table,string ColoumList,int PageSize,int Page,string Filter,string Order)
 		{
 			DataSet dstmp=new DataSet();
-			dstmp=objUIDA.get_T_List(Table, ColoumList, PageSize, Page, Filter, Order);
-			// The count must be read straight after the query, because the backend is static and
-			// shared. Another list call through it in between would change the value read here.
-			pRecordCount=objUIDA.RecordCount;
+			lock(objUIDA)
+			{
+				dstmp=objUIDA.get_T_List(Table, ColoumList, PageSize, Page, Filter, Order);
+				// The count must be read straight after the query, because the backend is static and
+				// shared. Another list call through it in between would change the value read here.
+				pRecordCount=objUIDA.RecordCount;
+			}
 			return(dstmp);
 		}	
 		#endregion
