@@ -66,6 +66,20 @@ public class BackOfficeITests
     }
 
     [Fact]
+    public void EditedUserKeepsALoginIdOfItsOwn()
+    {
+        var admin = Admin();
+        var user = Unique("u");
+        var other = Unique("u");
+        AddUser(admin, other);
+        var edit = "Admin/UserManage/editUser.aspx?ID=" + AddUser(admin, user);
+        Assert.Contains("修改登录ID时请输入密码", Submit(admin, edit, new Dictionary<string, string> { { "txtUserID", Unique("u") } }));
+        Assert.Contains("main.htm", LogIn(user).LastUrl);
+        Submit(admin, edit, new Dictionary<string, string> { { "txtUserID", other }, { "txtPassWord", "pw" + other } });
+        Assert.Single(Regex.Matches(admin.Get("Admin/UserManage/UserList.aspx"), ">" + other + "<").Cast<Match>());
+    }
+
+    [Fact]
     public void DeletedUserLeavesTheList()
     {
         var admin = Admin();

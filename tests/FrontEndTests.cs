@@ -110,6 +110,7 @@ public class FrontEndTests
     {
         var html = new Site().Get("CN/pop.aspx?url=" + WebUtility.UrlEncode("ad.gif|http://ad.example.com/"));
         Assert.Contains("<a href='http://ad.example.com/' target='_blank'><img src='ad.gif'", html);
+        Assert.Contains("<a href='http://ad.example.com/'", new Site().Get("FN/pop.aspx?url=" + WebUtility.UrlEncode("ad.gif|http://ad.example.com/")));
     }
 
     [Fact]
@@ -173,6 +174,7 @@ public class FrontEndTests
         s.Get("CN/BuyBag.aspx?ID=2");
         Assert.Contains("name=\"ProductID\" value=\"1\" /><input type=\"text\" name=\"num\" value=\"2\"", s.Get("CN/Buy.aspx"));
         s.Post("CN/EditBuybag.aspx", Fields("ProductID", "2", "num", "3"));
+        Assert.Contains("更新失败", s.Post("CN/EditBuybag.aspx", Fields("ProductID", "2", "num", "three")));
         s.Get("CN/delBag.aspx?ID=1");
         var bag = s.Get("CN/Buy.aspx");
         Assert.Contains("name=\"ProductID\" value=\"2\" /><input type=\"text\" name=\"num\" value=\"3\"", bag);
@@ -180,6 +182,7 @@ public class FrontEndTests
         Assert.Contains("action=\"OrderOK.aspx\"", s.Get("CN/order.aspx"));
         var ok = s.Post("CN/OrderOK.aspx", Fields("RealName", "王五", "Address", "路1号", "Tel", "123", "Email", "w@example.com"));
         string no = Regex.Match(ok, "OrderComplete\\.aspx\\?OrderID=(OR\\d+)").Groups[1].Value;
+        Assert.Contains("提交订单失败", s.Post("CN/OrderOK.aspx", Fields("RealName", "王五", "Address", "路1号", "Tel", "123", "Email", "w@example.com")));
         Assert.Contains("OrderList.aspx?orderID=" + no, s.Get("CN/OrderComplete.aspx?OrderID=" + no));
         var list = s.Get("CN/OrderList.aspx?orderID=" + no);
         Assert.Contains("<tr><td>示例产品二</td><td>250.50</td><td>3</td><td>751.50</td></tr>", list);
