@@ -68,7 +68,7 @@ public partial class CN_OrderOK : System.Web.UI.Page
                 finally
                 {
                     if (commanDA != null)
-                        ((IDisposable)commanDA).Dispose();
+                        commanDA.Dispose();
                 }
             }
 
@@ -115,7 +115,7 @@ public partial class CN_OrderOK : System.Web.UI.Page
                 finally
                 {
                     if (orderDA != null)
-                        ((IDisposable)orderDA).Dispose();
+                        orderDA.Dispose();
                 }
             }
 
@@ -145,7 +145,7 @@ public partial class CN_OrderOK : System.Web.UI.Page
             finally
             {
                 if (orderno != null)
-                    ((IDisposable)orderno).Dispose();
+                    orderno.Dispose();
             }
             // orderid[0] signals success and orderid[1] is the key the product rows are attached
             // to.
@@ -183,7 +183,7 @@ public partial class CN_OrderOK : System.Web.UI.Page
                     finally
                     {
                         if (orderinsert != null)
-                            ((IDisposable)orderinsert).Dispose();
+                            orderinsert.Dispose();
                     }
                 }
             }

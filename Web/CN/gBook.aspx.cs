@@ -32,7 +32,7 @@ public partial class CN_gBook : System.Web.UI.Page
             }
             finally
             {
-                ((IDisposable)uIDA).Dispose();
+                uIDA.Dispose();
             }
         }
     }

@@ -49,7 +49,7 @@ public partial class Member_UserReg : PageBase
                     txtUserName.Focus();
                 }             
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 Response.Write("对不起，注册失败，请稍后再试！");
                 Response.End();
