@@ -25,10 +25,9 @@ public partial class Admin_PageType_Info : PageBase
             {
                 // A missing or non-numeric cateID throws here and ends the response with a
                 // parameter error.
-                int requestCateID = int.Parse(Request.QueryString["cateID"].ToString());
-                ViewState["cateID"] = requestCateID;
-                cateID = requestCateID;
-                bool res = this.CheckRight(requestCateID, 1);
+                ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
+                cateID = int.Parse(Request.QueryString["cateID"].ToString());
+                bool res = this.CheckRight((int)ViewState["cateID"], 1);
                 if (!res)
                 {
                     Response.Redirect("../../noRight.htm");

@@ -27,9 +27,8 @@ public partial class Admin_PageType_addListInfo :PageBase
             try
             {
                 ViewState["cateID"] = int.Parse(Request.QueryString["cateID"].ToString());
-                int reqCateID = int.Parse(Request.QueryString["cateID"].ToString());
-                cateID = reqCateID;
-                bool a = CheckRight(reqCateID, 1);
+                cateID = int.Parse(Request.QueryString["cateID"].ToString());
+                bool a = CheckRight((int)ViewState["cateID"], 1);
                 if (!a)
                 {
                     Response.Redirect("../../noRight.htm");
