@@ -18,13 +18,13 @@ public partial class CN_pop : System.Web.UI.Page
 
         if (!Page.IsPostBack && Request.QueryString["url"] != null)
         {
-            string retColor = Request.QueryString["url"].ToString();
-            string[] strColor = retColor.Split('|');
+            string strUrl = Request.QueryString["url"].ToString();
+            string[] urls = strUrl.Split('|');
 
-            if (strColor.GetUpperBound(0) >= 0)
-                imgUrl = strColor[0].Trim();
-            if (strColor.GetUpperBound(0) > 0)
-                imgHref = strColor[1].Trim();
+            if (urls.GetUpperBound(0) >= 0)
+                imgUrl = urls[0].Trim();
+            if (urls.GetUpperBound(0) > 0)
+                imgHref = urls[1].Trim();
 
             iPos = imgUrl.LastIndexOf('.');
             if (iPos > 0)
