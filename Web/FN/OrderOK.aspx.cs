@@ -21,7 +21,7 @@ public partial class CN_OrderOK : System.Web.UI.Page
             int[] intReturn = new int[2] ;
             string OrderID = string.Empty;
             string msg = string.Empty;
-            int memberID = 0, userID = 0;
+            int memberID = 0, insertState = 0;
             System.Data.DataSet ds = new System.Data.DataSet();
             Random r = new Random();
 
@@ -107,8 +107,8 @@ public partial class CN_OrderOK : System.Web.UI.Page
                     {
                         try
                         {
-                            userID = orderDA.intsert_Product(intReturn[1], int.Parse(bag.Rows[i]["Num"].ToString()), int.Parse(bag.Rows[i]["ProductID"].ToString()));
-                            if (userID > 0)
+                            insertState = orderDA.intsert_Product(intReturn[1], int.Parse(bag.Rows[i]["Num"].ToString()), int.Parse(bag.Rows[i]["ProductID"].ToString()));
+                            if (insertState > 0)
                             {
                                 Session["bag"] = null;
                                 JScript.Alert("提交訂單成功！", "OrderComplete.aspx?OrderID="+OrderID);

@@ -128,11 +128,11 @@ public partial class CN_register : System.Web.UI.Page
             return;
         }
         int[] intReturn = new int[2];
-        using (DA.MemberDA newsDA = new DA.MemberDA())
+        using (DA.MemberDA memberDA = new DA.MemberDA())
         {
             try
             {
-                intReturn = newsDA.insert_Member(ref member);
+                intReturn = memberDA.insert_Member(ref member);
 
             }
             catch
