@@ -25,6 +25,11 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
 
         using (DA.CommanDA comm = new DA.CommanDA())
         {
+            if (Comman.strValid.ReplacePath(comm.DynamicSql("T_30_Download", "loadUrl", "[ID]", id.ToString())) != filename)
+            {
+                Response.Write("参数错误");
+                Response.End();
+            }
             try
             {
                 comm.DynamicExecuteSql("update T_30_Download set  viewNum = viewNum + 1 where [ID]=" + id);
@@ -32,11 +37,6 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
             catch (Exception ex)
             {
                 Response.Write(ex.Message);
-                Response.End();
-            }
-            if (Comman.strValid.ReplacePath(comm.DynamicSql("T_30_Download", "loadUrl", "[ID]", id.ToString())) != filename)
-            {
-                Response.Write("参数错误");
                 Response.End();
             }
         }

@@ -26,6 +26,11 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
         }
         using (DA.CommanDA cda = new DA.CommanDA())
         {
+            if (Comman.strValid.ReplacePath(cda.DynamicSql("T_30_Download", "loadUrl", "[ID]", ID.ToString())) != fileURL)
+            {
+                Response.Write("parameter is wrong!");
+                Response.End();
+            }
             try
             {
                 cda.DynamicExecuteSql("update T_30_Download set "
@@ -35,11 +40,6 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
             catch (Exception ex)
             {
                 Response.Write(ex.Message);
-                Response.End();
-            }
-            if (Comman.strValid.ReplacePath(cda.DynamicSql("T_30_Download", "loadUrl", "[ID]", ID.ToString())) != fileURL)
-            {
-                Response.Write("parameter is wrong!");
                 Response.End();
             }
         }

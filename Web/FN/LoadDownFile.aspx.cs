@@ -27,6 +27,11 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
         }
         using (DA.CommanDA commanDA = new DA.CommanDA())
         {
+            if (strValid.ReplacePath(commanDA.DynamicSql("T_30_Download", "loadUrl", "[ID]", ID.ToString())) != fileLink)
+            {
+                Response.Write("參數錯誤");
+                Response.End();
+            }
             try
             {
                 commanDA.DynamicExecuteSql("update T_30_Download set  viewNum = viewNum + 1 where [ID]=" + ID);            
@@ -34,11 +39,6 @@ public partial class CN_LoadDownFile : System.Web.UI.Page
             catch (Exception ex)
             {
                 Response.Write(ex.Message);
-                Response.End();
-            }
-            if (strValid.ReplacePath(commanDA.DynamicSql("T_30_Download", "loadUrl", "[ID]", ID.ToString())) != fileLink)
-            {
-                Response.Write("參數錯誤");
                 Response.End();
             }
         }
