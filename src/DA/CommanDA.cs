@@ -18,7 +18,6 @@ namespace DA
 		/// This is a single backend shared by all CommanDA instances and threads.
 		/// </summary>
 		static readonly ICommanDA objCommanDA = DALFactory.DALAccess.CreateCommanDA();
-		private static readonly object backendLock = new object();
 		#endregion
 
 		#region <<処理フィールドの定義>>
@@ -104,7 +103,7 @@ namespace DA
 		public DataView  get_T_List( int intPage, int intPageSize, string TableName, int cateID, string ord)
 		{
 			DataView dvtmp;
-			lock(backendLock)
+			lock(objCommanDA)
 			{
 				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, cateID, ord);
 				// The count must be read right after the query, because the static backend is shared
@@ -123,7 +122,7 @@ namespace DA
 		public DataView  get_T_List( int intPage, int intPageSize, string TableName, string ord)
 		{
 			DataView dvtmp;
-			lock(backendLock)
+			lock(objCommanDA)
 			{
 				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, ord);
 				pRecordCount=objCommanDA.RecordCount;
@@ -142,7 +141,7 @@ namespace DA
 			// The get_T_List overloads differ only in whether cateID, ord, both or neither are
 			// passed.
 			DataView dvtmp;
-			lock(backendLock)
+			lock(objCommanDA)
 			{
 				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName, cateID);
 				pRecordCount=objCommanDA.RecordCount;
@@ -159,7 +158,7 @@ namespace DA
 		public DataView  get_T_List( int intPage, int intPageSize, string TableName)
 		{
 			DataView dvtmp;
-			lock(backendLock)
+			lock(objCommanDA)
 			{
 				dvtmp=objCommanDA.get_T_List( intPage, intPageSize, TableName);
 				pRecordCount=objCommanDA.RecordCount;
@@ -334,7 +333,7 @@ namespace DA
 		public DataView Get_T_AdminLogInfo(int CurrentPage,int PageSize)
 		{
 			DataView dvtmp;
-			lock(backendLock)
+			lock(objCommanDA)
 			{
 				dvtmp=objCommanDA.Get_T_AdminLogInfo(CurrentPage, PageSize);
 				// The count is taken straight after the query, because other calls on the shared
@@ -378,7 +377,7 @@ namespace DA
 		public DataView Get_T_AdminOptInfo(int CurrentPage,int PageSize)
 		{
 			DataView dvtmp;
-			lock(backendLock)
+			lock(objCommanDA)
 			{
 				dvtmp=objCommanDA.Get_T_AdminOptInfo(CurrentPage, PageSize);
 				// The count is read at once, for the same shared-backend reason as the system log.
