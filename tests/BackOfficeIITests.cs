@@ -133,10 +133,17 @@ public class BackOfficeIITests
         s.PostBack(path, Fields("txtTitle", System.Net.WebUtility.HtmlDecode(title), "content1", content, "btnSubmit", "保存"));
     }
 
-    static void AddNews(Site s, int cate, string title)
+    static void AddNews(Site s, int cate, string title, string keyWord = "k")
     {
-        s.PostBack(Pt + "addListInfo.aspx?cateID=" + cate, Fields("txtTitle", title, "txtKeyWord", "k", "txtAuthor", "a", "txtSource", "s",
+        s.PostBack(Pt + "addListInfo.aspx?cateID=" + cate, Fields("txtTitle", title, "txtKeyWord", keyWord, "txtAuthor", "a", "txtSource", "s",
             "txtPicURL", "", "content1", "body of " + title, "Button1", "保存"));
+    }
+
+    /// <summary>An item opened for editing under another column than its own is refused.</summary>
+    static void RefusedUnderAnotherColumn(Site s, string page, string id)
+    {
+        s.Get(Pt + page + "?ID=" + id + "&cateID=2");
+        Assert.EndsWith("noRight.htm", s.LastUrl);
     }
 
     [Fact]
@@ -145,7 +152,7 @@ public class BackOfficeIITests
         var s = Admin();
         var cate = AddColumn(s, Unique("news"), 10);
         var p = Unique("n");
-        for (int i = 0; i <= 20; i++) AddNews(s, cate, p + "x" + i.ToString("00"));
+        for (int i = 0; i <= 20; i++) AddNews(s, cate, p + "x" + i.ToString("00"), "x+" + p);
         var path = Pt + "ListInfo.aspx?cateID=" + cate;
         var list = s.Get(path);
         Assert.Contains("共21记录，第1/2页", list);
@@ -156,6 +163,11 @@ public class BackOfficeIITests
         Assert.Contains("第2/2页", page2);
         Assert.Contains(">" + p + "x00<", page2);
         Assert.DoesNotContain(">" + p + "x20<", page2);
+
+        // The front-end search's next page keeps the keyword whole.
+        var found = s.Get("CN/NewsSelect.aspx?KeyWord=" + System.Net.WebUtility.UrlEncode("x+" + p));
+        var next = System.Net.WebUtility.HtmlDecode(Regex.Match(found, "href = '(\\?currentPage=2[^']*)'").Groups[1].Value);
+        Assert.Contains(p + "x", s.Get("CN/NewsSelect.aspx" + next));
 
         // Pinning the oldest item brings it to the top of page 1.
         Click(s, path, page2, Target(page2, p + "x00<", "btnTop"));
@@ -177,6 +189,7 @@ public class BackOfficeIITests
         Assert.Contains("body of " + t, s.Get(edit));
         s.PostBack(edit, Fields("txtTitle", t + "e", "content1", "new body", "Button1", "保存"));
         Assert.Contains("new body", s.Get(edit));
+        RefusedUnderAnotherColumn(s, "editListInfo.aspx", id);
 
         list = s.Get(path);
         Assert.Contains(">显示<", Row(list, t + "e<"));
@@ -235,6 +248,7 @@ public class BackOfficeIITests
         var edit = Pt + "editproduct.aspx?ID=" + id + "&cateID=" + cate;
         var page = s.Get(edit);
         Assert.Contains("12.5", page);
+        RefusedUnderAnotherColumn(s, "editproduct.aspx", id);
         s.PostBack(edit, Fields("txtTitle", a + "e", "txtPrice", "7", "RadioButtonList1", "False", "Button1", "保存"), page: page);
         Assert.Contains(">" + a + "e<", s.Get(path));
     }
@@ -273,6 +287,7 @@ public class BackOfficeIITests
         Assert.Equal(1, Before(list, b + "<", a + "<"));
         Click(s, path, list, Target(list, a + "<", "btnUp"));
         Assert.Equal(1, Before(s.Get(path), a + "<", b + "<"));
+        RefusedUnderAnotherColumn(s, "editPicList.aspx", Id(list, "editPicList.aspx", a));
     }
 
     [Fact]
@@ -289,6 +304,7 @@ public class BackOfficeIITests
         var page = s.Get(Pt + "editloadlist.aspx?ID=" + id + "&cateID=" + cate);
         Assert.Contains("/UploadFile/f.zip", page);
         Assert.Matches("selected=\"selected\" value=\"4\"|value=\"4\" selected", page);
+        RefusedUnderAnotherColumn(s, "editloadlist.aspx", id);
     }
 
     [Fact]
@@ -318,6 +334,7 @@ public class BackOfficeIITests
         var edit = Pt + "editQA.aspx?ID=" + id + "&cateID=" + cate;
         s.PostBack(edit, Fields("content1", q, "content2", "answer two", "Button1", "保存"));
         Assert.Contains("answer two", s.Get(edit));
+        RefusedUnderAnotherColumn(s, "editQA.aspx", id);
     }
 
     [Fact]
@@ -393,6 +410,8 @@ public class BackOfficeIITests
         var edit = "Member/editUser.aspx?id=" + id;
         s.PostBack(edit, Fields("txtPass", "", "txtRealName", "Other " + n, "ddlSex", "2", "btnSubmit", "保存"));
         Assert.Contains("Other " + n, s.Get("Member/userinfo.aspx?ID=" + id));
+        var visitor = new Site();
+        Assert.DoesNotContain("Other " + n, visitor.Get("Member/userregok.aspx?ID=" + id) + visitor.Get(edit));
         Assert.Equal(0, MemberCheck(n, "pw1"));
         s.PostBack(edit, Fields("txtPass", "pw2", "txtRealName", "Other " + n, "ddlSex", "2", "btnSubmit", "保存"));
         Assert.Equal(0, MemberCheck(n, "pw2"));

@@ -16,6 +16,7 @@ public partial class Member_editUser  : PageBase
     {
         if (!Page.IsPostBack)
         {
+            PageBegin(16);
             try
             {
                 this.ViewState["ID"] = int.Parse(Request.QueryString["id"].ToString());

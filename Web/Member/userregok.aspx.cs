@@ -9,12 +9,13 @@ using System.Web.UI.HtmlControls;
 
 using DA;
 
-public partial class Member_userregok :System.Web.UI.Page
+public partial class Member_userregok :PageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!Page.IsPostBack)
         {
+            PageBegin(16);
             try
             {
                 int ID = int.Parse(Request.QueryString["ID"].ToString());

@@ -39,7 +39,7 @@ namespace BLL
                 {
                     List<Comman.configDA> list = configDA.Get_T_Config();
 
-                    Member = list[0].Member;
+                    Member = list.Count > 0 && list[0].Member;
                 }
                 catch (Exception ex)
                 {

@@ -338,7 +338,7 @@ namespace BLL
             else
                 s = tr.ConfigReplace(s);
             //语言切换
-            string[] LanguageIDList = tr.LanguageList(ds.Tables[0].Rows[0]["LanguageIDList"].ToString());
+            string[] LanguageIDList = tr.LanguageList(ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["LanguageIDList"].ToString() : "");
             ConfigStr = tr.GetStringByFlag("<!--!BeginBlock LanguageList-->".ToLower(), "<!--!EndBlock LanguageList-->".ToLower(), s.ToString());
             if (ConfigStr != string.Empty && ConfigStr != "")
             {
@@ -3899,6 +3899,7 @@ namespace BLL
         /// <param name="pageSize">每页显示数</param>
         private System.Text.StringBuilder Page(System.Text.StringBuilder s, int currentPage, int Count, int pageSize, string KeyWord)
         {
+            KeyWord = HttpUtility.UrlEncode(KeyWord);
             string pageInfo = string.Empty;
             int PageCount = 0;
             if (pageSize == 0)

@@ -59,6 +59,10 @@ public partial class Admin_PageType_editListInfo : PageBase
                 dv = commdv.get_T_10_List(int.Parse(ViewState["ID"].ToString()));
                 if (dv.Table.Rows.Count != 0)
                 {
+                    if (dv.Table.Rows[0].ItemArray[1].ToString() != ViewState["cateID"].ToString())
+                    {
+                        Response.Redirect("../../noRight.htm");
+                    }
                     txtTitle.Text = dv.Table.Rows[0].ItemArray[2].ToString();
                     txtKeyWord.Text = dv.Table.Rows[0].ItemArray[11].ToString();
                     txtAuthor.Text = dv.Table.Rows[0].ItemArray[3].ToString();

@@ -74,6 +74,10 @@ public class Admin_PageType_editPicList : PageBase
                 dv = command.GetTableById("T_25_PicList", int.Parse(ViewState["ID"].ToString()));
                 if (dv.Table.Rows.Count != 0)
                 {
+                    if (dv.Table.Rows[0].ItemArray[1].ToString() != ViewState["cateID"].ToString())
+                    {
+                        Response.Redirect("../../noRight.htm");
+                    }
                     txtTitle.Text = dv.Table.Rows[0].ItemArray[2].ToString();
                     txtsPicUrl.Text = dv.Table.Rows[0].ItemArray[3].ToString();
                     txtDiscription.Text = dv.Table.Rows[0].ItemArray[5].ToString();

@@ -76,6 +76,10 @@ public partial class Admin_PageType_editQA : PageBase
 
             if (ds.Tables[0].Rows.Count > 0)
             {
+                if (ds.Tables[0].Rows[0]["CateID"].ToString() != ViewState["cateID"].ToString())
+                {
+                    Response.Redirect("../../noRight.htm");
+                }
                 //填充数据
                 content1.Value = ds.Tables[0].Rows[0]["Question"].ToString();
                 content2.Value = ds.Tables[0].Rows[0]["Answer"].ToString();

@@ -73,6 +73,10 @@ public partial class Admin_PageType_editloadlist : PageBase
                 dv = my.GetTableById("T_30_Download", int.Parse(ViewState["ID"].ToString()));
                 if (dv.Table.Rows.Count != 0)
                 {
+                    if (dv.Table.Rows[0].ItemArray[1].ToString() != ViewState["cateID"].ToString())
+                    {
+                        Response.Redirect("../../noRight.htm");
+                    }
                     txtTitle.Text = dv.Table.Rows[0].ItemArray[2].ToString();
                     txtloadUrl.Text = dv.Table.Rows[0].ItemArray[4].ToString();
                     txtpicUrl.Text = dv.Table.Rows[0].ItemArray[3].ToString();

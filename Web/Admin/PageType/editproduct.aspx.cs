@@ -82,6 +82,10 @@ public class Admin_PageType_editproduct : PageBase
                 dv = command.GetTableById("T_20_Product", int.Parse(ViewState["ID"].ToString()));
                 if (dv.Table.Rows.Count != 0)
                 {
+                    if (dv.Table.Rows[0].ItemArray[1].ToString() != ViewState["cateID"].ToString())
+                    {
+                        Response.Redirect("../../noRight.htm");
+                    }
                     txtTitle.Text = dv.Table.Rows[0].ItemArray[2].ToString();
                     txtPartNumber.Text = dv.Table.Rows[0].ItemArray[3].ToString();
                     txtunit.Text = dv.Table.Rows[0].ItemArray[4].ToString();
